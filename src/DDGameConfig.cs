@@ -1,0 +1,68 @@
+using UnityEngine;
+
+
+public class DDGameConfig : MonoSingleton<DDGameConfig>
+{
+	public	bool		m_bConnectPreviewBuildServer = false;
+	
+	public	bool		m_bFullAssetMode = false;
+	
+	// Temporary Logo Disable
+	public	bool		m_BDisableRGObject = false;
+	public	bool		m_bDontSendRGA	= false;
+
+	public	bool		m_bRemoveGoogleBillingButton = false;
+	
+	// To intialize database, using AssetBundle's resource db rather than document folder's one
+	public	bool		m_bForceUseLocalDB =false;
+	public 	string  	m_strBuildDate = null;
+	public	string		m_strBuildVersion = null;
+
+	public bool m_bTestIOSPurchaseData =false;
+	public bool m_bTestIOSGameCenter = false;
+	
+	public	int			m_MajorVersion = 0;
+	public int			m_MinorVersion = 0;
+	public int			m_BuildVersion = 0;
+	public int			m_RevisionVersion = 0;
+	//0.0.0.0 version format
+	
+	static int _index = 0;
+	protected override void Awake()
+	{
+		_index++;
+
+		if(_index > 1)
+		{
+			Destroy(gameObject);
+			return;
+		}
+
+		Application.targetFrameRate = 60;
+		DontDestroyOnLoad(gameObject);
+		base.Awake();
+
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
+	}
+
+	public void ResetGCAchievements()
+	{
+#if UNITY_IPHONE
+		m_bTestIOSGameCenter = true;
+		
+		if(HI_GameCenter.Inst.isAuthenticated() == true)
+		{
+			HI_GameCenter.Inst.ResetAchievements();
+		}
+
+#endif
+	}
+
+	public void SetServerVersion(string serverVersion)
+	{
+		m_MajorVersion = int.Parse(serverVersion.Substring(0,1));
+		m_MinorVersion = int.Parse(serverVersion.Substring(2,1));
+		m_BuildVersion = int.Parse(serverVersion.Substring(4,1));
+		m_RevisionVersion = int.Parse(serverVersion.Substring(6,1));
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class cUIScrollListBase : MonoBehaviour 
+{
+	public UIListItem ListItem;
+
+	
+}
