@@ -1,4 +1,3 @@
-using Lua.Protocal;
 using Game;
 using UnityEngine;
 using System.Collections.Generic;

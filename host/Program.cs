@@ -1,0 +1,165 @@
+// The start: plays Unity's part and nothing more. Reads commands (standard input, or a file given as the
+// argument), runs them on the stand-in engine, and prints what the game logs. See README.md for the commands.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+public static class Host
+{
+	const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy;
+
+	public static int Main(string[] args)
+	{
+		using (TextReader input = args.Length > 0 ? new StreamReader(args[0]) : Console.In)
+			return Run(input);
+	}
+
+	/// <summary>Runs every command line until "quit" or the end of input.</summary>
+	public static int Run(TextReader input)
+	{
+		AppDomain.CurrentDomain.Load("Game");
+		string line;
+		while ((line = input.ReadLine()) != null)
+		{
+			string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0 || words[0].StartsWith("#")) continue;
+			Console.WriteLine("> " + line.Trim());
+			if (words[0] == "quit") return 0;
+			try { Execute(words); }
+			catch (Exception e) { Console.WriteLine("error: " + (e is TargetInvocationException t ? t.InnerException : e).Message); }
+		}
+		return 0;
+	}
+
+	static void Execute(string[] w)
+	{
+		switch (w[0])
+		{
+			case "open":
+				Dictionary<string, int> lengths = w.Skip(2).Select(a => a.Split('=')).ToDictionary(a => a[0], a => int.Parse(a[1]));
+				Type type = Engine.FindType(w[1]) ?? throw new ArgumentException("no type " + w[1]);
+				Engine.Build(type, lengths);
+				break;
+			case "frames": Engine.RunFrames(w.Length > 1 ? int.Parse(w[1]) : 1); break;
+			case "wait": Engine.RunFor(float.Parse(w[1], CultureInfo.InvariantCulture)); break;
+			case "click": UICamera.Click(Find(w[1]) ?? throw new ArgumentException("no object " + w[1])); break;
+			case "call": Call(w[1], w[2], w.Skip(3).ToArray()); break;
+			case "set": Set(w[1], w[2], string.Join(" ", w.Skip(3))); break;
+			case "press": Input.Press(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture)); break;
+			case "release": Input.Release(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture)); break;
+			case "show":
+				foreach (GameObject go in w.Length > 1 ? new[] { Find(w[1]) } : Engine.RootObjects()) if (go != null) Show(go, "");
+				break;
+			case "prefs": foreach (KeyValuePair<string, string> p in PlayerPrefs.All()) Console.WriteLine(p.Key + " = " + p.Value); break;
+			default: throw new ArgumentException("unknown command " + w[0]);
+		}
+	}
+
+	/// <summary>The object at a path of names from a root ("UI_Pet/m_PetNameLabel"), active or not.</summary>
+	static GameObject Find(string path)
+	{
+		string[] parts = path.Split(new[] { '/' }, 2);
+		foreach (GameObject root in Engine.RootObjects())
+		{
+			if (root.name != parts[0]) continue;
+			Transform t = parts.Length > 1 ? root.transform.Find(parts[1]) : root.transform;
+			if (t != null) return t.gameObject;
+		}
+		return null;
+	}
+
+	static void Call(string path, string method, string[] args)
+	{
+		GameObject go = Find(path);
+		object target = null;
+		MethodInfo m = null;
+		if (go != null)
+		{
+			foreach (Component c in go.GetComponents<Component>())
+				if ((m = Method(c.GetType(), method, args.Length)) != null) { target = c; break; }
+		}
+		else
+		{
+			Type type = Engine.FindType(path) ?? throw new ArgumentException("no object or type " + path);
+			m = Method(type, method, args.Length) ?? throw new ArgumentException("no method " + method);
+			if (!m.IsStatic) target = Singleton(type);
+		}
+		if (m == null) throw new ArgumentException("no method " + method + " on " + path);
+		ParameterInfo[] ps = m.GetParameters();
+		object[] values = new object[ps.Length];
+		for (int i = 0; i < ps.Length; i++) values[i] = i < args.Length ? Convert(args[i], ps[i].ParameterType) : ps[i].DefaultValue;
+		object result = m.Invoke(target, values);
+		if (result is IEnumerator e && target is MonoBehaviour mb) mb.StartCoroutine(e);
+		else if (m.ReturnType != typeof(void)) Console.WriteLine("= " + result);
+	}
+
+	static MethodInfo Method(Type type, string name, int argc)
+	{
+		for (Type t = type; t != null; t = t.BaseType)
+			foreach (MethodInfo m in t.GetMethods(All | BindingFlags.DeclaredOnly))
+				if (m.Name == name && !m.IsGenericMethodDefinition && m.GetParameters().Count(p => !p.IsOptional) <= argc && m.GetParameters().Length >= argc) return m;
+		return null;
+	}
+
+	static object Singleton(Type type)
+	{
+		foreach (string name in new[] { "instance", "Self", "system" })
+		{
+			PropertyInfo p = type.GetProperty(name, All);
+			if (p != null && p.GetMethod.IsStatic) return p.GetValue(null);
+			FieldInfo f = type.GetField(name, All);
+			if (f != null && f.IsStatic) return f.GetValue(null);
+		}
+		foreach (string name in new[] { "getInstance", "GetInstance" })
+		{
+			MethodInfo m = type.GetMethod(name, All, null, Type.EmptyTypes, null);
+			if (m != null && m.IsStatic) return m.Invoke(null, null);
+		}
+		throw new ArgumentException("no instance of " + type.Name);
+	}
+
+	static void Set(string path, string member, string value)
+	{
+		GameObject go = Find(path) ?? throw new ArgumentException("no object " + path);
+		foreach (Component c in go.GetComponents<Component>())
+		{
+			for (Type t = c.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(member, All | BindingFlags.DeclaredOnly);
+				if (f != null) { f.SetValue(c, Convert(value, f.FieldType)); return; }
+				PropertyInfo p = t.GetProperty(member, All | BindingFlags.DeclaredOnly);
+				if (p != null && p.CanWrite) { p.SetValue(c, Convert(value, p.PropertyType)); return; }
+			}
+		}
+		throw new ArgumentException("no member " + member + " on " + path);
+	}
+
+	static object Convert(string s, Type type)
+	{
+		if (type == typeof(string) || type == typeof(object)) return s;
+		if (type.IsEnum) return Enum.Parse(type, s);
+		return System.Convert.ChangeType(s, type, CultureInfo.InvariantCulture);
+	}
+
+	static void Show(GameObject go, string indent)
+	{
+		if (!go.activeInHierarchy) return;
+		List<string> parts = new List<string> { indent + go.name };
+		Vector3 p = go.transform.localPosition;
+		if (p != Vector3.zero) parts.Add("pos=" + p);
+		foreach (Component c in go.GetComponents<Component>())
+		{
+			if (c is UILabel l) parts.Add("label=\"" + l.text + "\"");
+			else if (c is UISprite s) parts.Add("sprite=" + s.spriteName);
+			else if (c is UIProgressBar b) parts.Add("value=" + b.value.ToString("0.###", CultureInfo.InvariantCulture));
+			else if (c is UIButton u) parts.Add(u.isEnabled ? "button" : "button(disabled)");
+		}
+		Console.WriteLine(string.Join("  ", parts));
+		foreach (Transform child in go.transform) Show(child.gameObject, indent + "  ");
+	}
+}

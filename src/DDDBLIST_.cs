@@ -1,0 +1,7 @@
+/// <summary>
+/// The database slots of GameDB.
+/// </summary>
+public enum DDDBLIST_
+{
+	Reference,
+}

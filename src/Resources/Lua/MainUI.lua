@@ -1,0 +1,3 @@
+-- MainUI.lua: the main menu's Lua script, run once in UI.ResourceManager.MainUIState.
+-- Every global function that C# calls by name (MainUIState.CallFunc, Game.LuaState.CallFunc)
+-- is defined here.

@@ -1,0 +1,100 @@
+// Stand-in for the game's server (not rebuilt): keeps the player's account as the JSON file account.json in its folder
+// and answers guest login, load account and save account. It holds no game rules.
+using System;
+using System.IO;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+
+public static class GameServer
+{
+	const string FolderVariable = "GAME_SERVER_PATH";
+	const string AccountFileName = "account.json";
+	const string UserIdField = "userId";
+
+	static readonly object s_Lock = new object();
+
+	// The server's folder: the environment variable GAME_SERVER_PATH, default "server" under the working folder.
+	public static string Folder
+	{
+		get
+		{
+			string folder = Environment.GetEnvironmentVariable(FolderVariable);
+			if (string.IsNullOrEmpty(folder))
+			{
+				folder = "server";
+			}
+			return Path.GetFullPath(folder);
+		}
+	}
+
+	static string AccountPath
+	{
+		get { return Path.Combine(Folder, AccountFileName); }
+	}
+
+	// Returns the account's user id ("userId" in account.json). With no account file, an empty account
+	// whose user id is guestId is created; an account without a user id is given guestId.
+	public static string GuestLogin(string guestId)
+	{
+		if (string.IsNullOrEmpty(guestId))
+		{
+			throw new ArgumentException("guest id is empty", "guestId");
+		}
+		lock (s_Lock)
+		{
+			string path = AccountPath;
+			JsonObject account = File.Exists(path) ? ParseAccount(File.ReadAllText(path)) : new JsonObject();
+			JsonNode userId = account[UserIdField];
+			if (userId != null)
+			{
+				return userId.GetValueKind() == JsonValueKind.String ? userId.GetValue<string>() : userId.ToJsonString();
+			}
+			account[UserIdField] = guestId;
+			Write(path, account.ToJsonString(new JsonSerializerOptions { WriteIndented = true }));
+			return guestId;
+		}
+	}
+
+	// The account as JSON text; there is none before the first guest login.
+	public static string LoadAccount()
+	{
+		lock (s_Lock)
+		{
+			string path = AccountPath;
+			if (!File.Exists(path))
+			{
+				throw new FileNotFoundException("no account on the server: log in first", path);
+			}
+			return File.ReadAllText(path);
+		}
+	}
+
+	// Replaces the account with json, which must be a JSON object.
+	public static void SaveAccount(string json)
+	{
+		ParseAccount(json);
+		lock (s_Lock)
+		{
+			Write(AccountPath, json);
+		}
+	}
+
+	static JsonObject ParseAccount(string json)
+	{
+		JsonObject account = JsonNode.Parse(json) as JsonObject;
+		if (account == null)
+		{
+			throw new FormatException("an account must be a JSON object");
+		}
+		return account;
+	}
+
+	// Written to a side file first, so a reader never sees half an account.
+	static void Write(string path, string json)
+	{
+		Directory.CreateDirectory(Path.GetDirectoryName(path));
+		string temp = path + ".tmp";
+		File.WriteAllText(temp, json);
+		File.Move(temp, path, true);
+	}
+}
