@@ -50,6 +50,8 @@ public static class Host
 			case "click": UICamera.Click(Find(w[1]) ?? throw new ArgumentException("no object " + w[1])); break;
 			case "call": Call(w[1], w[2], w.Skip(3).ToArray()); break;
 			case "set": Set(w[1], w[2], string.Join(" ", w.Skip(3))); break;
+			case "get": Console.WriteLine("= " + Get(w[1], w[2])); break;
+			case "add": (Find(w[1]) ?? throw new ArgumentException("no object " + w[1])).AddComponent(Engine.FindType(w[2]) ?? throw new ArgumentException("no type " + w[2])); break;
 			case "press": Input.Press(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture)); break;
 			case "release": Input.Release(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture)); break;
 			case "show":
@@ -139,9 +141,43 @@ public static class Host
 		throw new ArgumentException("no member " + member + " on " + path);
 	}
 
+	/// <summary>A field or property of a component on that object, then of that value and so on ("sharedMaterial.color").</summary>
+	static object Get(string path, string members)
+	{
+		GameObject go = Find(path) ?? throw new ArgumentException("no object " + path);
+		string[] names = members.Split('.');
+		foreach (Component c in go.GetComponents<Component>())
+		{
+			if (!Member(c, names[0], out object v)) continue;
+			for (int i = 1; i < names.Length; i++)
+				if (!Member(v, names[i], out v)) throw new ArgumentException("no member " + names[i]);
+			return v;
+		}
+		throw new ArgumentException("no member " + names[0] + " on " + path);
+	}
+
+	static bool Member(object o, string name, out object value)
+	{
+		value = null;
+		for (Type t = o?.GetType(); t != null; t = t.BaseType)
+		{
+			FieldInfo f = t.GetField(name, All | BindingFlags.DeclaredOnly);
+			if (f != null) { value = f.GetValue(o); return true; }
+			PropertyInfo p = t.GetProperty(name, All | BindingFlags.DeclaredOnly);
+			if (p != null && p.CanRead) { value = p.GetValue(o); return true; }
+		}
+		return false;
+	}
+
+	/// <summary>A word as a value of that type; for a GameObject or a component, the word is the path of its object.</summary>
 	static object Convert(string s, Type type)
 	{
 		if (type == typeof(string) || type == typeof(object)) return s;
+		if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+		{
+			GameObject go = Find(s) ?? throw new ArgumentException("no object " + s);
+			return type == typeof(GameObject) ? go : go.GetComponent(type);
+		}
 		if (type.IsEnum) return Enum.Parse(type, s);
 		return System.Convert.ChangeType(s, type, CultureInfo.InvariantCulture);
 	}

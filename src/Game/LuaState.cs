@@ -4,6 +4,9 @@ using KeraLua;
 
 namespace Game
 {
+	// KeraLua's Lua, not the game's namespace Lua.
+	using Lua = KeraLua.Lua;
+
 	/// <summary>
 	/// A Lua 5.4 state (KeraLua). The static members act on a state by its pointer L. The instance
 	/// PushArg/CallFunc pair counts the pushed values and passes them all to the called function.

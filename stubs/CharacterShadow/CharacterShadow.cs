@@ -1,12 +1,20 @@
 // Stand-in for the CharacterShadow plug-in (a projected character shadow drawn by a camera's render callbacks).
-// The shadow is not rendered by the stand-in engine, so the callbacks exist to be called and draw nothing.
+// The shadow is not rendered by the stand-in engine: the callbacks only count the shadows that would be drawn.
 using UnityEngine;
 
 public class CharacterShadow : MonoBehaviour
 {
-	/// <summary>Before the shadow camera culls: the shadow would be set up here; nothing is drawn.</summary>
-	public void OnPreCull() { }
+	/// <summary>Shadows drawn so far: each OnPostRender that follows an OnPreCull.</summary>
+	public int drawnCount;
+	bool m_Culled;
 
-	/// <summary>After the shadow camera renders: the shadow would be finished here; nothing is drawn.</summary>
-	public void OnPostRender() { }
+	/// <summary>Before the shadow camera culls: the shadow would be set up here.</summary>
+	public void OnPreCull() { m_Culled = true; }
+
+	/// <summary>After the shadow camera renders: the shadow would be finished here.</summary>
+	public void OnPostRender()
+	{
+		if (m_Culled) drawnCount++;
+		m_Culled = false;
+	}
 }

@@ -31,6 +31,8 @@ namespace UnityEngine
 		}
 		public static void SetGlobalMatrix(string name, Matrix4x4 mat) { s_Globals[name] = mat; }
 		public static void SetGlobalTexture(string name, Texture tex) { s_Globals[name] = tex; }
+		public static Matrix4x4 GetGlobalMatrix(string name) { return s_Globals.TryGetValue(name, out object v) && v is Matrix4x4 m ? m : Matrix4x4.identity; }
+		public static Texture GetGlobalTexture(string name) { return s_Globals.TryGetValue(name, out object v) ? v as Texture : null; }
 	}
 
 	public class Material : Object

@@ -234,6 +234,12 @@ namespace UnityEngine
 			for (int i = 0; i < 4; i++) for (int k = 0; k < 4; k++) o[i] += this[i, k] * v[k];
 			return o[3] != 0f ? new Vector3(o[0] / o[3], o[1] / o[3], o[2] / o[3]) : new Vector3(o[0], o[1], o[2]);
 		}
+		public override string ToString()
+		{
+			string r = "";
+			for (int i = 0; i < 4; i++) r += string.Format("{0:F5}\t{1:F5}\t{2:F5}\t{3:F5}\n", this[i, 0], this[i, 1], this[i, 2], this[i, 3]);
+			return r;
+		}
 	}
 
 	public static class Mathf
