@@ -204,9 +204,8 @@ public class LoadingController : MonoSingleton<LoadingController>
 
 	    FileInfo downloadDB = new FileInfo(strDownloadDBPath);
 	    
-	    // A fresh download happens only when a cached file exists and its MD5 differs; with no
-	    // cached file nothing is fetched, yet ChangeGameDB still gets the path.
-	    bool bReqDownload = false;
+	    // A fresh download happens when there is no cached file or its MD5 differs.
+	    bool bReqDownload = !downloadDB.Exists;
 	    if (downloadDB.Exists)
 	    {
 			CLogger.Log("Live DB Exists. Compare Checksum.");
@@ -226,7 +225,7 @@ public class LoadingController : MonoSingleton<LoadingController>
 	    {
 	    	m_CheckForUpdateLabel.text = "Update game info...";
 			CLogger.Log("Start Download Live DB File.");
-	        using (WWW wwwNewDB = new WWW(string.Empty))
+	        using (WWW wwwNewDB = new WWW(strDBName))
 	        {
 				while (!wwwNewDB.isDone)
 				{
@@ -326,6 +325,7 @@ public class LoadingController : MonoSingleton<LoadingController>
 		yield return null;
 
 		m_MsgLabel.text = "连接服务器";
+		if (GameServer.Connect()) LoadOK();
 
 		while (!m_bLoadingFlag)
 		{
@@ -334,6 +334,8 @@ public class LoadingController : MonoSingleton<LoadingController>
 		m_bLoadingFlag = false;
 		
 		m_MsgLabel.text = "验证版本";
+		MonoSingleton<DDGameConfig>.instance.SetServerVersion(GameServer.Version);
+		LoadOK();
 		while (!m_bLoadingFlag)
 		{
 			yield return null;
@@ -374,6 +376,7 @@ public class LoadingController : MonoSingleton<LoadingController>
 		
 		
 		m_MsgLabel.text = "加载好友列表";
+		MonoSingleton<DDPlayer>.instance.LoadFriendList();
 		while (!m_bLoadingFlag)
 		{
 			yield return null;
@@ -416,6 +419,8 @@ public class LoadingController : MonoSingleton<LoadingController>
 		if(IsGameResultData)
 		{
 			m_MsgLabel.text = "加载游戏结果数据";
+			if (stageresult != null) GameResultProcess(); else BossResultProcess();
+			EndResultProcess();
 			while (!m_bLoadingFlag)
 			{
 				yield return null;

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using ICSharpCode.SharpZipLib.Zip;
-using Utils;
 using System.Threading;
 
 using SharpCompress.Common;
@@ -370,6 +369,7 @@ public class UnZipAndroid : MonoBehaviour
                         {
                             File.Delete(decompressPath);
                         }
+                        Directory.CreateDirectory(Path.GetDirectoryName(decompressPath));
                         FileStream streamWriter = File.Create(decompressPath);
 
                         while (true)

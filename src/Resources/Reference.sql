@@ -17,3 +17,12 @@ CREATE TABLE Item_ItemList (item_id INTEGER PRIMARY KEY, name TEXT, category TEX
 CREATE TABLE Item_Shop (item_id INTEGER, shop_code TEXT, rg_item_code TEXT);
 
 CREATE TABLE System_ChargeList (type TEXT, rg_item_code TEXT, item_name TEXT, item_icon_name TEXT, purchase_code TEXT);
+
+CREATE TABLE System_Param (name TEXT PRIMARY KEY, value TEXT);
+INSERT INTO System_Param VALUES ('MaxPlayToken', '5');
+
+CREATE TABLE Item_SetItemList (set_id INTEGER PRIMARY KEY, name TEXT);
+INSERT INTO Item_SetItemList VALUES (1, 'Knight Set');
+
+CREATE TABLE Item_SpecifyWeaponSkill (item_id INTEGER PRIMARY KEY, skill_id INTEGER);
+INSERT INTO Item_SpecifyWeaponSkill VALUES (21001, 5001);

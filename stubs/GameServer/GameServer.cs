@@ -1,5 +1,5 @@
 // Stand-in for the game's server (not rebuilt): keeps the player's account as the JSON file account.json in its folder
-// and answers guest login, load account and save account. It holds no game rules.
+// and answers connect, its version, guest login, load account, save account and the friend list. It holds no game rules.
 using System;
 using System.IO;
 using System.Text.Json;
@@ -25,6 +25,15 @@ public static class GameServer
 			}
 			return Path.GetFullPath(folder);
 		}
+	}
+
+	// The server's version, "major.minor.build.revision".
+	public const string Version = "1.0.3.0";
+
+	// The server answers when its folder is there.
+	public static bool Connect()
+	{
+		return Directory.Exists(Folder);
 	}
 
 	static string AccountPath
@@ -67,6 +76,13 @@ public static class GameServer
 			}
 			return File.ReadAllText(path);
 		}
+	}
+
+	// The account's friend list ("friends" in account.json) as a JSON array; "[]" when it has none.
+	public static string LoadFriends()
+	{
+		JsonNode friends = ParseAccount(LoadAccount())["friends"];
+		return friends != null ? friends.ToJsonString() : "[]";
 	}
 
 	// Replaces the account with json, which must be a JSON object.

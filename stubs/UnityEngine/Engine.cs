@@ -192,7 +192,8 @@ namespace UnityEngine
 			{
 				bool moved;
 				try { moved = c.m_Routine.MoveNext(); }
-				catch (Exception e) { Debug.LogException(e); Finish(c); return; }
+				// A coroutine that throws ends; one waiting on it is never resumed, as in Unity.
+				catch (Exception e) { Debug.LogException(e); c.m_Parent = null; Finish(c); return; }
 				if (c.m_Done) return;
 				if (!moved) { Finish(c); return; }
 				object y = c.m_Routine.Current;

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.WWW: a download. A relative URL or a path reads a file under the game server
-// stand-in's folder (GAME_SERVER_PATH); http to this machine goes through HttpClient.
+// stand-in's folder (GAME_SERVER_PATH); http to this machine goes through HttpClient. As a real download, it is done
+// at the earliest in the next frame.
 using System;
 using System.IO;
 using System.Net.Http;
@@ -14,6 +15,7 @@ namespace UnityEngine
 		byte[] m_Bytes;
 		string m_Error;
 		readonly Task m_Task;
+		readonly int m_Frame = Time.frameCount;
 
 		public WWW(string url)
 		{
@@ -30,7 +32,7 @@ namespace UnityEngine
 		}
 
 		public string url { get; private set; }
-		public bool isDone { get { return m_Task == null || m_Task.IsCompleted; } }
+		public bool isDone { get { return (m_Task == null || m_Task.IsCompleted) && Time.frameCount > m_Frame; } }
 		public float progress { get { return isDone ? 1f : 0f; } }
 		public string error { get { return isDone ? m_Error : null; } }
 		public byte[] bytes { get { return isDone ? m_Bytes ?? new byte[0] : new byte[0]; } }

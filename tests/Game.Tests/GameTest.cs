@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -16,6 +17,10 @@ public abstract class GameTest : IDisposable
 		Environment.SetEnvironmentVariable("GAME_SERVER_PATH", Path.Combine(Folder, "server"));
 		Directory.CreateDirectory(Path.Combine(Folder, "server"));
 		Engine.Reset();
+		// What a new process starts with: no reference DB yet, no config object yet, the LoadScene scene registered.
+		typeof(Singleton<GameDB>).GetField("s_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		typeof(DDGameConfig).GetField("_index", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
+		LoadingScene.RegisterScene();
 	}
 
 	/// <summary>Runs host commands and gives back what the host printed.</summary>

@@ -1,0 +1,61 @@
+using UnityEngine;
+
+/// <summary>
+/// The modal message box: a title, a message and its buttons; the object is shown only while the box is open.
+/// Accept (or the single OK button) closes it and runs the caller's callback; Cancel closes it and runs onCancel.
+/// </summary>
+public class MessageBoxController : MonoSingleton<MessageBoxController>
+{
+	public UILabel m_TitleLabel;
+	public UILabel m_MessageLabel;
+	public UILabel m_AcceptLabel;
+	public UILabel m_CancelLabel;
+
+	private EventDelegate.Callback m_OnAccept;
+	private EventDelegate.Callback m_OnCancel;
+
+	protected override void Awake()
+	{
+		base.Awake();
+		gameObject.SetActive(false);
+	}
+
+	/// <summary>Two buttons: buttonLabels[0] cancels, buttonLabels[1] accepts.</summary>
+	public void MessageBox(EventDelegate.Callback onCancel, EventDelegate.Callback onAccept, UISprite icon, string[] buttonLabels, string message, UIAtlas iconAtlas, string title)
+	{
+		Open(title, message, buttonLabels[1], buttonLabels[0], onAccept, onCancel);
+	}
+
+	/// <summary>One OK button.</summary>
+	public void MessageBox(MESSAGE_KIND eKind, EventDelegate.Callback onOK, string message, int iValue, UISprite icon, string okLabel, string title)
+	{
+		Open(title, message, okLabel, null, onOK, null);
+	}
+
+	private void Open(string title, string message, string acceptLabel, string cancelLabel, EventDelegate.Callback onAccept, EventDelegate.Callback onCancel)
+	{
+		m_TitleLabel.text = title;
+		m_MessageLabel.text = message;
+		m_AcceptLabel.text = acceptLabel;
+		m_CancelLabel.text = cancelLabel;
+		m_CancelLabel.gameObject.SetActive(cancelLabel != null);
+		m_OnAccept = onAccept;
+		m_OnCancel = onCancel;
+		gameObject.SetActive(true);
+		CLogger.Log("MessageBox [" + title + "] " + message);
+	}
+
+	public void ClickAccept()
+	{
+		gameObject.SetActive(false);
+		if (m_OnAccept != null)
+			m_OnAccept();
+	}
+
+	public void ClickCancel()
+	{
+		gameObject.SetActive(false);
+		if (m_OnCancel != null)
+			m_OnCancel();
+	}
+}
