@@ -1,9 +1,25 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
 /// <summary>
-/// The game's data tables, parsed from the reference database once, by ForceAwake, before they are used.
+/// The game's data tables as objects. Each getter reads its table from the reference database on first use.
 /// </summary>
 public class DDGameDataParser : Singleton<DDGameDataParser>
 {
 	private bool m_bAwake = false;
+
+	private Dictionary<uint, DDCharacterInfo> m_CharacterInfo;
+	private Dictionary<int, MonsterInfo> m_MonsterInfo;
+	private Dictionary<int, DDAbilityInfo> m_AbilityInfo;
+	private Dictionary<int, int> m_WeaponSkillGage;
+	private Dictionary<int, DDClassAbilityInfo> m_ClassAbilityInfo;
+	private Dictionary<DDCHARACTERCLASS_, List<int>> m_ClassSkillIDList;
+	private Dictionary<int, DDPetInfo> m_PetInfo;
+	private Dictionary<int, DDEquipInfo> m_EquipInfo;
+	private Dictionary<int, int[]> m_ItemGradeInfo;
+	private Dictionary<int, int> m_ItemReqExp;
+	private Dictionary<int, string> m_CurrencyIconName;
 
 	public void ForceAwake()
 	{
@@ -11,5 +27,303 @@ public class DDGameDataParser : Singleton<DDGameDataParser>
 			return;
 		m_bAwake = true;
 		CLogger.Log("DDGameDataParser::ForceAwake");
+	}
+
+	private SQLiteQuery Query(string strTable)
+	{
+		return Singleton<GameDB>.instance.GetDBConnection(DDDBLIST_.Reference).GetQuary("Select * From " + strTable);
+	}
+
+	private static int Int(SQLiteQuery query, string strColumn)
+	{
+		return query.GetInt32(query.GetOrdinal(strColumn));
+	}
+
+	/// <summary>"FIGHTER" is FIGHTER_; an unknown name is CLASS_MAX_.</summary>
+	public static DDCHARACTERCLASS_ GetClass(string strClass)
+	{
+		DDCHARACTERCLASS_ eClass;
+		if (Enum.TryParse(strClass + "_", out eClass))
+			return eClass;
+		return DDCHARACTERCLASS_.CLASS_MAX_;
+	}
+
+	/// <summary>A new copy of the hero's Character_ChrList row (its stats its own); null when there is none.</summary>
+	public DDCharacterInfo GetCharacterInfo(uint iCharID)
+	{
+		if (m_CharacterInfo == null)
+		{
+			m_CharacterInfo = new Dictionary<uint, DDCharacterInfo>();
+			SQLiteQuery query = Query("Character_ChrList");
+			while (query.Step())
+			{
+				DDCharacterInfo info = new DDCharacterInfo();
+				info.name = query.GetString("name");
+				info.alias = query.GetString("alias");
+				info.iconPath = query.GetString("icon_sprite_name");
+				info.grade = Int(query, "grade");
+				info.charClass = GetClass(query.GetString("class"));
+				info.weaponSkillNumber = Int(query, "weapon_skill");
+				info.originalStats.SetStat(DDSTAT_.Hp, Int(query, "hp"));
+				info.originalStats.SetStat(DDSTAT_.MeleeAttack, Int(query, "melee_attack"));
+				info.originalStats.SetStat(DDSTAT_.SkillAttack, Int(query, "skill_attack"));
+				info.originalStats.SetStat(DDSTAT_.Recovery, Int(query, "recovery"));
+				m_CharacterInfo[(uint)Int(query, "item_id")] = info;
+			}
+			query.Close();
+		}
+		DDCharacterInfo row;
+		if (!m_CharacterInfo.TryGetValue(iCharID, out row))
+			return null;
+		return row.Clone();
+	}
+
+	/// <summary>A new copy of the monster's Character_NpcList row at rate 100; null when there is none.</summary>
+	public MonsterInfo GetMonsterInfo(int iNpcID)
+	{
+		if (m_MonsterInfo == null)
+		{
+			m_MonsterInfo = new Dictionary<int, MonsterInfo>();
+			SQLiteQuery query = Query("Character_NpcList");
+			while (query.Step())
+			{
+				MonsterInfo info = new MonsterInfo();
+				info.id = Int(query, "item_id");
+				info.name = query.GetString("name");
+				info.iconName = query.GetString("icon_name");
+				info.level = Int(query, "level");
+				info.originalStats.SetStat(DDMONSTERSTAT_.Hp, Int(query, "hp"));
+				info.originalStats.SetStat(DDMONSTERSTAT_.Attack, Int(query, "attack"));
+				info.ApplyStat();
+				m_MonsterInfo[info.id] = info;
+			}
+			query.Close();
+		}
+		MonsterInfo row;
+		if (!m_MonsterInfo.TryGetValue(iNpcID, out row))
+			return null;
+		return row.Clone();
+	}
+
+	private void LoadAbilityList()
+	{
+		if (m_AbilityInfo != null)
+			return;
+		m_AbilityInfo = new Dictionary<int, DDAbilityInfo>();
+		m_WeaponSkillGage = new Dictionary<int, int>();
+		SQLiteQuery query = Query("Ability_AbilityList");
+		while (query.Step())
+		{
+			DDAbilityInfo info = new DDAbilityInfo();
+			info.id = Int(query, "ability_id");
+			info.charName = query.GetString("name");
+			info.iconSpriteName = query.GetString("icon_name");
+			info.toolTip = query.GetString("tooltip");
+			info.statValue = Int(query, "stat_value");
+			m_AbilityInfo[info.id] = info;
+			if (query.GetString("type") == "WeaponSkill")
+				m_WeaponSkillGage[info.id] = Int(query, "skill_gage");
+		}
+		query.Close();
+
+		m_ClassAbilityInfo = new Dictionary<int, DDClassAbilityInfo>();
+		m_ClassSkillIDList = new Dictionary<DDCHARACTERCLASS_, List<int>>();
+		query = Singleton<GameDB>.instance.GetDBConnection(DDDBLIST_.Reference).GetQuary("Select * From Ability_ClassSkillList Order By step");
+		while (query.Step())
+		{
+			DDClassAbilityInfo info = new DDClassAbilityInfo();
+			info.step = Int(query, "step");
+			info.requireLevel = Int(query, "require_level");
+			info.buyCoin = Int(query, "buy_coin");
+			info.buyCash = Int(query, "buy_cash");
+			int iAbilityID = Int(query, "ability_id");
+			m_ClassAbilityInfo[iAbilityID] = info;
+			DDCHARACTERCLASS_ eClass = GetClass(query.GetString("class"));
+			if (!m_ClassSkillIDList.ContainsKey(eClass))
+				m_ClassSkillIDList[eClass] = new List<int>();
+			m_ClassSkillIDList[eClass].Add(iAbilityID);
+		}
+		query.Close();
+	}
+
+	/// <summary>
+	/// A new ability on its own object "Ability_&lt;id&gt;": an Ability_WeaponSkill for a weapon skill, else a
+	/// DDAbility; a class skill gets its m_ClassSkillInfo.
+	/// </summary>
+	public DDAbility CreateAbility(int iAbilityID, int iLevel, bool bUnused)
+	{
+		LoadAbilityList();
+		GameObject go = new GameObject("Ability_" + iAbilityID);
+		DDAbility ability;
+		int iGage;
+		if (m_WeaponSkillGage.TryGetValue(iAbilityID, out iGage))
+		{
+			Ability_WeaponSkill weaponSkill = go.AddComponent<Ability_WeaponSkill>();
+			weaponSkill.m_iSkillGage = iGage;
+			ability = weaponSkill;
+		}
+		else
+			ability = go.AddComponent<DDAbility>();
+		ability.m_AbilityInfo = m_AbilityInfo[iAbilityID];
+		DDClassAbilityInfo classInfo;
+		m_ClassAbilityInfo.TryGetValue(iAbilityID, out classInfo);
+		ability.m_ClassSkillInfo = classInfo;
+		return ability;
+	}
+
+	/// <summary>New abilities of the class's skill line, index = step - 1.</summary>
+	public List<DDAbility> CreateClassSkillList(DDCHARACTERCLASS_ eClass)
+	{
+		LoadAbilityList();
+		List<DDAbility> list = new List<DDAbility>();
+		List<int> ids;
+		if (m_ClassSkillIDList.TryGetValue(eClass, out ids))
+			foreach (int iAbilityID in ids)
+				list.Add(CreateAbility(iAbilityID, 1, false));
+		return list;
+	}
+
+	/// <summary>The pet's one DDPetInfo object (the same every call); null when there is no such pet.</summary>
+	public DDPetInfo GetPetInfo_PetID(int iPetID)
+	{
+		LoadPetList();
+		DDPetInfo petInfo;
+		m_PetInfo.TryGetValue(iPetID, out petInfo);
+		return petInfo;
+	}
+
+	/// <summary>Every pet's DDPetInfo object.</summary>
+	public IEnumerable<DDPetInfo> GetPetInfoList()
+	{
+		LoadPetList();
+		return m_PetInfo.Values;
+	}
+
+	private void LoadPetList()
+	{
+		if (m_PetInfo == null)
+		{
+			m_PetInfo = new Dictionary<int, DDPetInfo>();
+			SQLiteQuery query = Query("Pet_PetList");
+			while (query.Step())
+			{
+				DDPetInfo info = new DDPetInfo();
+				info.petID = Int(query, "pet_id");
+				m_PetInfo[info.petID] = info;
+			}
+			query.Close();
+		}
+	}
+
+	/// <summary>A new copy of the item's Item_EquipList row with its name and icon; null when there is none.</summary>
+	public DDEquipInfo GetEquipInfo(int iItemID)
+	{
+		LoadEquipList();
+		DDEquipInfo row;
+		if (!m_EquipInfo.TryGetValue(iItemID, out row))
+			return null;
+		return row.Clone();
+	}
+
+	private void LoadEquipList()
+	{
+		if (m_EquipInfo == null)
+		{
+			Dictionary<int, string[]> names = new Dictionary<int, string[]>();
+			SQLiteQuery query = Query("Item_ItemList");
+			while (query.Step())
+				names[Int(query, "item_id")] = new string[] { query.GetString("name"), query.GetString("icon_name") };
+			query.Close();
+
+			m_EquipInfo = new Dictionary<int, DDEquipInfo>();
+			query = Query("Item_EquipList");
+			while (query.Step())
+			{
+				DDEquipInfo info = new DDEquipInfo();
+				info.id = Int(query, "item_id");
+				info.name = names[info.id][0];
+				info.iconName = names[info.id][1];
+				info.grade = Int(query, "grade");
+				info.equipClass = GetClass(query.GetString("class"));
+				info.part = (DDEQUIPPART_)Enum.Parse(typeof(DDEQUIPPART_), query.GetString("part") + "_");
+				info.stats.SetStat(DDEQUIPSTAT_.Hp, Int(query, "hp"));
+				info.stats.SetStat(DDEQUIPSTAT_.MeleeAttack, Int(query, "melee_attack"));
+				info.stats.SetStat(DDEQUIPSTAT_.SkillAttack, Int(query, "skill_attack"));
+				info.abilityID = Int(query, "ability_id");
+				info.setID = Int(query, "set_id");
+				m_EquipInfo[info.id] = info;
+			}
+			query.Close();
+		}
+	}
+
+	/// <summary>The number of Item_EquipList items of the set.</summary>
+	public int GetSetEquipCount(int iSetID)
+	{
+		LoadEquipList();
+		int iCount = 0;
+		foreach (DDEquipInfo info in m_EquipInfo.Values)
+			if (info.setID == iSetID)
+				++iCount;
+		return iCount;
+	}
+
+	/// <summary>The Item_GradeList row of the grade: max_level, material_exp, use_coin, currency.</summary>
+	private int[] GetItemGradeInfo(int iGrade)
+	{
+		if (m_ItemGradeInfo == null)
+		{
+			m_ItemGradeInfo = new Dictionary<int, int[]>();
+			SQLiteQuery query = Query("Item_GradeList");
+			while (query.Step())
+				m_ItemGradeInfo[Int(query, "grade")] = new int[] { Int(query, "max_level"), Int(query, "material_exp"), Int(query, "use_coin"), Int(query, "currency") };
+			query.Close();
+		}
+		return m_ItemGradeInfo[iGrade];
+	}
+
+	public int GetItemMaxLevel(int iGrade)
+	{
+		return GetItemGradeInfo(iGrade)[0];
+	}
+
+	/// <summary>The coin one enchant material of an item of this grade costs, and its currency.</summary>
+	public int GetItemUseCoin(int iGrade, out CurrencyType eCurrency)
+	{
+		int[] row = GetItemGradeInfo(iGrade);
+		eCurrency = (CurrencyType)row[3];
+		return row[2];
+	}
+
+	/// <summary>The total exp an item needs to finish the level (Item_ExpList); 0 below level 1.</summary>
+	public int GetItemReqExp(int iLevel)
+	{
+		if (m_ItemReqExp == null)
+		{
+			m_ItemReqExp = new Dictionary<int, int>();
+			SQLiteQuery query = Query("Item_ExpList");
+			while (query.Step())
+				m_ItemReqExp[Int(query, "level")] = Int(query, "req_exp");
+			query.Close();
+		}
+		int iReqExp;
+		m_ItemReqExp.TryGetValue(iLevel, out iReqExp);
+		return iReqExp;
+	}
+
+	/// <summary>The icon of the currency's Item_ItemList resource row.</summary>
+	public string GetCurrencyIconName(CurrencyType eCurrency)
+	{
+		if (m_CurrencyIconName == null)
+		{
+			m_CurrencyIconName = new Dictionary<int, string>();
+			SQLiteQuery query = Singleton<GameDB>.instance.GetDBConnection(DDDBLIST_.Reference).GetQuary("Select * From Item_ItemList Where category = 'Resource'");
+			while (query.Step())
+				m_CurrencyIconName[Int(query, "item_id")] = query.GetString("icon_name");
+			query.Close();
+		}
+		string strIcon;
+		m_CurrencyIconName.TryGetValue((int)eCurrency, out strIcon);
+		return strIcon;
 	}
 }

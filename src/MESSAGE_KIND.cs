@@ -4,4 +4,5 @@
 public enum MESSAGE_KIND
 {
 	CASH_CHARGE,
+	WANT_CHARGE,
 }

@@ -10,6 +10,8 @@ public class MessageBoxController : MonoSingleton<MessageBoxController>
 	public UILabel m_MessageLabel;
 	public UILabel m_AcceptLabel;
 	public UILabel m_CancelLabel;
+	public Camera m_Camera;
+	public GameObject m_NetworkWaitImage;
 
 	private EventDelegate.Callback m_OnAccept;
 	private EventDelegate.Callback m_OnCancel;
@@ -57,5 +59,17 @@ public class MessageBoxController : MonoSingleton<MessageBoxController>
 		gameObject.SetActive(false);
 		if (m_OnCancel != null)
 			m_OnCancel();
+	}
+
+	/// <summary>Switches the message box's camera on or off.</summary>
+	public void ApplyCameraEnable(bool bEnable)
+	{
+		m_Camera.enabled = bEnable;
+	}
+
+	/// <summary>Shows or hides the image that tells the player the game waits for the network.</summary>
+	public void SetNetworkWaitImage(bool bShow)
+	{
+		m_NetworkWaitImage.SetActive(bShow);
 	}
 }

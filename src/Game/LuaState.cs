@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Text;
 using KeraLua;
 
@@ -15,6 +16,8 @@ namespace Game
 	{
 		private Lua m_Lua;
 		private int m_iArgCount = 0;
+		// Lua holds only a pointer to each registered function, so the delegates are kept here.
+		private List<LuaFunction> m_Functions = new List<LuaFunction>();
 
 		public IntPtr L
 		{
@@ -37,6 +40,16 @@ namespace Game
 				CLogger.LogError(m_Lua.ToString(-1));
 				m_Lua.Pop(1);
 			}
+		}
+
+		/// <summary>
+		/// Makes fn the Lua global function name.
+		/// </summary>
+		public void Register(string name, Game.lua.lua_CFunction fn)
+		{
+			LuaFunction function = new LuaFunction(fn);
+			m_Functions.Add(function);
+			m_Lua.Register(name, function);
 		}
 
 		public LuaState GetLuaState()

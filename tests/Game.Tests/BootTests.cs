@@ -107,7 +107,7 @@ public class BootTests : GameTest
 		Assert.True((bool)Field(lc, "m_bReadyLoadLevel"));
 		Assert.Equal(new[] { 1, 0, 3, 0 }, new[] { DDGameConfig.instance.m_MajorVersion, DDGameConfig.instance.m_MinorVersion, DDGameConfig.instance.m_BuildVersion, DDGameConfig.instance.m_RevisionVersion });
 		Assert.Equal("5", DDGame.instance.m_SystemParam["MaxPlayToken"]);
-		Assert.Equal("Knight Set", DDInventory.instance.m_SetItemInfo[1]);
+		Assert.Equal("Knight Set", DDInventory.instance.m_SetItemInfo[1].name);
 		Assert.Equal("guest-1", DDGame.instance.m_strUserID);
 		Assert.Equal(5000, DDPlayer.instance.m_AccountData.coin);
 		Assert.Equal("Mia", DDPlayer.instance.m_FriendList[0].name);

@@ -1,0 +1,7 @@
+/// <summary>
+/// The game modes a battle starts in.
+/// </summary>
+public enum DDGAMEMODE
+{
+	STAGE_,
+}

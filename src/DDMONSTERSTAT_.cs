@@ -1,0 +1,8 @@
+/// <summary>
+/// A monster's stats.
+/// </summary>
+public enum DDMONSTERSTAT_
+{
+	Hp,
+	Attack,
+}
