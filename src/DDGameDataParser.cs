@@ -209,6 +209,15 @@ public class DDGameDataParser : Singleton<DDGameDataParser>
 			{
 				DDPetInfo info = new DDPetInfo();
 				info.petID = Int(query, "pet_id");
+				info.name = query.GetString("name");
+				info.iconSpriteName = query.GetString("icon_name");
+				info.petClass = (PETCLASS_)Enum.Parse(typeof(PETCLASS_), query.GetString("class") + "_");
+				info.grade = Int(query, "grade");
+				info.catchDescription = query.GetString("catch_desc");
+				info.attackDescription = query.GetString("attack_desc");
+				info.comboAttackDescription = query.GetString("combo_desc");
+				info.finalStat = Int(query, "stat");
+				info.finalActCycle = float.Parse(query.GetString("act_cycle"), System.Globalization.CultureInfo.InvariantCulture);
 				m_PetInfo[info.petID] = info;
 			}
 			query.Close();
@@ -325,5 +334,63 @@ public class DDGameDataParser : Singleton<DDGameDataParser>
 		string strIcon;
 		m_CurrencyIconName.TryGetValue((int)eCurrency, out strIcon);
 		return strIcon;
+	}
+
+	/// <summary>The highest level a hero of the grade reaches (Character_GradeList).</summary>
+	public int GetCharacterMaxLevel(int iGrade)
+	{
+		int iMaxLevel = 0;
+		SQLiteQuery query = Query("Character_GradeList");
+		while (query.Step())
+			if (Int(query, "grade") == iGrade)
+				iMaxLevel = Int(query, "max_level");
+		query.Close();
+		return iMaxLevel;
+	}
+
+	/// <summary>The exp one enchant material of the grade gives (Item_GradeList.material_exp).</summary>
+	public int GetExpectedExp(int iGrade)
+	{
+		return GetItemGradeInfo(iGrade)[1];
+	}
+
+	/// <summary>The price of a pet's next level at the grade and level (Pet_UpgradeList); null when there is none.</summary>
+	public DDPetUpgradeInfo GetPetUpgradeInfo(int iGrade, int iLevel)
+	{
+		DDPetUpgradeInfo info = null;
+		SQLiteQuery query = Query("Pet_UpgradeList");
+		while (query.Step())
+			if (Int(query, "grade") == iGrade && Int(query, "level") == iLevel)
+			{
+				info = new DDPetUpgradeInfo();
+				info.upgradeCost = Int(query, "cost");
+				info.currency = (CurrencyType)Int(query, "currency");
+			}
+		query.Close();
+		return info;
+	}
+
+	/// <summary>The name of the currency's Item_ItemList resource row.</summary>
+	public string GetCurrencyName(CurrencyType eCurrency)
+	{
+		string strName = null;
+		SQLiteQuery query = Query("Item_ItemList");
+		while (query.Step())
+			if (Int(query, "item_id") == (int)eCurrency)
+				strName = query.GetString("name");
+		query.Close();
+		return strName;
+	}
+
+	/// <summary>The total exp a hero needs to finish the level (Character_ExpList); 0 below level 1.</summary>
+	public int GetCharacterReqExp(int iLevel)
+	{
+		int iReqExp = 0;
+		SQLiteQuery query = Query("Character_ExpList");
+		while (query.Step())
+			if (Int(query, "level") == iLevel)
+				iReqExp = Int(query, "req_exp");
+		query.Close();
+		return iReqExp;
 	}
 }

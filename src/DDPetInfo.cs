@@ -8,4 +8,13 @@ public class DDPetInfo
 	public int level;
 	public int upgradeStack;
 	public bool checkNew;
+	public string name;
+	public string iconSpriteName;
+	public PETCLASS_ petClass;
+	public int grade;
+	public string catchDescription;
+	public string attackDescription;
+	public string comboAttackDescription;
+	public int finalStat;
+	public float finalActCycle;
 }

@@ -81,4 +81,33 @@ public class DDPlayerCharacter : MonoBehaviour
 		if (m_SpecifyWeaponSkill == null)
 			m_SpecifyWeaponSkill = m_WeaponSkill;
 	}
+
+	/// <summary>Abilities given to the hero besides its class skills.</summary>
+	public List<DDAbility> m_AbilityList = new List<DDAbility>();
+	/// <summary>The weapon skill gauge needed to fire m_SpecifyWeaponSkill.</summary>
+	public int m_iMaxGage;
+
+	/// <summary>How far the hero is through its level's exp, 0..1 (Character_ExpList).</summary>
+	public float GetExpValue()
+	{
+		int iLastReqExp = Singleton<DDGameDataParser>.instance.GetCharacterReqExp(m_iLevel - 1);
+		int iReqExp = Singleton<DDGameDataParser>.instance.GetCharacterReqExp(m_iLevel);
+		if (iReqExp == iLastReqExp)
+			return 1f;
+		return (float)(m_iExp - iLastReqExp) / (iReqExp - iLastReqExp);
+	}
+
+	/// <summary>A class skill takes its step's place in m_ClassSkillList; any other ability joins m_AbilityList.</summary>
+	public void SetSkill(DDAbility ability)
+	{
+		if (ability.m_ClassSkillInfo != null)
+			m_ClassSkillList[ability.m_ClassSkillInfo.step - 1] = ability;
+		else
+			m_AbilityList.Add(ability);
+	}
+
+	public void SetMaxGage(int iMaxGage)
+	{
+		m_iMaxGage = iMaxGage;
+	}
 }

@@ -57,4 +57,18 @@ public class IEquip
 				++iCount;
 		return iCount;
 	}
+
+	/// <summary>How far the item is through its level's exp, 0..1.</summary>
+	public float GetExpValue()
+	{
+		if (m_iReqExp == m_iLastReqExp)
+			return 1f;
+		return (float)(m_iExp - m_iLastReqExp) / (m_iReqExp - m_iLastReqExp);
+	}
+
+	/// <summary>Whether the hero may wear the item: its class is the hero's or COMMON_.</summary>
+	public bool CheckClass(DDPlayerCharacter character)
+	{
+		return m_EquipInfo.equipClass == DDCHARACTERCLASS_.COMMON_ || m_EquipInfo.equipClass == character.m_CharacterInfo.charClass;
+	}
 }

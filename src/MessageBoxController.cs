@@ -72,4 +72,19 @@ public class MessageBoxController : MonoSingleton<MessageBoxController>
 	{
 		m_NetworkWaitImage.SetActive(bShow);
 	}
+
+	/// <summary>The lobby's cash shop screen, which screens open on a tab to offer more currency.</summary>
+	public UI_CashShop m_CashShopUI;
+
+	/// <summary>Two buttons, "Cancel" and "Accept"; accepting runs onAccept.</summary>
+	public void MessageBox(EventDelegate.Callback onAccept, string message)
+	{
+		Open(string.Empty, message, "Accept", "Cancel", onAccept, null);
+	}
+
+	/// <summary>One OK button.</summary>
+	public void AlertPop(string message, EventDelegate.Callback onOK = null, string title = null)
+	{
+		Open(title, message, "OK", null, onOK, null);
+	}
 }

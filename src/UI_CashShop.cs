@@ -3,8 +3,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Collections;
 
-using DG.Tweening;
-using CodeStage.AntiCheat.Storage;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>

@@ -86,9 +86,9 @@ INSERT INTO Item_GradeList VALUES (1, 10, 100, 100, 1), (2, 15, 200, 200, 1), (3
 CREATE TABLE Item_ExpList (level INTEGER PRIMARY KEY, req_exp INTEGER);
 INSERT INTO Item_ExpList VALUES (1, 100), (2, 300), (3, 600), (4, 1000), (5, 1500), (6, 2100), (7, 2800), (8, 3600), (9, 4500), (10, 5500);
 
-CREATE TABLE Item_Shop (item_id INTEGER, shop_code TEXT, rg_item_code TEXT);
+CREATE TABLE Item_Shop (item_id INTEGER, shop_code TEXT, rg_item_code TEXT, price INTEGER);
 
-CREATE TABLE System_ChargeList (type TEXT, rg_item_code TEXT, item_name TEXT, item_icon_name TEXT, purchase_code TEXT);
+CREATE TABLE System_ChargeList (type TEXT, rg_item_code TEXT, item_name TEXT, item_icon_name TEXT, purchase_code TEXT, price REAL, payment_id INTEGER, charge_cnt INTEGER);
 
 CREATE TABLE System_Param (name TEXT PRIMARY KEY, value TEXT);
 INSERT INTO System_Param VALUES ('MaxPlayToken', '5');
@@ -121,3 +121,20 @@ CREATE TABLE Pet_PetList (pet_id INTEGER PRIMARY KEY, name TEXT, icon_name TEXT,
 INSERT INTO Pet_PetList VALUES (1, 'Puppy', 'UI_Pet_Puppy', 'Attacker', 1, 'Caught in the town.', 'Bites for {0} every {1} s', 'Combo bite for {0} every {1} s', 30, 3.0);
 INSERT INTO Pet_PetList VALUES (2, 'Owl', 'UI_Pet_Owl', 'Helper', 2, 'Caught in the forest.', 'Heals {0} every {1} s', 'Combo heal {0} every {1} s', 20, 5.0);
 INSERT INTO Pet_PetList VALUES (3, 'Dragonet', 'UI_Pet_Dragonet', 'Attacker', 3, 'Caught in the catacomb.', 'Breathes {0} every {1} s', 'Combo breath {0} every {1} s', 60, 4.0);
+CREATE TABLE Character_GradeList (grade INTEGER PRIMARY KEY, max_level INTEGER);
+INSERT INTO Character_GradeList VALUES (1, 30), (2, 40), (3, 50);
+CREATE TABLE Pet_UpgradeList (grade INTEGER, level INTEGER, cost INTEGER, currency INTEGER);
+INSERT INTO Pet_UpgradeList VALUES (1, 1, 100, 1), (1, 2, 200, 1), (1, 3, 300, 1), (1, 4, 400, 1), (1, 5, 500, 1), (1, 6, 600, 1), (1, 7, 700, 1), (1, 8, 800, 1);
+INSERT INTO Pet_UpgradeList VALUES (2, 1, 5, 2), (2, 2, 10, 2), (2, 3, 15, 2), (2, 4, 20, 2), (2, 5, 25, 2), (2, 6, 30, 2), (2, 7, 35, 2), (2, 8, 40, 2);
+INSERT INTO Pet_UpgradeList VALUES (3, 1, 10, 2), (3, 2, 20, 2), (3, 3, 30, 2), (3, 4, 40, 2), (3, 5, 50, 2), (3, 6, 60, 2), (3, 7, 70, 2), (3, 8, 80, 2);
+INSERT INTO Item_ItemList VALUES (60001, 'Health Up', 'Consume', 'Boost', 'UI_Icon_HealthUp', 'Hp +20% for the stage');
+INSERT INTO Item_ItemList VALUES (60002, 'Attack Up', 'Consume', 'Boost', 'UI_Icon_AttackUp', 'Attack +20% for the stage');
+INSERT INTO Item_ItemList VALUES (60003, 'Cooldown', 'Consume', 'Boost', 'UI_Icon_Cooldown', 'Skills recharge faster');
+INSERT INTO Item_ItemList VALUES (60010, 'Random Boost', 'Consume', 'RandomBoost', 'UI_Icon_RandomBoost', 'One random boost for the stage');
+INSERT INTO Item_Shop VALUES (70001, 'Gacha', 'Cash', 30), (70002, 'Gacha', 'Gold', 1000), (70003, 'Gacha', 'Friendship', 50);
+INSERT INTO Item_Shop VALUES (60001, 'Consume', 'Gold', 500), (60002, 'Consume', 'Cash', 5), (60003, 'Consume', 'Friendship', 20);
+INSERT INTO Item_Shop VALUES (60010, 'Boost', 'Gold', 1000);
+INSERT INTO System_ChargeList VALUES ('Ticket', 'PlayToken', '', 'UI_Icon_Ticket', 'PlayToken', 10, 3, 5);
+INSERT INTO System_ChargeList VALUES ('Gold', 'Gold', '', 'UI_Icon_Gold', 'Gold', 20, 3, 5000);
+INSERT INTO System_ChargeList VALUES ('Crystal', 'Gems', '', 'UI_Icon_Gems', 'Gems', 4.99, 2, 60), ('Crystal', 'Gems', '', 'UI_Icon_Gems', 'Gems', 19.99, 2, 300);
+INSERT INTO System_ChargeList VALUES ('Functionality', 'Speed', 'Speed Potion', 'UI_Icon_SpeedPotion', 'Speed', 500, 1, 1);

@@ -73,6 +73,24 @@ public class UIProgressBar : MonoBehaviour
 /// <summary>A progress bar the player can drag.</summary>
 public class UISlider : UIProgressBar
 {
+	/// <summary>Moves the value to target over fTime seconds (unscaled) after fDelay seconds.</summary>
+	public void SmoothUp(float target, float fDelay, float fTime)
+	{
+		StartCoroutine(_SmoothUp(target, fDelay, fTime));
+	}
+
+	System.Collections.IEnumerator _SmoothUp(float target, float fDelay, float fTime)
+	{
+		yield return new WaitForSeconds(fDelay);
+		float start = value, t = 0f;
+		while (t < fTime)
+		{
+			t += Time.unscaledDeltaTime;
+			value = Mathf.Lerp(start, target, t / fTime);
+			yield return null;
+		}
+		value = target;
+	}
 }
 
 /// <summary>A drop-down list; only the font and atlas it draws with are kept.</summary>

@@ -33,6 +33,9 @@ public abstract class UITweener : MonoBehaviour
 		enabled = true;
 	}
 
+	/// <summary>Plays the tween forward.</summary>
+	public void PlayForward() { Play(true); }
+
 	/// <summary>Puts the tween back at its starting point (the "from" end when playing forward) and waits its delay again.</summary>
 	public void ResetToBeginning()
 	{

@@ -1,0 +1,5 @@
+/// <summary>What a cash shop button does when clicked.</summary>
+public enum LobbyShopExpensionFunc
+{
+	PURCHASE,
+}
