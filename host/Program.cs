@@ -141,7 +141,7 @@ public static class Host
 		throw new ArgumentException("no member " + member + " on " + path);
 	}
 
-	/// <summary>A field or property of a component on that object, then of that value and so on ("sharedMaterial.color").</summary>
+	/// <summary>A field or property of a component on that object, then of that value and so on ("sharedMaterial.color"); a dictionary's member is its key.</summary>
 	static object Get(string path, string members)
 	{
 		GameObject go = Find(path) ?? throw new ArgumentException("no object " + path);
@@ -159,6 +159,9 @@ public static class Host
 	static bool Member(object o, string name, out object value)
 	{
 		value = null;
+		if (o is System.Collections.IDictionary d)
+			foreach (object k in d.Keys)
+				if (k.ToString() == name) { value = d[k]; return true; }
 		for (Type t = o?.GetType(); t != null; t = t.BaseType)
 		{
 			FieldInfo f = t.GetField(name, All | BindingFlags.DeclaredOnly);
@@ -169,7 +172,10 @@ public static class Host
 		return false;
 	}
 
-	/// <summary>A word as a value of that type; for a GameObject or a component, the word is the path of its object.</summary>
+	/// <summary>
+	/// A word as a value of that type; for a GameObject or a component, the word is the path of its object; for any
+	/// other type, "path:member.member" is the value `get path member.member` prints.
+	/// </summary>
 	static object Convert(string s, Type type)
 	{
 		if (type == typeof(string) || type == typeof(object)) return s;
@@ -179,6 +185,7 @@ public static class Host
 			return type == typeof(GameObject) ? go : go.GetComponent(type);
 		}
 		if (type.IsEnum) return Enum.Parse(type, s);
+		if (s.Contains(':')) return Get(s.Substring(0, s.IndexOf(':')), s.Substring(s.IndexOf(':') + 1));
 		return System.Convert.ChangeType(s, type, CultureInfo.InvariantCulture);
 	}
 

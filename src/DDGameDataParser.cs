@@ -393,4 +393,11 @@ public class DDGameDataParser : Singleton<DDGameDataParser>
 		query.Close();
 		return iReqExp;
 	}
+
+	/// <summary>Every Item_EquipList row (the parser's own objects; read only).</summary>
+	public IEnumerable<DDEquipInfo> GetEquipInfoList()
+	{
+		LoadEquipList();
+		return m_EquipInfo.Values;
+	}
 }

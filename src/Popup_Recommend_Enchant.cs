@@ -396,6 +396,11 @@ public class Popup_Recommend_Enchant : MonoBehaviour
 
     public void ClickEnchantButton()
     {
+        if (!MonoSingleton<DDPlayer>.instance.CheckAvailablePurchase((uint)m_Currency, m_iEnchantCost))
+            return;
+
+        BeginEnchant();
+        EndEnchant();
     }
 
     void BeginEnchant()
@@ -406,6 +411,11 @@ public class Popup_Recommend_Enchant : MonoBehaviour
             materialIndexList[i] = m_MaterialEquip_Arr[i].m_EquipInfo.index;
 
         m_iEnchantTargetIndex = m_TargetEquip.m_EquipInfo.index;
+
+        List<IEquip> materials = new List<IEquip>();
+        for (int i = 0; i < materialIndexList.Length; i++)
+            materials.Add(MonoSingleton<DDInventory>.instance.indexInven[materialIndexList[i]]);
+        MonoSingleton<DDInventory>.instance.Enchant(m_TargetEquip, materials, m_Currency, m_iEnchantCost);
     }
 
     void EndEnchant()

@@ -140,10 +140,13 @@ public class UI_Compose : MonoSingleton<UI_Compose> {
 
     void _StartCompose()
     {
+        _BeginCompose();
     }
 
     void _BeginCompose()
     {
+        MonoSingleton<DDInventory>.instance.Compose(m_ComposeEquipList[0], m_ComposeEquipList[1], m_Currency, m_iGold);
+        _EndCompose();
     }
 
     void _EndCompose()

@@ -237,6 +237,11 @@ public class UI_Enchant : MonoSingleton<UI_Enchant> {
 
     public void EndTweenScreen()
     {
+        m_EquipEnchantLastExp = m_Target.m_iExp;
+        m_EquipEnchantLastLev = m_Target.m_iLevel;
+        m_EquipEncahntLastExpRate = m_Target.GetExpValue();
+        MonoSingleton<DDInventory>.instance.Enchant(m_Target, m_MaterialEquipList, m_Currency, m_iGold);
+        _EndEnchant();
     }      
 
     void _EndEnchant()

@@ -262,18 +262,26 @@ public class UI_Inventory_ItemInfo : MonoBehaviour {
 
     public void Mount()
     {
+        MonoSingleton<DDInventory>.instance.Mount(m_Item, MonoSingleton<UI_CharacterEquip>.instance.m_TargetCharacter);
+        _EndMount();
     }
 
     public void Unmount()
     {
+        MonoSingleton<DDInventory>.instance.Unmount(m_Item);
+        _EndUnmount();
     }
 
     public void Enchant()
     {
+        MonoSingleton<UI_Enchant>.instance.gameObject.SetActive(true);
+        MonoSingleton<UI_Enchant>.instance.UpdateEnchantUI(m_Item);
     }
 
     public void Compose()
     {
+        MonoSingleton<UI_Compose>.instance.gameObject.SetActive(true);
+        MonoSingleton<UI_Compose>.instance.EnableComposeUI(m_Item);
     }
 
     /// <summary>
@@ -287,10 +295,13 @@ public class UI_Inventory_ItemInfo : MonoBehaviour {
 
     void _ProcessRelease()
     {
+        _BeginRelease();
     }
 
     void _BeginRelease()
     {
+        MonoSingleton<DDInventory>.instance.RemoveEquip(m_Item);
+        _EndRelease();
     }
 
     /// <summary>

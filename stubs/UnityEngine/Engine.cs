@@ -525,7 +525,13 @@ namespace UnityEngine
 					if (ft.IsArray && Fillable(ft.GetElementType()))
 					{
 						Array cur = f.GetValue(c) as Array;
-						if (cur != null && cur.Length > 0) continue;
+						if (cur != null && cur.Length > 0)
+						{
+							// A script's own sized array ("= new T[4]") gets its empty elements, as the scene holds them.
+							for (int i = 0; i < cur.Length; i++)
+								if (!(cur.GetValue(i) as Object)) cur.SetValue(Make(c, ft.GetElementType(), f.Name + "[" + i + "]", depth), i);
+							continue;
+						}
 						lengths.TryGetValue(f.Name, out int n);
 						Array arr = Array.CreateInstance(ft.GetElementType(), n);
 						for (int i = 0; i < n; i++) arr.SetValue(Make(c, ft.GetElementType(), f.Name + "[" + i + "]", depth), i);
@@ -536,7 +542,15 @@ namespace UnityEngine
 				}
 		}
 
-		static bool Fillable(Type t) { return typeof(Object).IsAssignableFrom(t) && !t.IsAbstract && t != typeof(Object); }
+		static bool Fillable(Type t) { return typeof(Object).IsAssignableFrom(t) && t != typeof(Object) && (!t.IsAbstract || Concrete(t) != null); }
+
+		// An abstract component field (UITweener) holds one of its kinds in a scene: the first concrete one declared.
+		static Type Concrete(Type t)
+		{
+			if (!t.IsAbstract) return t;
+			if (!typeof(Component).IsAssignableFrom(t)) return null;
+			return t.Assembly.GetTypes().FirstOrDefault(x => !x.IsAbstract && t.IsAssignableFrom(x));
+		}
 
 		static Object Make(Component owner, Type t, string name, int depth)
 		{
@@ -550,7 +564,7 @@ namespace UnityEngine
 			child.transform.SetParent(owner.transform, false);
 			if (t == typeof(GameObject)) return child;
 			if (t == typeof(Transform)) return child.transform;
-			Component c = AddComponent(child, t, true);
+			Component c = AddComponent(child, Concrete(t), true);
 			if (depth < 2 && t.Assembly != s_StubAssembly) Fill(c, new Dictionary<string, int>(), depth + 1);
 			return c;
 		}

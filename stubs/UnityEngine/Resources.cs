@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine.Resources: loads the game's files from the Resources folder beside the program
 // (src/Resources, copied to the output). Text files give a TextAsset; a ".prefab" file is a plain text list of
 // "<child path>: <component types>" lines ("." is the object itself); image, sound and clip files give blank
-// placeholders of their kind. A load with an asset type that finds no file gives a blank placeholder of that type.
+// placeholders of their kind. A prefab's script fields named like a child of its object refer to that child. A load with an asset type that finds no file gives a blank placeholder of that type.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -86,7 +86,26 @@ namespace UnityEngine
 				foreach (string type in line.Substring(colon + 1).Split(new[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries))
 					Engine.AddComponent(go, Engine.FindType(type), false);
 			}
+			Wire(root);
 			return root;
+		}
+
+		// A prefab keeps its references: a script's null serialized field of an object type gets the child object
+		// named like the field (or that child's component of the field's type).
+		static void Wire(GameObject go)
+		{
+			foreach (Component c in go.m_Components.ToArray())
+				for (Type t = c.GetType(); t != null && t.Assembly != typeof(Resources).Assembly; t = t.BaseType)
+					foreach (System.Reflection.FieldInfo f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+					{
+						if (!Engine.IsSerialized(f) || f.GetValue(c) as Object) continue;
+						Transform child = go.transform.Find(f.Name);
+						if (child == null) continue;
+						if (f.FieldType == typeof(GameObject)) f.SetValue(c, child.gameObject);
+						else if (typeof(Component).IsAssignableFrom(f.FieldType)) f.SetValue(c, child.gameObject.GetComponent(f.FieldType));
+					}
+			for (int i = 0; i < go.transform.childCount; i++)
+				Wire(go.transform.GetChild(i).gameObject);
 		}
 
 		public static void UnloadAsset(Object assetToUnload) { }
