@@ -326,4 +326,32 @@ public class DDPlayer : MonoSingleton<DDPlayer>
 			account.accounts.TryGetValue(guid, out info);
 		return info;
 	}
+
+	/// <summary>
+	/// Raises the caught pet one level, paying its Pet_UpgradeList price and using one stacked copy; false, changing
+	/// nothing, without a stack or when the player cannot pay. Saves.
+	/// </summary>
+	public bool UpgradePet(DDPetInfo petInfo)
+	{
+		DDPetUpgradeInfo upgradeInfo = Singleton<DDGameDataParser>.instance.GetPetUpgradeInfo(petInfo.grade, petInfo.level);
+		if (petInfo.upgradeStack == 0 || upgradeInfo == null || !IsResourcesEnough(upgradeInfo.currency, upgradeInfo.upgradeCost))
+			return false;
+		SubtractResources(upgradeInfo.currency, upgradeInfo.upgradeCost);
+		++petInfo.level;
+		--petInfo.upgradeStack;
+		SaveData();
+		return true;
+	}
+
+	/// <summary>Puts the pet in use (null takes it out). Saves.</summary>
+	public void UsePet(DDPetInfo petInfo)
+	{
+		m_Pet = null;
+		if (petInfo != null)
+		{
+			m_Pet = new DDPet();
+			m_Pet.m_PetInfo = petInfo;
+		}
+		SaveData();
+	}
 }

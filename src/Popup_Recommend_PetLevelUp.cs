@@ -88,10 +88,13 @@ public class Popup_Recommend_PetLevelUp : MonoBehaviour
 
     public void ClickUpgradePet()
     {
+        _BeginUpgradePet();
     }
 
     void _BeginUpgradePet()
     {
+        if (MonoSingleton<DDPlayer>.instance.UpgradePet(m_Info))
+            _EndUpgradePet();
     }
 
     void _EndUpgradePet()

@@ -75,6 +75,7 @@ public class UI_Pet : MonoSingleton<UI_Pet>
 
     protected override void Awake()
     {
+        CalculatePosition();
     }
 
     /// <summary>
@@ -350,22 +351,28 @@ public class UI_Pet : MonoSingleton<UI_Pet>
 
     public void ClickUpgradeButton()
     {
-        
+        if (MonoSingleton<DDPlayer>.instance.UpgradePet(m_PetInfo))
+            _EndProcess();
     }
 
     public void ClickUseButton()
     {
-        
+        if (m_bEquiped)
+            _BeginRemove();
+        else
+            _BeginMount();
     }
 
     void _BeginMount()
     {
-        
+        MonoSingleton<DDPlayer>.instance.UsePet(m_PetInfo);
+        _EndProcess();
     }
 
     void _BeginRemove()
     {
-        
+        MonoSingleton<DDPlayer>.instance.UsePet(null);
+        _EndProcess();
     }
 
     /// <summary>
