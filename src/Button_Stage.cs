@@ -26,6 +26,7 @@ public class Button_Stage : Actor
 	//-------------------------------------------------------------
 	public void UpdateStageButton(StageData data)
 	{
+		m_StageData = data;
 	}
 	//-------------------------------------------------------------
 	public void ClickJoinButton()

@@ -29,6 +29,8 @@ public class DDGame : MonoSingleton<DDGame>
 	public bool m_bBossModeUIResult = false;
 	public MonsterInfo m_BossModeBossInfo = new MonsterInfo();
 	public BossModeResultData m_BossModeResultData = new BossModeResultData();
+	/// <summary>The max HP of the week's boss the boss mode screen shows.</summary>
+	public int m_iShowBossMaxHP;
 
 	protected override void Awake()
 	{
@@ -75,5 +77,18 @@ public class DDGame : MonoSingleton<DDGame>
 	{
 		Destroy(instance.gameObject);
 		Application.LoadLevel("PreIntro");
+	}
+
+	/// <summary>The mode of the last GameStart.</summary>
+	public DDGAMEMODE m_GameMode = DDGAMEMODE.STAGE_;
+	/// <summary>The stage being played.</summary>
+	public int m_iStageID;
+
+	/// <summary>Records the mode and stage to play; the caller loads the battle scene.</summary>
+	public void GameStart(DDGAMEMODE eMode, int iStageID)
+	{
+		m_GameMode = eMode;
+		m_iStageID = iStageID;
+		CLogger.Log(string.Format("DDGame::GameStart - {0} stage {1}", eMode, iStageID));
 	}
 }

@@ -326,4 +326,64 @@ public class DDGameDataParser : Singleton<DDGameDataParser>
 		m_CurrencyIconName.TryGetValue((int)eCurrency, out strIcon);
 		return strIcon;
 	}
+
+	private List<LevelThemeData> m_LevelThemeDataList;
+	private List<StageData> m_StageDataList;
+
+	/// <summary>The Stage_ThemeList rows, index = LEVELTHEME__ value.</summary>
+	public List<LevelThemeData> levelThemeDataList
+	{
+		get
+		{
+			if (m_LevelThemeDataList == null)
+			{
+				m_LevelThemeDataList = new List<LevelThemeData>();
+				SQLiteQuery query = Singleton<GameDB>.instance.GetDBConnection(DDDBLIST_.Reference).GetQuary("Select * From Stage_ThemeList Order By theme");
+				while (query.Step())
+				{
+					LevelThemeData data = new LevelThemeData();
+					data.theme = (LEVELTHEME__)Int(query, "theme");
+					data.name = query.GetString("name");
+					data.activeStory = Int(query, "active_story");
+					m_LevelThemeDataList.Add(data);
+				}
+				query.Close();
+			}
+			return m_LevelThemeDataList;
+		}
+	}
+
+	/// <summary>The theme's stages (Stage_StageList) by stage number.</summary>
+	public List<StageData> GetStageDataList(LEVELTHEME__ theme)
+	{
+		if (m_StageDataList == null)
+		{
+			m_StageDataList = new List<StageData>();
+			SQLiteQuery query = Singleton<GameDB>.instance.GetDBConnection(DDDBLIST_.Reference).GetQuary("Select * From Stage_StageList Order By theme, stage_number");
+			while (query.Step())
+			{
+				StageData data = new StageData();
+				data.stageID = Int(query, "stage_id");
+				data.theme = (LEVELTHEME__)Int(query, "theme");
+				data.stageNumber = Int(query, "stage_number");
+				data.activeStory = Int(query, "active_story");
+				data.name = query.GetString("name");
+				data.description = query.GetString("description");
+				data.clientIcon = query.GetString("client_icon");
+				data.clientName = query.GetString("client_name");
+				data.clientNickName = query.GetString("client_nickname");
+				data.targetDesc = query.GetString("target_desc");
+				data.missionType = (DD_Stage_Mission_Type_)Enum.Parse(typeof(DD_Stage_Mission_Type_), query.GetString("mission_type") + "_");
+				List<MonsterInfo> bosses = new List<MonsterInfo>();
+				foreach (string id in query.GetString("boss_list").Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+					bosses.Add(GetMonsterInfo(int.Parse(id)));
+				data.bossInfoList = bosses.ToArray();
+				data.clearTime = Int(query, "clear_time");
+				data.rewardGold = Int(query, "reward_gold");
+				m_StageDataList.Add(data);
+			}
+			query.Close();
+		}
+		return m_StageDataList.FindAll(data => data.theme == theme);
+	}
 }

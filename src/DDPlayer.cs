@@ -326,4 +326,7 @@ public class DDPlayer : MonoSingleton<DDPlayer>
 			account.accounts.TryGetValue(guid, out info);
 		return info;
 	}
+
+	/// <summary>The result of the last stage played.</summary>
+	public GameResultData m_GameResultData = new GameResultData();
 }

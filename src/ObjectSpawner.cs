@@ -57,4 +57,19 @@ public static class ObjectSpawner
 		}
 		return pool;
 	}
+
+	/// <summary>
+	/// Makes the pool poolName of the prefab at strPrefabPath (copies are made as they are asked for); an existing
+	/// pool of that name is given back.
+	/// </summary>
+	public static IObjectPool CreateObjectPool<T>(string strPrefabPath, int iPreloadCount, string strPoolName) where T : Component
+	{
+		IObjectPool pool;
+		if (!st_Pools.TryGetValue(strPoolName, out pool))
+		{
+			pool = new ObjectPool(strPoolName, strPrefabPath);
+			st_Pools[strPoolName] = pool;
+		}
+		return pool;
+	}
 }

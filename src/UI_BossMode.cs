@@ -244,9 +244,11 @@ public class UI_BossMode : MonoSingleton<UI_BossMode> {
 
 		this.LoadData();
 		CLogger.Log("UI_BossMode::UpdateBossMode) OpenBossModeUI");
+		_UpdateBossMode();
 	}
 	
 	private void _UpdateBossMode() {
+		_BeginGetNowBossModeData();
 	}
 
 	private void _BeginGetThisWeekPlayerList()
@@ -260,6 +262,23 @@ public class UI_BossMode : MonoSingleton<UI_BossMode> {
 
 	private void _BeginGetNowBossModeData() {
 		CLogger.Log("UI_BossMode::_BeginGetNowBossModeData()");
+		// The server's answer: this week's boss (id, level, HP now, week end) and last week's record.
+		System.Text.Json.Nodes.JsonNode boss = System.Text.Json.Nodes.JsonNode.Parse(GameServer.GetBossMode());
+		System.Text.Json.Nodes.JsonNode now = boss["thisWeek"];
+		System.Text.Json.Nodes.JsonNode last = boss["lastWeek"];
+		if(now != null) {
+			m_NowBossInfo = GetBossData((int)now["bossId"], (int)now["level"]);
+			m_Tick = DateTime.Parse((string)now["endUtc"], null, System.Globalization.DateTimeStyles.AdjustToUniversal).Ticks;
+			UpdateThisWeekBossInfo(m_NowBossInfo, new System.DateTime(m_Tick, DateTimeKind.Utc) - System.DateTime.UtcNow, (int)now["hp"]);
+			UpdateThisWeekBossReward(m_NowBossInfo.id);
+			UpdateMoreReward();
+		}
+		if(last != null) {
+			m_LastBossInfo = GetBossData((int)last["bossId"], (int)last["level"]);
+			m_bAward = (bool?)last["award"] == true;
+		}
+		UpdateLastWeekBossRecord(last != null);
+		MonoSingleton<MessageBoxController>.instance.SetNetworkWaitImage(false);
 	}
 
 	// 시간 인식 변환 system
@@ -431,13 +450,29 @@ public class UI_BossMode : MonoSingleton<UI_BossMode> {
 	}
 
 	public void SetUIWindow(BossModeUIType type) {
+		for(int i = 0; i < m_UIPivot_Arr.Length; i++) {
+			m_UIPivot_Arr[i].SetActive(i == (int)type);
+		}
 	}
 
 	public MonsterInfo GetLastBossInfo() {
 		return this.m_LastBossInfo;
 	}
 	
+	/// <summary>
+	/// Claims last week's reward on the server; the account gets the ranked reward of last week's rank (taken by
+	/// position in the table, as the trophy is).
+	/// </summary>
 	private void ApplyLastWeekBossRecord() {
+		string strClaimed = GameServer.ClaimBossReward();
+		if(strClaimed == null)
+			return;
+		System.Text.Json.Nodes.JsonNode last = System.Text.Json.Nodes.JsonNode.Parse(strClaimed);
+		BossMode_RewardData[] rewardArr = m_BossReward_Dic[(int)last["bossId"]].rewardArr;
+		BossMode_RewardData reward = rewardArr[Math.Min((int)last["rank"], rewardArr.Length) - 1];
+		MonoSingleton<DDPlayer>.instance.AddItem(reward.rewardID, reward.rewardValue);
+		MonoSingleton<DDPlayer>.instance.SaveData();
+		m_LastWeekRewardPopupPivot.rewardCode = reward.rewardID;
 	}
 
 	public void ApplyFacebookButton() {

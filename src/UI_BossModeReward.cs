@@ -13,6 +13,7 @@ public class UI_BossModeReward : MonoSingleton<UI_BossModeReward> {
 	private int m_iRewardCode = 4;
 
 	private void _BeginGetLastWeekReward() {
+		_EndGetLastWeekReward();
 	}
 	
 	private void _EndGetLastWeekReward() {
@@ -28,8 +29,8 @@ public class UI_BossModeReward : MonoSingleton<UI_BossModeReward> {
 	}
 
 	public void PopupWindow() {
-		// Only registers this instance as the singleton; it does not show the window.
 		MonoSingleton<UI_BossModeReward>.instance = this;
+		_BeginGetLastWeekReward();
 	}
 
 	private void UpdateRewardWindow() {

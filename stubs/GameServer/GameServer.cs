@@ -1,5 +1,6 @@
 // Stand-in for the game's server (not rebuilt): keeps the player's account as the JSON file account.json in its folder
-// and answers connect, its version, guest login, load account, save account and the friend list. It holds no game rules.
+// and answers connect, its version, guest login, load account, save account, the friend list and the weekly boss
+// (this week's boss, last week's record, claiming its reward). It holds no game rules.
 using System;
 using System.IO;
 using System.Text.Json;
@@ -83,6 +84,32 @@ public static class GameServer
 	{
 		JsonNode friends = ParseAccount(LoadAccount())["friends"];
 		return friends != null ? friends.ToJsonString() : "[]";
+	}
+
+	// The weekly boss ("boss" in account.json) as a JSON object: "thisWeek" {bossId, level, hp, endUtc} and
+	// "lastWeek" {bossId, level, damage, rank, award}; "{}" when it has none.
+	public static string GetBossMode()
+	{
+		JsonNode boss = ParseAccount(LoadAccount())["boss"];
+		return boss != null ? boss.ToJsonString() : "{}";
+	}
+
+	// Claims last week's boss reward: clears "award" of boss.lastWeek and gives back that record as JSON; null when
+	// there was no reward to claim.
+	public static string ClaimBossReward()
+	{
+		lock (s_Lock)
+		{
+			JsonObject account = ParseAccount(LoadAccount());
+			JsonNode last = account["boss"]?["lastWeek"];
+			if (last == null || last["award"]?.GetValue<bool>() != true)
+			{
+				return null;
+			}
+			last["award"] = false;
+			Write(AccountPath, account.ToJsonString(new JsonSerializerOptions { WriteIndented = true }));
+			return last.ToJsonString();
+		}
 	}
 
 	// Replaces the account with json, which must be a JSON object.

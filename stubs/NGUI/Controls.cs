@@ -55,6 +55,11 @@ public class UIButton : MonoBehaviour
 		try { EventDelegate.Execute(onClick); }
 		finally { current = null; }
 	}
+
+	/// <summary>The colour of the button's widget in its normal state.</summary>
+	public Color defaultColor = Color.white;
+	/// <summary>The colour of the button's widget while disabled.</summary>
+	public Color disabledColor = new Color(0.5f, 0.5f, 0.5f, 1f);
 }
 
 /// <summary>A bar filled to a value from 0 to 1.</summary>

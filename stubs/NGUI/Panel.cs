@@ -19,6 +19,9 @@ public class UIPanel : MonoBehaviour
 
 	/// <summary>Applies changed settings at once; the stand-in draws nothing, so they already apply.</summary>
 	public void Refresh() { }
+
+	/// <summary>Draw order among panels; higher is in front.</summary>
+	public int depth;
 }
 
 /// <summary>A vertical scroll view over a panel's content.</summary>
@@ -42,4 +45,13 @@ public class UIScrollView : MonoBehaviour
 			pn.clipOffset = co;
 		}
 	}
+
+	/// <summary>Moves the content back to its start (the stand-in keeps no drag, so nothing moves).</summary>
+	public void ResetPosition() { }
+
+	/// <summary>Updates the scroll bars after a move; the stand-in has none.</summary>
+	public void UpdateScrollbars(bool recalculateBounds) { }
+
+	/// <summary>Applies a position set from code; the stand-in already uses the transform as set.</summary>
+	public void UpdatePosition() { }
 }
