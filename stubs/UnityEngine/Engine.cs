@@ -525,7 +525,13 @@ namespace UnityEngine
 					if (ft.IsArray && Fillable(ft.GetElementType()))
 					{
 						Array cur = f.GetValue(c) as Array;
-						if (cur != null && cur.Length > 0) continue;
+						if (cur != null && cur.Length > 0)
+						{
+							// An array the script sizes itself: its empty elements are filled.
+							for (int i = 0; i < cur.Length; i++)
+								if (!(cur.GetValue(i) as Object)) cur.SetValue(Make(c, ft.GetElementType(), f.Name + "[" + i + "]", depth), i);
+							continue;
+						}
 						lengths.TryGetValue(f.Name, out int n);
 						Array arr = Array.CreateInstance(ft.GetElementType(), n);
 						for (int i = 0; i < n; i++) arr.SetValue(Make(c, ft.GetElementType(), f.Name + "[" + i + "]", depth), i);
