@@ -29,6 +29,8 @@ public class DDGame : MonoSingleton<DDGame>
 	public bool m_bBossModeUIResult = false;
 	public MonsterInfo m_BossModeBossInfo = new MonsterInfo();
 	public BossModeResultData m_BossModeResultData = new BossModeResultData();
+	/// <summary>The max HP of the week's boss the boss mode screen shows.</summary>
+	public int m_iShowBossMaxHP;
 
 	protected override void Awake()
 	{

@@ -354,4 +354,7 @@ public class DDPlayer : MonoSingleton<DDPlayer>
 		}
 		SaveData();
 	}
+
+	/// <summary>The result of the last stage played.</summary>
+	public GameResultData m_GameResultData = new GameResultData();
 }

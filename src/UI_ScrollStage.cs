@@ -30,4 +30,15 @@ public class UI_ScrollStage : MonoSingleton<UI_ScrollStage>
 	{
 		MonoSingleton<DDGame>.instance.GameStart(DDGAMEMODE.STAGE_, m_iSelectStageID);
 	}
+
+	/// <summary>The character that stands on the selected stage's button.</summary>
+	public Transform m_Character;
+
+	/// <summary>Moves the map character onto the stage button and selects its stage.</summary>
+	public void JumpCharacter(Button_ScrollStage button)
+	{
+		m_Character.position = button.transform.position;
+		m_iSelectStageID = button.m_StageData.stageID;
+		CLogger.Log("UI_ScrollStage::JumpCharacter - stage " + m_iSelectStageID);
+	}
 }

@@ -138,3 +138,6 @@ INSERT INTO System_ChargeList VALUES ('Ticket', 'PlayToken', '', 'UI_Icon_Ticket
 INSERT INTO System_ChargeList VALUES ('Gold', 'Gold', '', 'UI_Icon_Gold', 'Gold', 20, 3, 5000);
 INSERT INTO System_ChargeList VALUES ('Crystal', 'Gems', '', 'UI_Icon_Gems', 'Gems', 4.99, 2, 60), ('Crystal', 'Gems', '', 'UI_Icon_Gems', 'Gems', 19.99, 2, 300);
 INSERT INTO System_ChargeList VALUES ('Functionality', 'Speed', 'Speed Potion', 'UI_Icon_SpeedPotion', 'Speed', 500, 1, 1);
+
+INSERT INTO BossMode_BossReward VALUES (9001, 0, 'Kill', 'Grade', 0, '', 'Kill', 1, 3000, 'Gold', 'UI_Icon_Gold'), (9001, 1, 'Ranking', 'Grade', 1, 'UI_Trophy_1', 'Rank 1', 2, 50, 'Cash', 'UI_Icon_Cash'), (9001, 2, 'Ranking', 'Grade', 2, 'UI_Trophy_2', 'Rank 2', 2, 30, 'Cash', 'UI_Icon_Cash'), (9001, 3, 'Ranking', 'Grade', 3, 'UI_Trophy_3', 'Rank 3', 4, 5, 'Ticket', 'UI_Icon_Ticket'), (9001, 4, 'Ranking', 'Percent', 50, 'UI_Trophy_4', 'Top 50%', 1, 1000, 'Gold', 'UI_Icon_Gold');
+INSERT INTO BossMode_BossReward VALUES (9002, 0, 'Kill', 'Grade', 0, '', 'Kill', 1, 4000, 'Gold', 'UI_Icon_Gold'), (9002, 1, 'Ranking', 'Grade', 1, 'UI_Trophy_1', 'Rank 1', 2, 60, 'Cash', 'UI_Icon_Cash'), (9002, 2, 'Ranking', 'Grade', 2, 'UI_Trophy_2', 'Rank 2', 2, 40, 'Cash', 'UI_Icon_Cash'), (9002, 3, 'Ranking', 'Grade', 3, 'UI_Trophy_3', 'Rank 3', 4, 5, 'Ticket', 'UI_Icon_Ticket');
