@@ -76,4 +76,29 @@ public class DDGame : MonoSingleton<DDGame>
 		Destroy(instance.gameObject);
 		Application.LoadLevel("PreIntro");
 	}
+
+	/// <summary>The stage being played.</summary>
+	public int m_iStageID;
+	/// <summary>The mode of the last GameStart.</summary>
+	public DDGAMEMODE m_GameMode;
+
+	/// <summary>Starts a game of that mode on that stage (the caller loads the battle scene).</summary>
+	public void GameStart(DDGAMEMODE eMode, int iStageID)
+	{
+		m_GameMode = eMode;
+		m_iStageID = iStageID;
+		CLogger.Log("DDGame::GameStart - " + eMode + " stage " + iStageID);
+	}
+
+	/// <summary>The kind of item a monster drops: one of the battle items at random.</summary>
+	public GameManager.ItemType GetDropItemType()
+	{
+		return (GameManager.ItemType)Random.Range(0, (int)GameManager.ItemType.ITEMMAX);
+	}
+
+	/// <summary>Pets join stage games.</summary>
+	public bool canUsePet
+	{
+		get { return m_GameMode == DDGAMEMODE.STAGE_; }
+	}
 }

@@ -326,4 +326,50 @@ public class DDGameDataParser : Singleton<DDGameDataParser>
 		m_CurrencyIconName.TryGetValue((int)eCurrency, out strIcon);
 		return strIcon;
 	}
+
+	private Dictionary<int, MonsterInfo> m_StageMonsterInfo = new Dictionary<int, MonsterInfo>();
+	private List<DDPetInfo> m_BattlePetInfo = new List<DDPetInfo>();
+
+	/// <summary>The battle keeps only the pet in use (the DDPetInfo objects themselves stay).</summary>
+	public void RemoveUnUserPet()
+	{
+		m_BattlePetInfo.Clear();
+		DDPet pet = MonoSingleton<DDPlayer>.instance.m_Pet;
+		if (pet != null)
+			m_BattlePetInfo.Add(pet.m_PetInfo);
+		CLogger.Log("DDGameDataParser::RemoveUnUserPet - " + m_BattlePetInfo.Count + " pet in battle");
+	}
+
+	/// <summary>The stage's monsters (Stage_StageList.monster_list and boss_list), as copies for the battle.</summary>
+	public void SetStageMonsterData(int iStageID)
+	{
+		m_StageMonsterInfo.Clear();
+		SQLiteQuery query = Query("Stage_StageList");
+		while (query.Step())
+			if (Int(query, "stage_id") == iStageID)
+				foreach (string strID in (query.GetString("monster_list") + "," + query.GetString("boss_list")).Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+					m_StageMonsterInfo[int.Parse(strID)] = GetMonsterInfo(int.Parse(strID));
+		query.Close();
+		CLogger.Log("DDGameDataParser::SetStageMonsterData - stage " + iStageID + ": " + string.Join(",", m_StageMonsterInfo.Keys));
+	}
+
+	/// <summary>The stage's copy of the monster, else a new copy of its Character_NpcList row.</summary>
+	public MonsterInfo GetStageMonsterInfo(int iNpcID)
+	{
+		MonsterInfo info;
+		if (m_StageMonsterInfo.TryGetValue(iNpcID, out info))
+			return info;
+		return GetMonsterInfo(iNpcID);
+	}
+
+	/// <summary>The hero learns the class skills of its class up to iLevel (Ability_ClassSkillList.require_level).</summary>
+	public void UpdateStateSkill(DDPlayerCharacter character, int iPID, int iLevel, int iUnused)
+	{
+		int iStep = 0;
+		foreach (DDAbility skill in character.m_ClassSkillList)
+			if (skill.m_ClassSkillInfo.requireLevel <= iLevel)
+				iStep = skill.m_ClassSkillInfo.step;
+		character.m_iClassSkillStep = iStep;
+		CLogger.Log("DDGameDataParser::UpdateStateSkill - " + iPID + " class skill step " + iStep);
+	}
 }

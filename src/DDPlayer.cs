@@ -326,4 +326,103 @@ public class DDPlayer : MonoSingleton<DDPlayer>
 			account.accounts.TryGetValue(guid, out info);
 		return info;
 	}
+
+	/// <summary>The heroes in the battle, the first in front.</summary>
+	public List<DDPlayerCharacter> m_BattlePlayerList = new List<DDPlayerCharacter>();
+
+	/// <summary>The battle heroes are the party's (m_charSlotNumber, empty slots skipped).</summary>
+	public void StartBattleGame()
+	{
+		m_BattlePlayerList.Clear();
+		foreach (uint iCharID in m_charSlotNumber)
+			if (iCharID != 0)
+				_AddBattlePlayer(characterList[iCharID]);
+		CLogger.Log("DDPlayer::StartBattleGame - " + m_BattlePlayerList.Count + " heroes");
+	}
+
+	/// <summary>
+	/// Puts hero iPID into the battle (slot -1 = an extra helper at the end); a hero the account lacks is made,
+	/// not purchased.
+	/// </summary>
+	public DDPlayerCharacter ToBattlePlayer(int iSlot, int iPID)
+	{
+		DDPlayerCharacter character;
+		if (!characterList.TryGetValue((uint)iPID, out character))
+		{
+			character = CreateCharacter((uint)iPID, 1);
+			characterList[(uint)iPID] = character;
+		}
+		if (iSlot < 0 || iSlot >= m_BattlePlayerList.Count)
+			_AddBattlePlayer(character);
+		else
+			m_BattlePlayerList.Insert(iSlot, character);
+		CLogger.Log("DDPlayer::ToBattlePlayer - " + character.m_CharacterInfo.name + " joins the battle");
+		return character;
+	}
+
+	/// <summary>Gives the hero the ability; a weapon skill becomes the skill it fires.</summary>
+	public void LoadSkill(DDPlayerCharacter character, int iAbilityID)
+	{
+		DDAbility ability = Singleton<DDGameDataParser>.instance.CreateAbility(iAbilityID, 1, false);
+		ability.transform.parent = character.transform;
+		if (ability is Ability_WeaponSkill)
+			character.m_SpecifyWeaponSkill = (Ability_WeaponSkill)ability;
+	}
+
+	/// <summary>Takes hero iPID out of the battle; a hero the account does not own is destroyed.</summary>
+	public void UnBattlePlayer(int iPID)
+	{
+		DDPlayerCharacter character;
+		if (!characterList.TryGetValue((uint)iPID, out character))
+			return;
+		m_BattlePlayerList.Remove(character);
+		if (!character.isPurchased)
+		{
+			characterList.Remove((uint)iPID);
+			Destroy(character.gameObject);
+		}
+		CLogger.Log("DDPlayer::UnBattlePlayer - " + iPID + " leaves the battle");
+	}
+
+	/// <summary>Empties the battle, destroying the heroes the account does not own.</summary>
+	public void RemoveAllPlayer()
+	{
+		foreach (DDPlayerCharacter character in m_BattlePlayerList.ToArray())
+			UnBattlePlayer((int)character.m_iCharID);
+		m_BattlePlayerList.Clear();
+	}
+
+	/// <summary>
+	/// Makes hero iPID at pm.Level (not purchased) with pm's model and equipment and puts it into the battle.
+	/// </summary>
+	public DDPlayerCharacter LoadPlayerData(uint iPID, PlayerModel pm, int iSlot)
+	{
+		DDPlayerCharacter character = CreateCharacter(iPID, pm.Level);
+		characterList[iPID] = character;
+		GameObject model = Resources.Load(pm.prefab) as GameObject;
+		if (model != null)
+			((GameObject)Instantiate(model)).transform.parent = character.transform;
+		character.m_EquipSystem.m_Weapon = _LoadEquip(pm.WeaponID);
+		character.m_EquipSystem.m_Head = _LoadEquip(pm.HeadID);
+		character.m_EquipSystem.m_Body = _LoadEquip(pm.BodyID);
+		character.UpdateStats_OnlyCharacter();
+		_AddBattlePlayer(character);
+		CLogger.Log(string.Format("DDPlayer::LoadPlayerData - {0} Lv.{1} ({2})", character.m_CharacterInfo.name, pm.Level, pm.prefab));
+		return character;
+	}
+
+	/// <summary>A worn item not in the inventory; null when Item_EquipList has no such item.</summary>
+	private IEquip _LoadEquip(int iItemID)
+	{
+		if (Singleton<DDGameDataParser>.instance.GetEquipInfo(iItemID) == null)
+			return null;
+		return new IEquip(0, iItemID, 1, 0);
+	}
+
+	private void _AddBattlePlayer(DDPlayerCharacter character)
+	{
+		if (character.animation == null)
+			character.gameObject.AddComponent<Animation>();
+		m_BattlePlayerList.Add(character);
+	}
 }

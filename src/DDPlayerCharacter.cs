@@ -81,4 +81,28 @@ public class DDPlayerCharacter : MonoBehaviour
 		if (m_SpecifyWeaponSkill == null)
 			m_SpecifyWeaponSkill = m_WeaponSkill;
 	}
+
+	/// <summary>The hero is dashing (speed item).</summary>
+	[NonSerialized] public bool m_bDash = false;
+
+	/// <summary>The hero dashes ahead (the speed item's effect).</summary>
+	public void UseSpeedItem(bool bAuto)
+	{
+		m_bDash = true;
+		CLogger.Log("DDPlayerCharacter::UseSpeedItem - " + m_CharacterInfo.name + " dashes");
+	}
+
+	/// <summary>Fires the hero's weapon skill.</summary>
+	public void UseWeaponSkill()
+	{
+		if (m_SpecifyWeaponSkill == null)
+			return;
+		CLogger.Log("DDPlayerCharacter::UseWeaponSkill - " + m_CharacterInfo.name + " fires " + m_SpecifyWeaponSkill.m_AbilityInfo.charName);
+	}
+
+	/// <summary>The hero's passive value of the stat, x1000.</summary>
+	public int GetPassiveState(DDSTAT_ eStat)
+	{
+		return GetFinalStat(eStat) * 1000;
+	}
 }

@@ -2,7 +2,6 @@ using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
 using System.Collections.Generic;
 using Game;
-using DarkTonic.MasterAudio;
 using UI;
 
 public class PlayerModel

@@ -44,4 +44,7 @@ public class LoadingScene : MonoBehaviour
 			succed();
 		Destroy(gameObject);
 	}
+
+	/// <summary>Set when the scene's objects, DDGame too, were all destroyed before loading (the tutorial's end).</summary>
+	public static bool st_bAllDestroy = false;
 }

@@ -72,4 +72,15 @@ public class MessageBoxController : MonoSingleton<MessageBoxController>
 	{
 		m_NetworkWaitImage.SetActive(bShow);
 	}
+
+	/// <summary>The accept button; its click runs ClickAccept.</summary>
+	public GameObject AcceptBtn;
+
+	void Start()
+	{
+		UIButton button = AcceptBtn.GetComponent<UIButton>();
+		if (button == null)
+			button = AcceptBtn.AddComponent<UIButton>();
+		button.onClick.Add(new EventDelegate(ClickAccept));
+	}
 }

@@ -432,6 +432,34 @@ public abstract class TutorialSequence
 		
 		MonoSingleton<TutorialManager>.instance.NextSequence();
 	}
+
+	/// <summary>
+	/// Plays the dialog lines as TS_01 does: each line shows in NPCDialog's balloon with its emotion and waits its
+	/// time (auto) or a tap, after which the balloon hides for 1 s.
+	/// </summary>
+	protected IEnumerator PlayDialog( NPCDialogControl[] dialog_Arr )
+	{
+		for( int i = 0; i < dialog_Arr.Length; ++i )
+		{
+			MonoSingleton<NPCDialog>.instance.DialogOn();
+			MonoSingleton<NPCDialog>.instance.BalloonText( dialog_Arr[i].m_strText, dialog_Arr[i].m_iFontSize );
+			MonoSingleton<NPCDialog>.instance.EmotionOn( dialog_Arr[i].emotionType );
+			if( dialog_Arr[i].m_bAutoDialog == true )
+			{
+				yield return new WaitForSeconds( dialog_Arr[i].m_fTextUpdateTime );
+			}
+			else
+			{
+				yield return new WaitForSeconds( 0.3f );
+				while( false == Input.GetMouseButtonDown(0) )
+				{
+					yield return null;
+				}
+				MonoSingleton<NPCDialog>.instance.DialogOff();
+				yield return new WaitForSeconds( 1 );
+			}
+		}
+	}
 }
 
 [System.Serializable]

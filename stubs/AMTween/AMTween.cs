@@ -1,4 +1,4 @@
-// Stand-in for the AMTween animation plug-in: ValueTo with its Hash arguments. Each tween is an AMTween
+// Stand-in for the AMTween animation plug-in: ValueTo with its Hash arguments, ShakePosition, Stop, Pause, Resume. Each tween is an AMTween
 // component added to the target object that does its work in Update and removes itself when done.
 using System;
 using System.Collections;
@@ -49,7 +49,19 @@ public class AMTween : MonoBehaviour
 
 	void Update()
 	{
+		if (s_Paused) return;
 		m_Elapsed += Time.deltaTime;
+		if (m_Shake)
+		{
+			if (m_Elapsed < m_Time)
+			{
+				transform.position = m_ShakeOrigin + new Vector3(UnityEngine.Random.Range(-m_ShakeAmount.x, m_ShakeAmount.x), UnityEngine.Random.Range(-m_ShakeAmount.y, m_ShakeAmount.y), UnityEngine.Random.Range(-m_ShakeAmount.z, m_ShakeAmount.z));
+				return;
+			}
+			transform.position = m_ShakeOrigin;
+			Destroy(this);
+			return;
+		}
 		if (m_Elapsed < m_Delay) return;
 		float t = m_Time > 0f ? Mathf.Clamp01((m_Elapsed - m_Delay) / m_Time) : 1f;
 		float value = m_From + (m_To - m_From) * t;   // linear
@@ -60,4 +72,39 @@ public class AMTween : MonoBehaviour
 			Destroy(this);
 		}
 	}
+
+	static bool s_Paused;
+	bool m_Shake;
+	Vector3 m_ShakeOrigin, m_ShakeAmount;
+
+	/// <summary>Whether the tweens (the timeline) are paused.</summary>
+	public static bool isPaused { get { return s_Paused; } }
+
+	/// <summary>Shakes the object around its position by up to amount on each axis for time seconds, then puts it back.</summary>
+	public static void ShakePosition(GameObject target, Vector3 amount, float time)
+	{
+		if (target == null) return;
+		AMTween t = target.AddComponent<AMTween>();
+		t.m_Shake = true;
+		t.m_ShakeOrigin = target.transform.position;
+		t.m_ShakeAmount = amount;
+		t.m_Time = time;
+		Debug.Log("AMTween.ShakePosition " + target.name + " " + time + " s");
+	}
+
+	/// <summary>Stops and removes every tween.</summary>
+	public static void Stop()
+	{
+		foreach (AMTween t in FindObjectsOfType(typeof(AMTween)))
+		{
+			if (t.m_Shake) t.transform.position = t.m_ShakeOrigin;
+			Destroy(t);
+		}
+		s_Paused = false;
+		Debug.Log("AMTween.Stop");
+	}
+
+	public static void Pause() { s_Paused = true; Debug.Log("AMTween.Pause"); }
+
+	public static void Resume() { s_Paused = false; Debug.Log("AMTween.Resume"); }
 }

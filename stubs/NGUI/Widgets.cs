@@ -70,6 +70,8 @@ public class UISprite : UIWidget
 	public UIAtlas atlas;
 	public string spriteName = "";
 	public Type type = Type.Simple;
+	/// <summary>How much of a Filled sprite shows, 0..1.</summary>
+	public float fillAmount = 1f;
 }
 
 /// <summary>A widget showing a whole texture.</summary>

@@ -93,6 +93,9 @@ namespace UnityEngine
 			s.m_Playing = true;
 			return true;
 		}
+		/// <summary>Plays the clip after the playing ones end (at once when none plays).</summary>
+		public AnimationState PlayQueued(string name) { if (!isPlaying) Play(name); else m_Queued = name; return this[name]; }
+		string m_Queued;
 		public void CrossFade(string name) { Play(name); }
 		public void CrossFade(string name, float fadeLength) { Play(name); }
 		public void CrossFade(string name, float fadeLength, PlayMode mode) { Play(name); }
@@ -119,6 +122,7 @@ namespace UnityEngine
 				if (w == WrapMode.Loop || w == WrapMode.PingPong) s.time = s.length > 0f ? s.time % s.length : 0f;
 				else if (w != WrapMode.ClampForever) { s.m_Playing = false; s.time = 0f; }
 			}
+			if (m_Queued != null && !isPlaying) { Play(m_Queued); m_Queued = null; }
 		}
 
 		static object Argument(AnimationEvent e)

@@ -12,7 +12,7 @@ namespace UnityEngine
 
 	public struct LayerMask
 	{
-		static readonly string[] s_Names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
+		static readonly string[] s_Names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "Layer_MessageBox", "MainMenu_2D_PopUp2" };
 		public static int NameToLayer(string layerName) { return System.Array.IndexOf(s_Names, layerName); }
 		public static string LayerToName(int layer) { return layer >= 0 && layer < s_Names.Length ? s_Names[layer] : ""; }
 	}

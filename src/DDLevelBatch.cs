@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// A batch of level pieces placed ahead of the party.
+/// </summary>
+public class DDLevelBatch : MonoBehaviour
+{
+}

@@ -1,0 +1,14 @@
+using System.Collections;
+
+/// <summary>
+/// Battle tutorial step: the target monster. Plays its dialog lines, then the next step.
+/// </summary>
+[System.Serializable]
+public class TS_09_Target : TutorialSequence
+{
+	public override IEnumerator Flow( NPCDialogControl[] dialog_Arr )
+	{
+		yield return PlayDialog( dialog_Arr );
+		EndSequence();
+	}
+}

@@ -1,0 +1,14 @@
+using System.Collections;
+
+/// <summary>
+/// Battle tutorial step: the weapon skill. Plays its dialog lines, then the next step.
+/// </summary>
+[System.Serializable]
+public class TS_10_UseWeaponSkill : TutorialSequence
+{
+	public override IEnumerator Flow( NPCDialogControl[] dialog_Arr )
+	{
+		yield return PlayDialog( dialog_Arr );
+		EndSequence();
+	}
+}
