@@ -337,7 +337,8 @@ public class DDPlayer : MonoSingleton<DDPlayer>
 		foreach (uint iCharID in m_charSlotNumber)
 			if (iCharID != 0)
 				_AddBattlePlayer(characterList[iCharID]);
-		CLogger.Log("DDPlayer::StartBattleGame - " + m_BattlePlayerList.Count + " heroes");
+		GameManager.getInstance().SpeedNum = GetItemCount(60017);
+		CLogger.Log("DDPlayer::StartBattleGame - " + m_BattlePlayerList.Count + " heroes, " + GetItemCount(60017) + " speed items");
 	}
 
 	/// <summary>
@@ -424,5 +425,52 @@ public class DDPlayer : MonoSingleton<DDPlayer>
 		if (character.animation == null)
 			character.gameObject.AddComponent<Animation>();
 		m_BattlePlayerList.Add(character);
+	}
+
+	/// <summary>Lua Player_PayCash(amount): pays that many diamonds and saves; false, paying nothing, when short.</summary>
+	[AOT.MonoPInvokeCallback(typeof(Game.lua.lua_CFunction))]
+	public static int Lua_PayCash(System.IntPtr L)
+	{
+		KeraLua.Lua lua = KeraLua.Lua.FromIntPtr(L);
+		int iAmount = (int)lua.ToInteger(1);
+		bool bPaid = instance.IsResourcesEnough(CurrencyType.Cash, iAmount);
+		if (bPaid)
+		{
+			instance.SubtractResources(CurrencyType.Cash, iAmount);
+			instance.SaveData();
+		}
+		lua.PushBoolean(bPaid);
+		return 1;
+	}
+
+	/// <summary>Lua Player_UseItem(id, count): uses that many of the consumable and saves; false when short.</summary>
+	[AOT.MonoPInvokeCallback(typeof(Game.lua.lua_CFunction))]
+	public static int Lua_UseItem(System.IntPtr L)
+	{
+		KeraLua.Lua lua = KeraLua.Lua.FromIntPtr(L);
+		bool bUsed = instance.UseItem((int)lua.ToInteger(1), (int)lua.ToInteger(2));
+		if (bUsed)
+			instance.SaveData();
+		lua.PushBoolean(bUsed);
+		return 1;
+	}
+
+	/// <summary>Lua Player_RecordStage(stars, score): keeps the best stars and score of the stage played and saves.</summary>
+	[AOT.MonoPInvokeCallback(typeof(Game.lua.lua_CFunction))]
+	public static int Lua_RecordStage(System.IntPtr L)
+	{
+		KeraLua.Lua lua = KeraLua.Lua.FromIntPtr(L);
+		int iStageID = MonoSingleton<DDGame>.instance.m_iStageID;
+		StageClearData data = instance.m_AccountData.stages.Find(d => d.id == iStageID);
+		if (data == null)
+		{
+			data = new StageClearData();
+			data.id = iStageID;
+			instance.m_AccountData.stages.Add(data);
+		}
+		data.stars = System.Math.Max(data.stars, (int)lua.ToInteger(1));
+		data.score = System.Math.Max(data.score, (int)lua.ToInteger(2));
+		instance.SaveData();
+		return 0;
 	}
 }

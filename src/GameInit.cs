@@ -7,6 +7,12 @@ public class GameInit : MonoSingleton<GameInit>
 {
 	public GameObject m_MainMenuUI;
 
+	protected override void Awake()
+	{
+		base.Awake();
+		DontDestroyOnLoad(gameObject);
+	}
+
 	public static GameInit Self
 	{
 		get { return instance; }

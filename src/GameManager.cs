@@ -307,6 +307,7 @@ public class GameManager
 	
 	public void StartBattle(int num)
 	{
+		OldBattleId = num;
 		DDPlayer .instance.StartBattleGame();
 		DDGameDataParser.instance.RemoveUnUserPet();
 		DDGameDataParser.instance.SetStageMonsterData(num);

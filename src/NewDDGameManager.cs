@@ -44,12 +44,11 @@ public class NewDDGameManager : MonoSingleton<NewDDGameManager>
 
 
 
-			}
-			// This message also appears when a held item was used and nothing was paid.
 			MonoSingleton<NewDDGameManager>.instance.ShowBattleTips("成功消费5钻购买冲刺!");
 
 			BehaviorStatisticsManager.GetInstance().TDOnBegin("游戏内付费-加速-Ok");
 			BehaviorStatisticsManager.GetInstance().TDOnCompleted("游戏内付费-加速-Ok");
+			}
 		}
 
 		MonoSingleton<TutorialManager>.instance.newTaskItem = false;

@@ -59,6 +59,11 @@ namespace UI
 				if (s_MainUIState == null)
 				{
 					s_MainUIState = new Game.LuaState();
+					s_MainUIState.Register("Log", Lua_Log);
+					s_MainUIState.Register("Player_PayCash", DDPlayer.Lua_PayCash);
+					s_MainUIState.Register("Player_UseItem", DDPlayer.Lua_UseItem);
+					s_MainUIState.Register("Player_RecordStage", DDPlayer.Lua_RecordStage);
+					s_MainUIState.Register("CGExit2", CGLogic.CGExit2);
 					s_MainUIState.DoString((Resources.Load("Lua/MainUI") as TextAsset).text);
 				}
 				return s_MainUIState;
@@ -134,6 +139,15 @@ namespace UI
 				m_UIClip_Dic.Add(name, refClip);
 			}
 			return refClip;
+		}
+	
+
+		/// <summary>Lua Log(text): writes the text to the game's log.</summary>
+		[AOT.MonoPInvokeCallback(typeof(Game.lua.lua_CFunction))]
+		private static int Lua_Log(System.IntPtr L)
+		{
+			CLogger.Log(KeraLua.Lua.FromIntPtr(L).ToString(1));
+			return 0;
 		}
 	}
 }
