@@ -179,6 +179,17 @@ public static class Host
 			return type == typeof(GameObject) ? go : go.GetComponent(type);
 		}
 		if (type.IsEnum) return Enum.Parse(type, s);
+		if (type.IsValueType && !type.IsPrimitive && s.Contains('='))
+		{
+			// A struct as its fields: "iDamage=500,bCritical=true" or "x=0,y=0,z=5".
+			object v = Activator.CreateInstance(type);
+			foreach (string[] kv in s.Split(',').Select(p => p.Split('=')))
+			{
+				FieldInfo f = type.GetField(kv[0], All);
+				f.SetValue(v, Convert(kv[1], f.FieldType));
+			}
+			return v;
+		}
 		return System.Convert.ChangeType(s, type, CultureInfo.InvariantCulture);
 	}
 
