@@ -210,6 +210,17 @@ public static class Host
 			return o;
 		}
 		if (s.Contains(':')) return Get(s.Substring(0, s.IndexOf(':')), s.Substring(s.IndexOf(':') + 1));
+		if (type.IsValueType && !type.IsPrimitive && s.Contains('='))
+		{
+			// A struct as its fields: "iDamage=500,bCritical=true" or "x=0,y=0,z=5".
+			object v = Activator.CreateInstance(type);
+			foreach (string[] kv in s.Split(',').Select(p => p.Split('=')))
+			{
+				FieldInfo f = type.GetField(kv[0], All);
+				f.SetValue(v, Convert(kv[1], f.FieldType));
+			}
+			return v;
+		}
 		return System.Convert.ChangeType(s, type, CultureInfo.InvariantCulture);
 	}
 

@@ -89,6 +89,18 @@ public class DDGame : MonoSingleton<DDGame>
 	{
 		m_GameMode = eMode;
 		m_iStageID = iStageID;
-		CLogger.Log(string.Format("DDGame::GameStart - {0} stage {1}", eMode, iStageID));
+		CLogger.Log("DDGame::GameStart - " + eMode + " stage " + iStageID);
+	}
+
+	/// <summary>The kind of item a monster drops: one of the battle items at random.</summary>
+	public GameManager.ItemType GetDropItemType()
+	{
+		return (GameManager.ItemType)Random.Range(0, (int)GameManager.ItemType.ITEMMAX);
+	}
+
+	/// <summary>Pets join stage games.</summary>
+	public bool canUsePet
+	{
+		get { return m_GameMode == DDGAMEMODE.STAGE_; }
 	}
 }

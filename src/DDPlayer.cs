@@ -357,4 +357,151 @@ public class DDPlayer : MonoSingleton<DDPlayer>
 
 	/// <summary>The result of the last stage played.</summary>
 	public GameResultData m_GameResultData = new GameResultData();
+
+	/// <summary>The heroes in the battle, the first in front.</summary>
+	public List<DDPlayerCharacter> m_BattlePlayerList = new List<DDPlayerCharacter>();
+
+	/// <summary>The battle heroes are the party's (m_charSlotNumber, empty slots skipped).</summary>
+	public void StartBattleGame()
+	{
+		m_BattlePlayerList.Clear();
+		foreach (uint iCharID in m_charSlotNumber)
+			if (iCharID != 0)
+				_AddBattlePlayer(characterList[iCharID]);
+		GameManager.getInstance().SpeedNum = GetItemCount(60017);
+		CLogger.Log("DDPlayer::StartBattleGame - " + m_BattlePlayerList.Count + " heroes, " + GetItemCount(60017) + " speed items");
+	}
+
+	/// <summary>
+	/// Puts hero iPID into the battle (slot -1 = an extra helper at the end); a hero the account lacks is made,
+	/// not purchased.
+	/// </summary>
+	public DDPlayerCharacter ToBattlePlayer(int iSlot, int iPID)
+	{
+		DDPlayerCharacter character;
+		if (!characterList.TryGetValue((uint)iPID, out character))
+		{
+			character = CreateCharacter((uint)iPID, 1);
+			characterList[(uint)iPID] = character;
+		}
+		if (iSlot < 0 || iSlot >= m_BattlePlayerList.Count)
+			_AddBattlePlayer(character);
+		else
+			m_BattlePlayerList.Insert(iSlot, character);
+		CLogger.Log("DDPlayer::ToBattlePlayer - " + character.m_CharacterInfo.name + " joins the battle");
+		return character;
+	}
+
+	/// <summary>Gives the hero the ability; a weapon skill becomes the skill it fires.</summary>
+	public void LoadSkill(DDPlayerCharacter character, int iAbilityID)
+	{
+		DDAbility ability = Singleton<DDGameDataParser>.instance.CreateAbility(iAbilityID, 1, false);
+		ability.transform.parent = character.transform;
+		if (ability is Ability_WeaponSkill)
+			character.m_SpecifyWeaponSkill = (Ability_WeaponSkill)ability;
+	}
+
+	/// <summary>Takes hero iPID out of the battle; a hero the account does not own is destroyed.</summary>
+	public void UnBattlePlayer(int iPID)
+	{
+		DDPlayerCharacter character;
+		if (!characterList.TryGetValue((uint)iPID, out character))
+			return;
+		m_BattlePlayerList.Remove(character);
+		if (!character.isPurchased)
+		{
+			characterList.Remove((uint)iPID);
+			Destroy(character.gameObject);
+		}
+		CLogger.Log("DDPlayer::UnBattlePlayer - " + iPID + " leaves the battle");
+	}
+
+	/// <summary>Empties the battle, destroying the heroes the account does not own.</summary>
+	public void RemoveAllPlayer()
+	{
+		foreach (DDPlayerCharacter character in m_BattlePlayerList.ToArray())
+			UnBattlePlayer((int)character.m_iCharID);
+		m_BattlePlayerList.Clear();
+	}
+
+	/// <summary>
+	/// Makes hero iPID at pm.Level (not purchased) with pm's model and equipment and puts it into the battle.
+	/// </summary>
+	public DDPlayerCharacter LoadPlayerData(uint iPID, PlayerModel pm, int iSlot)
+	{
+		DDPlayerCharacter character = CreateCharacter(iPID, pm.Level);
+		characterList[iPID] = character;
+		GameObject model = Resources.Load(pm.prefab) as GameObject;
+		if (model != null)
+			((GameObject)Instantiate(model)).transform.parent = character.transform;
+		character.m_EquipSystem.m_Weapon = _LoadEquip(pm.WeaponID);
+		character.m_EquipSystem.m_Head = _LoadEquip(pm.HeadID);
+		character.m_EquipSystem.m_Body = _LoadEquip(pm.BodyID);
+		character.UpdateStats_OnlyCharacter();
+		_AddBattlePlayer(character);
+		CLogger.Log(string.Format("DDPlayer::LoadPlayerData - {0} Lv.{1} ({2})", character.m_CharacterInfo.name, pm.Level, pm.prefab));
+		return character;
+	}
+
+	/// <summary>A worn item not in the inventory; null when Item_EquipList has no such item.</summary>
+	private IEquip _LoadEquip(int iItemID)
+	{
+		if (Singleton<DDGameDataParser>.instance.GetEquipInfo(iItemID) == null)
+			return null;
+		return new IEquip(0, iItemID, 1, 0);
+	}
+
+	private void _AddBattlePlayer(DDPlayerCharacter character)
+	{
+		if (character.animation == null)
+			character.gameObject.AddComponent<Animation>();
+		m_BattlePlayerList.Add(character);
+	}
+
+	/// <summary>Lua Player_PayCash(amount): pays that many diamonds and saves; false, paying nothing, when short.</summary>
+	[AOT.MonoPInvokeCallback(typeof(Game.lua.lua_CFunction))]
+	public static int Lua_PayCash(System.IntPtr L)
+	{
+		KeraLua.Lua lua = KeraLua.Lua.FromIntPtr(L);
+		int iAmount = (int)lua.ToInteger(1);
+		bool bPaid = instance.IsResourcesEnough(CurrencyType.Cash, iAmount);
+		if (bPaid)
+		{
+			instance.SubtractResources(CurrencyType.Cash, iAmount);
+			instance.SaveData();
+		}
+		lua.PushBoolean(bPaid);
+		return 1;
+	}
+
+	/// <summary>Lua Player_UseItem(id, count): uses that many of the consumable and saves; false when short.</summary>
+	[AOT.MonoPInvokeCallback(typeof(Game.lua.lua_CFunction))]
+	public static int Lua_UseItem(System.IntPtr L)
+	{
+		KeraLua.Lua lua = KeraLua.Lua.FromIntPtr(L);
+		bool bUsed = instance.UseItem((int)lua.ToInteger(1), (int)lua.ToInteger(2));
+		if (bUsed)
+			instance.SaveData();
+		lua.PushBoolean(bUsed);
+		return 1;
+	}
+
+	/// <summary>Lua Player_RecordStage(stars, score): keeps the best stars and score of the stage played and saves.</summary>
+	[AOT.MonoPInvokeCallback(typeof(Game.lua.lua_CFunction))]
+	public static int Lua_RecordStage(System.IntPtr L)
+	{
+		KeraLua.Lua lua = KeraLua.Lua.FromIntPtr(L);
+		int iStageID = MonoSingleton<DDGame>.instance.m_iStageID;
+		StageClearData data = instance.m_AccountData.stages.Find(d => d.id == iStageID);
+		if (data == null)
+		{
+			data = new StageClearData();
+			data.id = iStageID;
+			instance.m_AccountData.stages.Add(data);
+		}
+		data.stars = System.Math.Max(data.stars, (int)lua.ToInteger(1));
+		data.score = System.Math.Max(data.score, (int)lua.ToInteger(2));
+		instance.SaveData();
+		return 0;
+	}
 }

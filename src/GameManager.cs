@@ -2,7 +2,6 @@ using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
 using System.Collections.Generic;
 using Game;
-using DarkTonic.MasterAudio;
 using UI;
 
 public class PlayerModel
@@ -308,6 +307,7 @@ public class GameManager
 	
 	public void StartBattle(int num)
 	{
+		OldBattleId = num;
 		DDPlayer .instance.StartBattleGame();
 		DDGameDataParser.instance.RemoveUnUserPet();
 		DDGameDataParser.instance.SetStageMonsterData(num);
