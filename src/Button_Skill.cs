@@ -65,8 +65,14 @@ public class Button_Skill : MonoBehaviour {
 
     public void OnClick()
     {
+        UI_SelectClassSkill selectWindow = GetComponentInParent<UI_SelectClassSkill>();
+        if (selectWindow != null)
+        {
+            selectWindow.UpdateSkillInfo(m_TargetAbility);
+            return;
+        }
         MonoSingleton<UI_ClassSkill_Main>.instance.OnSelectSkill(transform);
-
+        MonoSingleton<UI_ClassSkillInfo>.instance.UpdateSkillInfo(m_Player, m_TargetAbility);
     }
 
     public void SetActivateSymbol(bool bSelect)

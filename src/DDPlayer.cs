@@ -354,4 +354,44 @@ public class DDPlayer : MonoSingleton<DDPlayer>
 		}
 		SaveData();
 	}
+
+	/// <summary>
+	/// Learns the hero's next class skill step, paying the skill's Ability_ClassSkillList price in coin (Gold) or
+	/// cash; false, changing nothing, when the player cannot pay. Saves.
+	/// </summary>
+	public bool LearnClassSkill(DDPlayerCharacter character, DDAbility ability, CurrencyType eCurrency)
+	{
+		int iPrice = eCurrency == CurrencyType.Gold ? ability.m_ClassSkillInfo.buyCoin : ability.m_ClassSkillInfo.buyCash;
+		if (!IsResourcesEnough(eCurrency, iPrice))
+			return false;
+		SubtractResources(eCurrency, iPrice);
+		++character.m_iClassSkillStep;
+		SaveData();
+		return true;
+	}
+
+	/// <summary>Puts the learned class skill into the hero's first empty open slot (slot i opens at step i*4+1); false when none is free. Saves.</summary>
+	public bool UseClassSkill(DDPlayerCharacter character, DDAbility ability)
+	{
+		int[] slots = character.m_iActiveClassSkillNumber;
+		for (int i = 0; i < slots.Length; i++)
+			if (slots[i] == 0 && character.m_iClassSkillStep >= i * 4 + 1)
+			{
+				slots[i] = ability.m_ClassSkillInfo.step;
+				ability.mounted = true;
+				SaveData();
+				return true;
+			}
+		return false;
+	}
+
+	/// <summary>Takes the class skill out of the hero's slots. Saves.</summary>
+	public void ReleaseClassSkill(DDPlayerCharacter character, DDAbility ability)
+	{
+		int i = System.Array.IndexOf(character.m_iActiveClassSkillNumber, ability.m_ClassSkillInfo.step);
+		if (i >= 0)
+			character.m_iActiveClassSkillNumber[i] = 0;
+		ability.mounted = false;
+		SaveData();
+	}
 }

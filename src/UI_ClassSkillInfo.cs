@@ -116,6 +116,30 @@ public class UI_ClassSkillInfo : MonoSingleton<UI_ClassSkillInfo> {
 
     public void Action()
     {
+        DDPlayer player = MonoSingleton<DDPlayer>.instance;
+        switch (m_ButtonState)
+        {
+        case SkillButtonState.LearnCoin:
+            if (!player.LearnClassSkill(m_TargetPlayer, m_TargetAbility, CurrencyType.Gold))
+                return;
+            break;
+        case SkillButtonState.LearnCash:
+            if (!player.LearnClassSkill(m_TargetPlayer, m_TargetAbility, CurrencyType.Cash))
+                return;
+            break;
+        case SkillButtonState.Use:
+            if (!player.UseClassSkill(m_TargetPlayer, m_TargetAbility))
+                return;
+            _OnUse();
+            break;
+        case SkillButtonState.Release:
+            player.ReleaseClassSkill(m_TargetPlayer, m_TargetAbility);
+            _OnRelease();
+            break;
+        default:
+            return;
+        }
+        _OnEndAction();
     }
 
     void _OnEndAction()

@@ -156,22 +156,34 @@ public class UI_SelectClassSkill : MonoSingleton<UI_SelectClassSkill>
 	//-------------------------------------------------------------
 	public void Action()
 	{
+		switch(m_ButtonState)
+		{
+		case SkillButtonState.Use: _OnUse(); break;
+		case SkillButtonState.Release: _OnRelease(); break;
+		case SkillButtonState.LearnCoin: _OnLearnSkillByCoin(); break;
+		case SkillButtonState.LearnCash: _OnLearnSkillByCash(); break;
+		}
+		_OnEndAction();
 	}
 	//-------------------------------------------------------------
 	private void _OnUse()
 	{
+		MonoSingleton<DDPlayer>.instance.UseClassSkill(m_TargetPlayer, m_TargetAbility);
 	}
 	//-------------------------------------------------------------
 	private void _OnRelease()
 	{
+		MonoSingleton<DDPlayer>.instance.ReleaseClassSkill(m_TargetPlayer, m_TargetAbility);
 	}
 	//-------------------------------------------------------------
 	private void _OnLearnSkillByCash()
 	{
+		MonoSingleton<DDPlayer>.instance.LearnClassSkill(m_TargetPlayer, m_TargetAbility, CurrencyType.Cash);
 	}
 	//-------------------------------------------------------------
 	private void _OnLearnSkillByCoin()
 	{
+		MonoSingleton<DDPlayer>.instance.LearnClassSkill(m_TargetPlayer, m_TargetAbility, CurrencyType.Gold);
 	}
 
 	//-------------------------------------------------------------
@@ -213,6 +225,7 @@ public class UI_SelectClassSkill : MonoSingleton<UI_SelectClassSkill>
 			MonoSingleton<UI_CharacterInfo>.instance.UpdateInfo(m_TargetPlayer);
 			MonoSingleton<UI_CharacterStory>.instance.UpdateInfo(m_TargetPlayer);
 		}
+		gameObject.SetActive(false);
 	}
 
 	public void Debug_GetSkill()
