@@ -136,8 +136,8 @@ public class UI_CashShop : MonoSingleton<UI_CashShop>
         _ControlButtons();
         _ClearButton();
 
-		// The query below filters on type = strShopType, which is always the empty string here.
-		string		strShopType = string.Empty;
+		// The query below filters on type = strShopType, the tab's name.
+		string		strShopType = shoptype.ToString();
 
 		List<LobbyShopButtonInfo> infoList = new List<LobbyShopButtonInfo>();
 
@@ -168,6 +168,7 @@ public class UI_CashShop : MonoSingleton<UI_CashShop>
                     strItemName = Singleton<DDGameDataParser>.instance.GetCurrencyName(CurrencyType.Gold);
                     break;
                 }
+                info.itemName = strItemName;
             }
             else
             {
@@ -178,6 +179,9 @@ public class UI_CashShop : MonoSingleton<UI_CashShop>
             
             info.purchaseCode = reader.GetString(reader.GetOrdinal("purchase_code"));
             info.expension = LobbyShopExpensionFunc.PURCHASE;
+            info.price = float.Parse(reader.GetString(reader.GetOrdinal("price")), System.Globalization.CultureInfo.InvariantCulture);
+            info.paymentID = reader.GetInt32(reader.GetOrdinal("payment_id"));
+            info.chargeCnt = reader.GetInt32(reader.GetOrdinal("charge_cnt"));
 
 
             // Crystal rows are dropped when m_bRemoveGoogleBillingButton is set, so the Crystal
@@ -265,6 +269,7 @@ public class UI_CashShop : MonoSingleton<UI_CashShop>
 		reader.Close();
 
         m_iBuyItemID = itemID;
+        _BeginBuyItem();
     }
 
     void _BeginBuyItem()
@@ -274,6 +279,22 @@ public class UI_CashShop : MonoSingleton<UI_CashShop>
         // The price is truncated toward zero, so 4.99 gives 4.
         int iChargeCount = (int)fPrice;
         int iPaymentType = m_BuyInfo.paymentID;
+
+        // Cash is real money, charged by the store; any other currency is paid from the account.
+        DDPlayer player = MonoSingleton<DDPlayer>.instance;
+        if ((CurrencyType)iPaymentType == CurrencyType.Cash)
+        {
+            Billing.InAppBilling.Purchase(m_BuyInfo.purchaseCode, fPrice, bPaid => { if (bPaid) _EndBuyItem(); else EndBuy(false); });
+        }
+        else if (player.IsResourcesEnough((CurrencyType)iPaymentType, iChargeCount))
+        {
+            player.SubtractResources((CurrencyType)iPaymentType, iChargeCount);
+            _EndBuyItem();
+        }
+        else
+        {
+            EndBuy(false);
+        }
     }
 
     void _EndBuyItem()
@@ -283,6 +304,9 @@ public class UI_CashShop : MonoSingleton<UI_CashShop>
 		m_bBuyingItem = false;
 
         CLogger.Log("UI_CashShop::_EndBuyItem()");
+
+        MonoSingleton<DDPlayer>.instance.AddItem(m_iBuyItemID, m_BuyInfo.chargeCnt);
+        MonoSingleton<DDPlayer>.instance.SaveData();
 
         SendRGA_PurchaseInfo();
 

@@ -78,12 +78,23 @@ public class UI_Gacha : MonoSingleton<UI_Gacha>
 
         m_bGachaProcess = true;
         m_iGachaNumber = iGachaNumber;
+        _SendGachaNumber();
     }
 
     void _SendGachaNumber()
     {
 		// Throws KeyNotFoundException if the number was not loaded from Item_Shop.
 		GachaPayData data = m_GachaPayData[m_iGachaNumber];
+		DDPlayer player = MonoSingleton<DDPlayer>.instance;
+		if (player.IsResourcesEnough(data.payment, data.pay) == false)
+		{
+			_EndEvent();
+			return;
+		}
+		player.SubtractResources(data.payment, data.pay);
+		m_GachaItem = MonoSingleton<DDInventory>.instance.AddEquip(_DrawItemID());
+		player.SaveData();
+		_EndGacha();
     }
 
     void _EndGacha()
@@ -95,6 +106,7 @@ public class UI_Gacha : MonoSingleton<UI_Gacha>
 
     void _StartGacha()
     {
+		MonoSingleton<Acting_Gacha>.instance.StartAct(m_GachaItem, new global::EventDelegate.Callback(_EndGachaAct));
     }
 
     void _EndGachaAct()
@@ -130,6 +142,7 @@ public class UI_Gacha : MonoSingleton<UI_Gacha>
     public void OpenSubUI( PAYMENTMETHOD_ ui )
     {
         m_EmotionPivot.animation.Play("ChangeCurrency_Emotion");
+        m_ShowTier = ui;
         ShowCheckCurrencySpr(ui);
         m_GradeLabel.text = m_strGradeArr[(int)ui];
         m_GachaDescLabel.text = m_strDescArr[(int)ui];
@@ -161,4 +174,18 @@ public class UI_Gacha : MonoSingleton<UI_Gacha>
     {
         OpenSubUI( PAYMENTMETHOD_.Friendship_ );
     }
+
+	PAYMENTMETHOD_ m_ShowTier;		//!< the tier shown, whose grade range a draw takes
+	IEquip m_GachaItem;				//!< the item of the last draw
+
+	/// <summary>A random Item_EquipList id within the shown tier's grade range (its label, "2~5 级").</summary>
+	int _DrawItemID()
+	{
+		string[] range = m_strGradeArr[(int)m_ShowTier].Split(' ')[0].Split('~');
+		List<int> ids = new List<int>();
+		foreach (DDEquipInfo info in Singleton<DDGameDataParser>.instance.GetEquipInfoList())
+			if (info.grade >= int.Parse(range[0]) && info.grade <= int.Parse(range[1]))
+				ids.Add(info.id);
+		return ids[Random.Range(0, ids.Count)];
+	}
 }
