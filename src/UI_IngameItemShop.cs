@@ -179,6 +179,9 @@ public class UI_IngameItemShop : MonoSingleton<UI_IngameItemShop>
 		while(query.Step())
 		{	
 			string strCol_1	= query.GetString(query.GetOrdinal("rg_item_code"));//골드이외에 캐쉬, 우정포인트 중에서 선택함.
+			nPriceIndex.Add(query.GetInt32(query.GetOrdinal("price")));
+			nIDIndex.Add((uint)query.GetInt32(query.GetOrdinal("item_id")));
+			nFuncRGTypeIndex.Add((CurrencyType)System.Enum.Parse(typeof(CurrencyType), strCol_1));
 		}
 		query.Close();
 		// The cost, ID and currency arrays are built from parallel lists, so they share an index,
@@ -419,6 +422,8 @@ public class UI_IngameItemShop : MonoSingleton<UI_IngameItemShop>
 			query.Step();
 
 			string strCurrency  	= query.GetString(query.GetOrdinal("rg_item_code"));	
+			m_BoostCurrency = (CurrencyType)System.Enum.Parse(typeof(CurrencyType), strCurrency);
+			m_iBoostCost = query.GetInt32(query.GetOrdinal("price"));
 
 			query.Close();
 		}
