@@ -52,7 +52,7 @@ public static class Host
 			case "set": Set(w[1], w[2], string.Join(" ", w.Skip(3))); break;
 			case "get": Console.WriteLine("= " + Get(w[1], w[2])); break;
 			case "add": (Find(w[1]) ?? throw new ArgumentException("no object " + w[1])).AddComponent(Engine.FindType(w[2]) ?? throw new ArgumentException("no type " + w[2])); break;
-			case "press": Input.Press(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture)); break;
+			case "press": Input.Press(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture), w.Length > 3 ? int.Parse(w[3]) : 0); break;
 			case "release": Input.Release(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture)); break;
 			case "show":
 				foreach (GameObject go in w.Length > 1 ? new[] { Find(w[1]) } : Engine.RootObjects()) if (go != null) Show(go, "");
@@ -80,7 +80,15 @@ public static class Host
 		GameObject go = Find(path);
 		object target = null;
 		MethodInfo m = null;
-		if (go != null)
+		int dot = method.LastIndexOf('.');
+		if (dot > 0)
+		{
+			// A method of a member's value: "m_State_Side.SearchAttckTarget".
+			target = Get(path, method.Substring(0, dot));
+			method = method.Substring(dot + 1);
+			m = Method(target.GetType(), method, args.Length);
+		}
+		else if (go != null)
 		{
 			foreach (Component c in go.GetComponents<Component>())
 				if ((m = Method(c.GetType(), method, args.Length)) != null) { target = c; break; }

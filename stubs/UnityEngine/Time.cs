@@ -42,15 +42,15 @@ namespace UnityEngine
 		public static Vector3 mousePosition { get; private set; }
 
 		/// <summary>Mouse button 0 goes down at x,y for the next frame (set by the host or a test).</summary>
-		public static void Press(float x, float y) { mousePosition = new Vector3(x, y, 0f); s_PendingDown = true; }
+		public static void Press(float x, float y) { Press(x, y, 0); }
 		/// <summary>Mouse button 0 goes up at x,y for the next frame.</summary>
 		public static void Release(float x, float y) { mousePosition = new Vector3(x, y, 0f); s_PendingUp = true; }
 		/// <summary>Moves the mouse while held.</summary>
 		public static void Move(float x, float y) { mousePosition = new Vector3(x, y, 0f); }
 
-		public static bool GetMouseButtonDown(int button) { return button == 0 && s_Down; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && s_Up; }
-		public static bool GetMouseButton(int button) { return button == 0 && (s_Held || s_Up); }
+		public static bool GetMouseButtonDown(int button) { return button == s_Button && s_Down; }
+		public static bool GetMouseButtonUp(int button) { return button == s_Button && s_Up; }
+		public static bool GetMouseButton(int button) { return button == s_Button && (s_Held || s_Up); }
 		public static int touchCount { get { return 0; } }
 		public static bool anyKeyDown { get { return s_Down; } }
 		public static bool GetKeyDown(KeyCode key) { return false; }
@@ -61,7 +61,11 @@ namespace UnityEngine
 			else if (s_PendingUp) { s_Up = true; s_Held = false; s_PendingUp = false; }
 		}
 		internal static void EndFrame() { s_Down = s_Up = false; }
-		internal static void Reset() { s_Held = s_PendingDown = s_PendingUp = s_Down = s_Up = false; mousePosition = Vector3.zero; }
+		internal static void Reset() { s_Held = s_PendingDown = s_PendingUp = s_Down = s_Up = false; mousePosition = Vector3.zero; s_Button = 0; }
+
+		static int s_Button;
+		/// <summary>That mouse button (0 left, 1 right, 2 middle) goes down at x,y for the next frame; Release lets it up.</summary>
+		public static void Press(float x, float y, int button) { s_Button = button; mousePosition = new Vector3(x, y, 0f); s_PendingDown = true; }
 	}
 
 	public enum KeyCode { None = 0, Escape = 27, Space = 32, Return = 13 }
