@@ -128,6 +128,19 @@ public static class Host
 	static void Set(string path, string member, string value)
 	{
 		GameObject go = Find(path) ?? throw new ArgumentException("no object " + path);
+		if (member.Contains('.'))
+		{
+			// "m_StageData.stageID": a field of a serialized value, made as Unity makes it when it is not there yet.
+			string[] names = member.Split('.');
+			object o = go.GetComponents<Component>().FirstOrDefault(c => Member(c, names[0], out _));
+			for (int i = 0; i < names.Length; i++)
+			{
+				FieldInfo f = o?.GetType().GetField(names[i], All) ?? throw new ArgumentException("no member " + names[i]);
+				if (i == names.Length - 1) { f.SetValue(o, Convert(value, f.FieldType)); return; }
+				if (f.GetValue(o) == null) f.SetValue(o, Activator.CreateInstance(f.FieldType));
+				o = f.GetValue(o);
+			}
+		}
 		foreach (Component c in go.GetComponents<Component>())
 		{
 			for (Type t = c.GetType(); t != null; t = t.BaseType)
@@ -138,6 +151,8 @@ public static class Host
 				if (p != null && p.CanWrite) { p.SetValue(c, Convert(value, p.PropertyType)); return; }
 			}
 		}
+		PropertyInfo gp = typeof(GameObject).GetProperty(member);
+		if (gp != null && gp.CanWrite) { gp.SetValue(go, Convert(value, gp.PropertyType)); return; }
 		throw new ArgumentException("no member " + member + " on " + path);
 	}
 
@@ -189,6 +204,25 @@ public static class Host
 				f.SetValue(v, Convert(kv[1], f.FieldType));
 			}
 			return v;
+		}
+		if (type.IsArray)
+		{
+			// "a|b|c": an array of those elements.
+			string[] parts = s.Split('|');
+			Array a = Array.CreateInstance(type.GetElementType(), parts.Length);
+			for (int i = 0; i < parts.Length; i++) a.SetValue(Convert(parts[i], type.GetElementType()), i);
+			return a;
+		}
+		if (s.Contains('=') && type.IsClass && type.GetConstructor(Type.EmptyTypes) != null)
+		{
+			// "a=1;b=x": a new object of that type with those fields.
+			object o = Activator.CreateInstance(type);
+			foreach (string[] kv in s.Split(';').Select(p => p.Split('=', 2)))
+			{
+				FieldInfo f = type.GetField(kv[0], All) ?? throw new ArgumentException("no member " + kv[0]);
+				f.SetValue(o, Convert(kv[1], f.FieldType));
+			}
+			return o;
 		}
 		return System.Convert.ChangeType(s, type, CultureInfo.InvariantCulture);
 	}
