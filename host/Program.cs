@@ -159,6 +159,8 @@ public static class Host
 				if (p != null && p.CanWrite) { p.SetValue(c, Convert(value, p.PropertyType)); return; }
 			}
 		}
+		PropertyInfo gp = typeof(GameObject).GetProperty(member);
+		if (gp != null && gp.CanWrite) { gp.SetValue(go, Convert(value, gp.PropertyType)); return; }
 		throw new ArgumentException("no member " + member + " on " + path);
 	}
 
@@ -206,11 +208,11 @@ public static class Host
 			return type == typeof(GameObject) ? go : go.GetComponent(type);
 		}
 		if (type.IsEnum) return Enum.Parse(type, s);
-		if (s.Contains('=') && type.IsClass && type.GetConstructor(Type.EmptyTypes) != null)
+		if (s.Contains('=') && (type.IsClass && type.GetConstructor(Type.EmptyTypes) != null || type.IsValueType && !type.IsPrimitive))
 		{
-			// "a=1;b=x": a new object of that type with those fields.
+			// "a=1;b=x" (or "x=0,y=0,z=5"): a new object or struct of that type with those fields.
 			object o = Activator.CreateInstance(type);
-			foreach (string[] kv in s.Split(';').Select(p => p.Split('=', 2)))
+			foreach (string[] kv in s.Split(';', ',').Select(p => p.Split('=', 2)))
 			{
 				FieldInfo f = type.GetField(kv[0], All) ?? throw new ArgumentException("no member " + kv[0]);
 				f.SetValue(o, Convert(kv[1], f.FieldType));
@@ -218,16 +220,13 @@ public static class Host
 			return o;
 		}
 		if (s.Contains(':')) return Get(s.Substring(0, s.IndexOf(':')), s.Substring(s.IndexOf(':') + 1));
-		if (type.IsValueType && !type.IsPrimitive && s.Contains('='))
+		if (type.IsArray)
 		{
-			// A struct as its fields: "iDamage=500,bCritical=true" or "x=0,y=0,z=5".
-			object v = Activator.CreateInstance(type);
-			foreach (string[] kv in s.Split(',').Select(p => p.Split('=')))
-			{
-				FieldInfo f = type.GetField(kv[0], All);
-				f.SetValue(v, Convert(kv[1], f.FieldType));
-			}
-			return v;
+			// "a|b|c": an array of those elements.
+			string[] parts = s.Split('|');
+			Array a = Array.CreateInstance(type.GetElementType(), parts.Length);
+			for (int i = 0; i < parts.Length; i++) a.SetValue(Convert(parts[i], type.GetElementType()), i);
+			return a;
 		}
 		return System.Convert.ChangeType(s, type, CultureInfo.InvariantCulture);
 	}
