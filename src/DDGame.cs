@@ -91,4 +91,7 @@ public class DDGame : MonoSingleton<DDGame>
 		m_iStageID = iStageID;
 		CLogger.Log(string.Format("DDGame::GameStart - {0} stage {1}", eMode, iStageID));
 	}
+
+	/// <summary>The difficulty step played (0 = the first); each step numbers its stages 15 further on.</summary>
+	public int m_Difficulty;
 }

@@ -357,4 +357,8 @@ public class DDPlayer : MonoSingleton<DDPlayer>
 
 	/// <summary>The result of the last stage played.</summary>
 	public GameResultData m_GameResultData = new GameResultData();
+
+	/// <summary>The counts of the mails holding play tickets (item 4) and friendship (item 5), from the mail answer.</summary>
+	public int totalMailTicket;
+	public int totalMailFriendship;
 }

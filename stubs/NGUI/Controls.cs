@@ -1,4 +1,4 @@
-// Stand-in for the NGUI UI library's controls and its click source: UIButton, UIProgressBar, UISlider,
+// Stand-in for the NGUI UI library's controls and its click source: UIButton, UIProgressBar, UIScrollBar, UISlider,
 // UIPopupList and UICamera. A click is what UICamera sends: the "OnClick" message to the clicked object, which a
 // UIButton there answers by running its onClick list.
 using System.Collections.Generic;
@@ -119,4 +119,9 @@ public class UICamera : MonoBehaviour
 		if (go == null) return;
 		go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 	}
+}
+
+/// <summary>A scroll bar; only a field type here.</summary>
+public class UIScrollBar : MonoBehaviour
+{
 }
