@@ -251,4 +251,36 @@ public class StageBossTests : GameTest
 		UI_Credit credit = Engine.Build<UI_Credit>();
 		Assert.Equal(100f, credit.m_ScrollView.transform.localPosition.y);
 	}
+
+	[Fact]
+	public void StageInfoShowsOnlyReachedStagesAndClosesOnTheShadowOrForTheShop()
+	{
+		Load();
+		UI_ScrollStage map = Engine.Build<UI_ScrollStage>();
+		UI_StageInfo info = Engine.Build<UI_StageInfo>(new Dictionary<string, int> { { "m_TargetSpriteList", 3 } });
+		info.m_ItemShop.Close();
+		info.Close();
+		info.m_Panel.depth = 30;
+		DDGameDataParser parser = Singleton<DDGameDataParser>.instance;
+		info.UpdateStageInfo(parser.GetStageDataList(LEVELTHEME__.Forest)[0], "Forest");
+		Assert.False(info.gameObject.activeSelf);
+		info.UpdateStageInfo(parser.GetStageDataList(LEVELTHEME__.Town)[2], "Town");
+		Assert.Equal(new[] { "Town 1-3", "Town Hall", "Kind Mayor", "1:30", "200", "通缉." }, new[] { info.m_StageTitleLabel.text,
+			info.m_StageNameLabel.text, info.m_ClientNickNameLabel.text, info.m_TimeLabel.text, info.m_RewardLabel.text, info.m_MissionActLabel.text });
+		Assert.Equal("UI_Boss_GoblinKing", info.m_TargetSpriteList[0].spriteName);
+		Assert.True(info.m_BossMarkSpr.gameObject.activeSelf);
+		Assert.Equal(29, map.m_StageShadow.m_Panel.depth);
+		Assert.True(info.IsInvoking("PlayNPCShowSnd"));
+		Engine.RunFor(0.6f);
+		Assert.False(info.IsInvoking("PlayNPCShowSnd"));
+		UICamera.Click(map.m_StageShadow.gameObject);
+		Assert.False(info.gameObject.activeSelf);
+
+		info.UpdateStageInfo(parser.GetStageDataList(LEVELTHEME__.Town)[1], "Town");
+		Assert.Equal("UI_Mon_Wolf", info.m_TargetSpriteList[0].spriteName);
+		Assert.False(info.m_BossMarkSpr.gameObject.activeSelf);
+		info.OpenFreePlayShop();
+		Assert.False(info.gameObject.activeSelf);
+		Assert.True(info.m_ItemShop.gameObject.activeSelf);
+	}
 }
