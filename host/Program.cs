@@ -51,7 +51,7 @@ public static class Host
 			case "call": Call(w[1], w[2], w.Skip(3).ToArray()); break;
 			case "set": Set(w[1], w[2], string.Join(" ", w.Skip(3))); break;
 			case "get": Console.WriteLine("= " + Get(w[1], w[2])); break;
-			case "add": (Find(w[1]) ?? throw new ArgumentException("no object " + w[1])).AddComponent(Engine.FindType(w[2]) ?? throw new ArgumentException("no type " + w[2])); break;
+			case "add": (Find(w[1]) ?? NewChild(w[1]) ?? throw new ArgumentException("no object " + w[1])).AddComponent(Engine.FindType(w[2]) ?? throw new ArgumentException("no type " + w[2])); break;
 			case "press": Input.Press(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture)); break;
 			case "release": Input.Release(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture)); break;
 			case "show":
@@ -73,6 +73,17 @@ public static class Host
 			if (t != null) return t.gameObject;
 		}
 		return null;
+	}
+
+	/// <summary>A new object at path under its existing parent ("UI_MailBox/m_PointTapSprite/Label"), as the scene holds it; null without the parent.</summary>
+	static GameObject NewChild(string path)
+	{
+		int i = path.LastIndexOf('/');
+		GameObject parent = i > 0 ? Find(path.Substring(0, i)) : null;
+		if (parent == null) return null;
+		GameObject go = new GameObject(path.Substring(i + 1));
+		go.transform.SetParent(parent.transform, false);
+		return go;
 	}
 
 	static void Call(string path, string method, string[] args)

@@ -358,7 +358,7 @@ public class DDPlayer : MonoSingleton<DDPlayer>
 	/// <summary>The result of the last stage played.</summary>
 	public GameResultData m_GameResultData = new GameResultData();
 
-	/// <summary>The counts of the mails holding play tickets (item 4) and friendship (item 5), from the mail answer.</summary>
+	/// <summary>The summed counts of the mails holding play tickets (item 4) and friendship (item 5), from the mail answer.</summary>
 	public int totalMailTicket;
 	public int totalMailFriendship;
 }

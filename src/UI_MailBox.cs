@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System;
 using System.Collections.Generic;
+using System.Text.Json.Nodes;
 
 /// <summary>
 /// Mailbox with point and gift tabs, using pooled Button_Mail rows.
@@ -192,6 +193,10 @@ public class UI_MailBox : MonoSingleton<UI_MailBox> {
         {
             return;
         }
+
+        // Runs on DDPlayer, as the mailbox is hidden until the mail arrives.
+        MonoSingleton<DDPlayer>.instance.StartCoroutine(_OpenMailBox());
+        _BeginGetMail();
     }
 
     IEnumerator _OpenMailBox()
@@ -275,6 +280,15 @@ public class UI_MailBox : MonoSingleton<UI_MailBox> {
 
     void _BeginGetMail()
     {
+        DDPlayer player = MonoSingleton<DDPlayer>.instance;
+        player.totalMailTicket = 0;
+        player.totalMailFriendship = 0;
+        foreach (JsonNode mail in JsonNode.Parse(GameServer.GetMail()).AsArray())
+        {
+            if ((int)mail["itemId"] == 4) player.totalMailTicket += (int)mail["count"];
+            if ((int)mail["itemId"] == 5) player.totalMailFriendship += (int)mail["count"];
+        }
+        _EndProcessMail();
     }
 
     void _EndProcessMail()

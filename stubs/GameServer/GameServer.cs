@@ -1,6 +1,6 @@
 // Stand-in for the game's server (not rebuilt): keeps the player's account as the JSON file account.json in its folder
-// and answers connect, its version, guest login, load account, save account, the friend list and the weekly boss
-// (this week's boss, last week's record, claiming its reward). It holds no game rules.
+// and answers connect, its version, guest login, load account, save account, the friend list, the weekly boss
+// (this week's boss, last week's record, claiming its reward), the mail and a friend's hero. It holds no game rules.
 using System;
 using System.IO;
 using System.Text.Json;
@@ -92,6 +92,13 @@ public static class GameServer
 	{
 		JsonNode boss = ParseAccount(LoadAccount())["boss"];
 		return boss != null ? boss.ToJsonString() : "{}";
+	}
+
+	// The account's mail ("mail" in account.json) as a JSON array of {index, itemId, count}; "[]" when it has none.
+	public static string GetMail()
+	{
+		JsonNode mail = ParseAccount(LoadAccount())["mail"];
+		return mail != null ? mail.ToJsonString() : "[]";
 	}
 
 	// Claims last week's boss reward: clears "award" of boss.lastWeek and gives back that record as JSON; null when

@@ -283,4 +283,34 @@ public class StageBossTests : GameTest
 		Assert.False(info.gameObject.activeSelf);
 		Assert.True(info.m_ItemShop.gameObject.activeSelf);
 	}
+
+	[Fact]
+	public void MailboxOpensOnceWhenTheServersMailArrivesAndSwitchesTabs()
+	{
+		File.WriteAllText(AccountFile, "{\"userId\":\"guest-9\",\"mail\":[{\"index\":1,\"itemId\":4,\"count\":2},{\"index\":2,\"itemId\":5,\"count\":10},{\"index\":3,\"itemId\":4,\"count\":1}]}");
+		MonoSingleton<DDPlayer>.instance.LoadData();
+		UI_MailBox box = Engine.Build<UI_MailBox>();
+		foreach (UISprite tab in new[] { box.m_PointTapSprite, box.m_GiftTapSprite })
+		{
+			new GameObject("Sprite_New").AddComponent<UISprite>().transform.parent = tab.transform;
+			new GameObject("Label").AddComponent<UILabel>().transform.parent = tab.transform;
+		}
+		box.SendMessage("Awake");
+		box.Close();
+		box.OpenMailbox();
+		Assert.False(box.gameObject.activeSelf);
+		Engine.RunFrames(1);
+		Assert.True(box.gameObject.activeSelf);
+		Assert.Equal(3, MonoSingleton<DDPlayer>.instance.totalMailTicket);
+		Assert.Equal(10, MonoSingleton<DDPlayer>.instance.totalMailFriendship);
+
+		box.ClickGiftTap();
+		Assert.Equal(new[] { "A_UI_Button_overroll_3", "A_UI_Button_overroll_2" }, new[] { box.m_PointTapSprite.spriteName, box.m_GiftTapSprite.spriteName });
+		Assert.True(box.m_GiftButtonPivot.activeSelf);
+		Assert.False(box.m_PointButtonPivot.activeSelf);
+		Assert.Equal(new[] { 21, 17 }, new[] { box.m_GiftTapSprite.depth, box.m_PointTapSprite.depth });
+		box.ClickPointTap();
+		Assert.Equal(new[] { 21, 17 }, new[] { box.m_PointTapSprite.depth, box.m_GiftTapSprite.depth });
+		Assert.True(box.m_PointButtonPivot.activeSelf);
+	}
 }
