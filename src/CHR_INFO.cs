@@ -9,4 +9,6 @@ public class CHR_INFO
 	public int exp;
 	public int skillStep;
 	public int[] activeSkills = new int[4];
+	/// <summary>A friend's hero only: the items it wears (id, level).</summary>
+	public System.Collections.Generic.List<ItemData> items;
 }

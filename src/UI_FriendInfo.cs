@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Text.Json;
 /// <summary>
 /// Friend character sheet. OnDisable destroys this object, so every opening needs a fresh instance.
 /// </summary>
@@ -69,10 +70,15 @@ public class UI_FriendInfo : MonoSingleton<UI_FriendInfo> {
         m_strLoginGUID = strLoginGUID;
         m_iChrID = iChrID;
         m_strPlayerName = strPlayerName;
+        _BeginInfo();
     }
+
+    CHR_INFO m_FriendHero;
 
     void _BeginInfo()
     {
+        m_FriendHero = JsonSerializer.Deserialize<CHR_INFO>(GameServer.GetFriendHero(m_strLoginGUID, m_iChrID), new JsonSerializerOptions { IncludeFields = true });
+        _EndInfo();
     }
 
     void _EndInfo()
@@ -98,7 +104,22 @@ public class UI_FriendInfo : MonoSingleton<UI_FriendInfo> {
 
     void UpdateFriendInfo()
     {
-
+        // The friend's hero wears the answer's items; it is in no list of the player's.
+        m_TargetCharacter = MonoSingleton<DDPlayer>.instance.CreateCharacter(m_FriendHero.id, m_FriendHero.level);
+        foreach (ItemData data in m_FriendHero.items)
+        {
+            IEquip item = new IEquip(data.index, data.id, data.level, data.exp);
+            item.mountCharacter = m_TargetCharacter;
+            switch (item.m_EquipInfo.part)
+            {
+            case DDEQUIPPART_.HEAD_: m_TargetCharacter.m_EquipSystem.m_Head = item; break;
+            case DDEQUIPPART_.BODY_: m_TargetCharacter.m_EquipSystem.m_Body = item; break;
+            case DDEQUIPPART_.WEAPON_: m_TargetCharacter.m_EquipSystem.m_Weapon = item; break;
+            }
+        }
+        UpdateEquip();
+        UpdateStats();
+        UpdateSpecifyWeaponSkillInfo();
     }
 
     void UpdateEquip()

@@ -101,6 +101,18 @@ public static class GameServer
 		return mail != null ? mail.ToJsonString() : "[]";
 	}
 
+	// The friend's hero (an entry of that friend's "heroes" in account.json's "friends": {id, level, items [{id,
+	// level}]}) as a JSON object; null when the friend or the hero is not there.
+	public static string GetFriendHero(string userId, uint heroId)
+	{
+		foreach (JsonNode friend in ParseAccount(LoadAccount())["friends"]?.AsArray() ?? new JsonArray())
+			if ((string)friend["userId"] == userId)
+				foreach (JsonNode hero in friend["heroes"]?.AsArray() ?? new JsonArray())
+					if ((uint)hero["id"] == heroId)
+						return hero.ToJsonString();
+		return null;
+	}
+
 	// Claims last week's boss reward: clears "award" of boss.lastWeek and gives back that record as JSON; null when
 	// there was no reward to claim.
 	public static string ClaimBossReward()

@@ -313,4 +313,29 @@ public class StageBossTests : GameTest
 		Assert.Equal(new[] { 21, 17 }, new[] { box.m_PointTapSprite.depth, box.m_GiftTapSprite.depth });
 		Assert.True(box.m_PointButtonPivot.activeSelf);
 	}
+
+	[Fact]
+	public void FriendInfoShowsTheServersHeroWithItsItemsAndDestroysItOnClose()
+	{
+		File.WriteAllText(AccountFile, "{\"userId\":\"guest-9\",\"friends\":[{\"userId\":\"friend-01\",\"heroes\":[{\"id\":11005,\"level\":9,\"items\":[]},"
+			+ "{\"id\":11004,\"level\":7,\"items\":[{\"id\":21001,\"level\":3},{\"id\":21101,\"level\":1},{\"id\":21202,\"level\":1}]}]}]}");
+		MonoSingleton<DDPlayer>.instance.LoadData();
+		Engine.Build<MessageBoxController>();
+		UI_FriendInfo info = Engine.Build<UI_FriendInfo>();
+		info.UpdateUI("friend-01", 11004, "Mia");
+		Assert.Equal(new[] { "1000", "+200", "100", "+60", "10", "" }, new[] { info.m_HpLabel.text, info.m_AddHpLabel.text,
+			info.m_AttLabel.text, info.m_AddAttLabel.text, info.m_RecoveryLabel.text, info.m_AddRecoveryLabel.text });
+		Assert.Equal("Flame Slash", info.m_SWSSkillNameLabel.text);
+		Assert.True(info.m_SWSPowPivot.activeSelf);
+		Assert.Equal(new[] { "Knight Helm", "Leather Vest", "Flame Sword" }, new[] { info.m_HeadEquipIcon.m_NameLabel.text,
+			info.m_BodyEquipIcon.m_NameLabel.text, info.m_WeaponEquipIcon.m_NameLabel.text });
+		Transform hero = MonoSingleton<DDPlayer>.instance.transform.Find("Character_11004");
+		Assert.NotNull(hero);
+		Assert.Empty(MonoSingleton<DDPlayer>.instance.characterList);
+
+		info.Close();
+		Engine.RunFrames(1);
+		Assert.True(hero == null);
+		Assert.True(info == null);
+	}
 }
