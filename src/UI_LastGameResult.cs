@@ -32,5 +32,6 @@ public class UI_LastGameResult : MonoBehaviour
 
     public void Close()
     {
+        gameObject.SetActive(false);
     }
 }

@@ -248,6 +248,9 @@ public class StageBossTests : GameTest
 		UI_GooglePlayButton google = Engine.Build<UI_GooglePlayButton>();
 		google.Close();
 		Assert.False(google.gameObject.activeSelf);
+		UI_LastGameResult last = Engine.Build<UI_LastGameResult>();
+		last.Close();
+		Assert.False(last.gameObject.activeSelf);
 		UI_Credit credit = Engine.Build<UI_Credit>();
 		Assert.Equal(100f, credit.m_ScrollView.transform.localPosition.y);
 	}
