@@ -52,7 +52,7 @@ public static class Host
 			case "set": Set(w[1], w[2], string.Join(" ", w.Skip(3))); break;
 			case "get": Console.WriteLine("= " + Get(w[1], w[2])); break;
 			case "add": (Find(w[1]) ?? NewChild(w[1]) ?? throw new ArgumentException("no object " + w[1])).AddComponent(Engine.FindType(w[2]) ?? throw new ArgumentException("no type " + w[2])); break;
-			case "press": Input.Press(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture)); break;
+			case "press": Input.Press(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture), w.Length > 3 ? int.Parse(w[3]) : 0); break;
 			case "release": Input.Release(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture)); break;
 			case "show":
 				foreach (GameObject go in w.Length > 1 ? new[] { Find(w[1]) } : Engine.RootObjects()) if (go != null) Show(go, "");
@@ -91,7 +91,15 @@ public static class Host
 		GameObject go = Find(path);
 		object target = null;
 		MethodInfo m = null;
-		if (go != null)
+		int dot = method.LastIndexOf('.');
+		if (dot > 0)
+		{
+			// A method of a member's value: "m_State_Side.SearchAttckTarget".
+			target = Get(path, method.Substring(0, dot));
+			method = method.Substring(dot + 1);
+			m = Method(target.GetType(), method, args.Length);
+		}
+		else if (go != null)
 		{
 			foreach (Component c in go.GetComponents<Component>())
 				if ((m = Method(c.GetType(), method, args.Length)) != null) { target = c; break; }
@@ -221,6 +229,17 @@ public static class Host
 			return o;
 		}
 		if (s.Contains(':')) return Get(s.Substring(0, s.IndexOf(':')), s.Substring(s.IndexOf(':') + 1));
+		if (type.IsValueType && !type.IsPrimitive && s.Contains('='))
+		{
+			// A struct as its fields: "iDamage=500,bCritical=true" or "x=0,y=0,z=5".
+			object v = Activator.CreateInstance(type);
+			foreach (string[] kv in s.Split(',').Select(p => p.Split('=')))
+			{
+				FieldInfo f = type.GetField(kv[0], All);
+				f.SetValue(v, Convert(kv[1], f.FieldType));
+			}
+			return v;
+		}
 		return System.Convert.ChangeType(s, type, CultureInfo.InvariantCulture);
 	}
 

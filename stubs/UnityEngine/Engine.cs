@@ -393,7 +393,9 @@ namespace UnityEngine
 		/// <summary>Destroys every object and forgets all state: a fresh start of the game.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject root in RootObjects()) DestroyNow(root);
+			// Objects that OnDisable or OnDestroy make while the scene goes are destroyed too.
+			for (int i = 0; i < 10 && RootObjects().Length > 0; i++)
+				foreach (GameObject root in RootObjects()) DestroyNow(root);
 			s_Objects.Clear(); s_Coroutines.Clear(); s_Invokes.Clear(); s_PendingDestroy.Clear(); s_PendingLevels.Clear();
 			levelLoaded = null;
 			Application.s_LoadedLevelName = "";
