@@ -103,4 +103,7 @@ public class DDGame : MonoSingleton<DDGame>
 	{
 		get { return m_GameMode == DDGAMEMODE.STAGE_; }
 	}
+
+	/// <summary>The difficulty step played (0 = the first); each step numbers its stages 15 further on.</summary>
+	public int m_Difficulty;
 }

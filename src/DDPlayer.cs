@@ -544,4 +544,8 @@ public class DDPlayer : MonoSingleton<DDPlayer>
 		ability.mounted = false;
 		SaveData();
 	}
+
+	/// <summary>The summed counts of the mails holding play tickets (item 4) and friendship (item 5), from the mail answer.</summary>
+	public int totalMailTicket;
+	public int totalMailFriendship;
 }

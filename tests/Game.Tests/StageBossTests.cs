@@ -248,7 +248,97 @@ public class StageBossTests : GameTest
 		UI_GooglePlayButton google = Engine.Build<UI_GooglePlayButton>();
 		google.Close();
 		Assert.False(google.gameObject.activeSelf);
+		UI_LastGameResult last = Engine.Build<UI_LastGameResult>();
+		last.Close();
+		Assert.False(last.gameObject.activeSelf);
 		UI_Credit credit = Engine.Build<UI_Credit>();
 		Assert.Equal(100f, credit.m_ScrollView.transform.localPosition.y);
+	}
+
+	[Fact]
+	public void StageInfoShowsOnlyReachedStagesAndClosesOnTheShadowOrForTheShop()
+	{
+		Load();
+		UI_ScrollStage map = Engine.Build<UI_ScrollStage>();
+		UI_StageInfo info = Engine.Build<UI_StageInfo>(new Dictionary<string, int> { { "m_TargetSpriteList", 3 } });
+		info.m_ItemShop.Close();
+		info.Close();
+		info.m_Panel.depth = 30;
+		DDGameDataParser parser = Singleton<DDGameDataParser>.instance;
+		info.UpdateStageInfo(parser.GetStageDataList(LEVELTHEME__.Forest)[0], "Forest");
+		Assert.False(info.gameObject.activeSelf);
+		info.UpdateStageInfo(parser.GetStageDataList(LEVELTHEME__.Town)[2], "Town");
+		Assert.Equal(new[] { "Town 1-3", "Town Hall", "Kind Mayor", "1:30", "200", "通缉." }, new[] { info.m_StageTitleLabel.text,
+			info.m_StageNameLabel.text, info.m_ClientNickNameLabel.text, info.m_TimeLabel.text, info.m_RewardLabel.text, info.m_MissionActLabel.text });
+		Assert.Equal("UI_Boss_GoblinKing", info.m_TargetSpriteList[0].spriteName);
+		Assert.True(info.m_BossMarkSpr.gameObject.activeSelf);
+		Assert.Equal(29, map.m_StageShadow.m_Panel.depth);
+		Assert.True(info.IsInvoking("PlayNPCShowSnd"));
+		Engine.RunFor(0.6f);
+		Assert.False(info.IsInvoking("PlayNPCShowSnd"));
+		UICamera.Click(map.m_StageShadow.gameObject);
+		Assert.False(info.gameObject.activeSelf);
+
+		info.UpdateStageInfo(parser.GetStageDataList(LEVELTHEME__.Town)[1], "Town");
+		Assert.Equal("UI_Mon_Wolf", info.m_TargetSpriteList[0].spriteName);
+		Assert.False(info.m_BossMarkSpr.gameObject.activeSelf);
+		info.OpenFreePlayShop();
+		Assert.False(info.gameObject.activeSelf);
+		Assert.True(info.m_ItemShop.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void MailboxOpensOnceWhenTheServersMailArrivesAndSwitchesTabs()
+	{
+		File.WriteAllText(AccountFile, "{\"userId\":\"guest-9\",\"mail\":[{\"index\":1,\"itemId\":4,\"count\":2},{\"index\":2,\"itemId\":5,\"count\":10},{\"index\":3,\"itemId\":4,\"count\":1}]}");
+		MonoSingleton<DDPlayer>.instance.LoadData();
+		UI_MailBox box = Engine.Build<UI_MailBox>();
+		foreach (UISprite tab in new[] { box.m_PointTapSprite, box.m_GiftTapSprite })
+		{
+			new GameObject("Sprite_New").AddComponent<UISprite>().transform.parent = tab.transform;
+			new GameObject("Label").AddComponent<UILabel>().transform.parent = tab.transform;
+		}
+		box.SendMessage("Awake");
+		box.Close();
+		box.OpenMailbox();
+		Assert.False(box.gameObject.activeSelf);
+		Engine.RunFrames(1);
+		Assert.True(box.gameObject.activeSelf);
+		Assert.Equal(3, MonoSingleton<DDPlayer>.instance.totalMailTicket);
+		Assert.Equal(10, MonoSingleton<DDPlayer>.instance.totalMailFriendship);
+
+		box.ClickGiftTap();
+		Assert.Equal(new[] { "A_UI_Button_overroll_3", "A_UI_Button_overroll_2" }, new[] { box.m_PointTapSprite.spriteName, box.m_GiftTapSprite.spriteName });
+		Assert.True(box.m_GiftButtonPivot.activeSelf);
+		Assert.False(box.m_PointButtonPivot.activeSelf);
+		Assert.Equal(new[] { 21, 17 }, new[] { box.m_GiftTapSprite.depth, box.m_PointTapSprite.depth });
+		box.ClickPointTap();
+		Assert.Equal(new[] { 21, 17 }, new[] { box.m_PointTapSprite.depth, box.m_GiftTapSprite.depth });
+		Assert.True(box.m_PointButtonPivot.activeSelf);
+	}
+
+	[Fact]
+	public void FriendInfoShowsTheServersHeroWithItsItemsAndDestroysItOnClose()
+	{
+		File.WriteAllText(AccountFile, "{\"userId\":\"guest-9\",\"friends\":[{\"userId\":\"friend-01\",\"heroes\":[{\"id\":11005,\"level\":9,\"items\":[]},"
+			+ "{\"id\":11004,\"level\":7,\"items\":[{\"id\":21001,\"level\":3},{\"id\":21101,\"level\":1},{\"id\":21202,\"level\":1}]}]}]}");
+		MonoSingleton<DDPlayer>.instance.LoadData();
+		Engine.Build<MessageBoxController>();
+		UI_FriendInfo info = Engine.Build<UI_FriendInfo>();
+		info.UpdateUI("friend-01", 11004, "Mia");
+		Assert.Equal(new[] { "1000", "+200", "100", "+60", "10", "" }, new[] { info.m_HpLabel.text, info.m_AddHpLabel.text,
+			info.m_AttLabel.text, info.m_AddAttLabel.text, info.m_RecoveryLabel.text, info.m_AddRecoveryLabel.text });
+		Assert.Equal("Flame Slash", info.m_SWSSkillNameLabel.text);
+		Assert.True(info.m_SWSPowPivot.activeSelf);
+		Assert.Equal(new[] { "Knight Helm", "Leather Vest", "Flame Sword" }, new[] { info.m_HeadEquipIcon.m_NameLabel.text,
+			info.m_BodyEquipIcon.m_NameLabel.text, info.m_WeaponEquipIcon.m_NameLabel.text });
+		Transform hero = MonoSingleton<DDPlayer>.instance.transform.Find("Character_11004");
+		Assert.NotNull(hero);
+		Assert.Empty(MonoSingleton<DDPlayer>.instance.characterList);
+
+		info.Close();
+		Engine.RunFrames(1);
+		Assert.True(hero == null);
+		Assert.True(info == null);
 	}
 }
