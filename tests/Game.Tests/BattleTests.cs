@@ -11,7 +11,7 @@ public class BattleTests : GameTest
 
 	string Run(string commands)
 	{
-		File.WriteAllText(Path.Combine(Folder, "server", "account.json"), Account);
+		File.WriteAllText(AccountFile, Account);
 		string output = RunHost("open GameInit\ncall DDPlayer LoadData\n" + commands + "\nquit\n", out int code);
 		Assert.Equal(0, code);
 		Assert.DoesNotContain("error:", output);
@@ -20,7 +20,7 @@ public class BattleTests : GameTest
 
 	string SavedAccount()
 	{
-		return File.ReadAllText(Path.Combine(Folder, "server", "account.json"));
+		return File.ReadAllText(AccountFile);
 	}
 
 	[Fact]

@@ -24,14 +24,9 @@ public class EquipmentTests : GameTest
 
 	void Load(string account = Account)
 	{
-		File.WriteAllText(Path.Combine(Folder, "server", "account.json"), account);
+		File.WriteAllText(AccountFile, account);
 		Engine.Build<MessageBoxController>();
 		MonoSingleton<DDPlayer>.instance.LoadData();
-	}
-
-	JsonObject Saved()
-	{
-		return JsonNode.Parse(File.ReadAllText(Path.Combine(Folder, "server", "account.json"))).AsObject();
 	}
 
 	JsonNode SavedItem(int index)

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
@@ -21,6 +22,15 @@ public abstract class GameTest : IDisposable
 		typeof(Singleton<GameDB>).GetField("s_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		typeof(DDGameConfig).GetField("_index", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
 		LoadingScene.RegisterScene();
+	}
+
+	/// <summary>The server stand-in's account file.</summary>
+	protected string AccountFile { get { return Path.Combine(Folder, "server", "account.json"); } }
+
+	/// <summary>The account as the server stand-in keeps it.</summary>
+	protected JsonObject Saved()
+	{
+		return JsonNode.Parse(File.ReadAllText(AccountFile)).AsObject();
 	}
 
 	/// <summary>Runs host commands and gives back what the host printed.</summary>

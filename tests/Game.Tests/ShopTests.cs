@@ -17,16 +17,11 @@ public class ShopTests : GameTest
 
 	void Load(string account = Account)
 	{
-		File.WriteAllText(Path.Combine(Folder, "server", "account.json"), account);
+		File.WriteAllText(AccountFile, account);
 		// The previous test's Reset disabled its cash shop, whose OnDisable made a message box after the clean-up.
 		MonoSingleton<MessageBoxController>.instance = Engine.Build<MessageBoxController>();
 		Player.LoadData();
 		MonoSingleton<DDGame>.instance.LoadSystemParam();
-	}
-
-	JsonObject Saved()
-	{
-		return JsonNode.Parse(File.ReadAllText(Path.Combine(Folder, "server", "account.json"))).AsObject();
 	}
 
 	UI_Gacha OpenGacha()
@@ -80,13 +75,13 @@ public class ShopTests : GameTest
 	public void GachaDrawThePlayerCannotPayChangesNothing()
 	{
 		Load(Account.Replace("\"coin\": 1000", "\"coin\": 100"));
-		string before = File.ReadAllText(Path.Combine(Folder, "server", "account.json"));
+		string before = File.ReadAllText(AccountFile);
 		UI_Gacha gacha = OpenGacha();
 		gacha.StartGacha(70001);
 		Assert.False(Busy(gacha));
 		Assert.Equal(100, Player.coin);
 		Assert.Single(MonoSingleton<DDInventory>.instance.indexInven);
-		Assert.Equal(before, File.ReadAllText(Path.Combine(Folder, "server", "account.json")));
+		Assert.Equal(before, File.ReadAllText(AccountFile));
 	}
 
 	UI_CashShop OpenCashShop()

@@ -13,7 +13,6 @@ public class StageBossTests : GameTest
 		+ "\"boss\":{\"thisWeek\":{\"bossId\":9001,\"level\":3,\"hp\":2500,\"endUtc\":\"END\"},"
 		+ "\"lastWeek\":{\"bossId\":9002,\"level\":2,\"damage\":5300,\"rank\":2,\"award\":true}}}";
 
-	string AccountFile { get { return Path.Combine(Folder, "server", "account.json"); } }
 
 	void Load(uint iArmedHero = 11005, string strEnd = "2030-01-06T00:00:00Z")
 	{

@@ -8,7 +8,7 @@ public class TutorialTests : GameTest
 {
 	string Run(string commands)
 	{
-		File.WriteAllText(Path.Combine(Folder, "server", "account.json"), "{\"userId\":\"u1\"}");
+		File.WriteAllText(AccountFile, "{\"userId\":\"u1\"}");
 		string output = RunHost(commands + "\nquit\n", out int code);
 		Assert.Equal(0, code);
 		Assert.True(!output.Contains("error:"), output);
