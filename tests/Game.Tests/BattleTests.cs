@@ -194,6 +194,28 @@ public class BattleTests : GameTest
 	}
 
 	[Fact]
+	public void MeleeMonsterDodgesAwayReturnsToThePartyHeightAndFallsOut()
+	{
+		string output = Run(MonsterScene + """
+			open Monster_Normal
+			set Monster_Normal m_iNpcID 30002
+			call Monster_Normal InitObject
+			call Monster_Normal PlaceObj DDPartySystem x=-1,y=1.4,z=6 FOWARD_
+			call Monster_Normal m_FSM.ChangeState DODGESTONE_
+			get Monster_Normal rigidbody.velocity
+			call Monster_Normal m_FSM.ChangeState RETURNJUMP_
+			get Monster_Normal transform.position
+			call Monster_Normal m_FSM.ChangeState FALL_
+			wait 1.1
+			get Monster_Normal gameObject.activeSelf
+			get Monster_Normal ActiveMonsterList.Count
+			""");
+		Assert.Contains("DODGESTONE_\n> get Monster_Normal rigidbody.velocity\n= (-30.0, -0.0, -0.0)", output);
+		Assert.Contains("transform.position\n= (-1.0, 0.0, 6.0)", output);
+		Assert.EndsWith("= False\n> get Monster_Normal ActiveMonsterList.Count\n= 0\n> quit\n", output);
+	}
+
+	[Fact]
 	public void ShootingMonsterFiresItsBulletThenRunsAway()
 	{
 		string output = Run(MonsterScene + """
