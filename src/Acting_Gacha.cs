@@ -1,11 +1,8 @@
-using System.Collections;
 using UnityEngine;
 
 /// <summary>The gacha cut-scene: shows the drawn item's icon and name for m_fActTime seconds, then calls back.</summary>
-public class Acting_Gacha : MonoSingleton<Acting_Gacha>
+public class Acting_Gacha : Acting<Acting_Gacha>
 {
-	public float m_fActTime = 1f;
-	public GameObject m_ActObject;
 	public IEquip m_Item;
 
 	public void StartAct(IEquip item, EventDelegate.Callback onEnd)
@@ -13,18 +10,5 @@ public class Acting_Gacha : MonoSingleton<Acting_Gacha>
 		m_Item = item;
 		CLogger.Log(string.Format("Acting_Gacha::StartAct - {0} ({1}, grade {2})", item.m_EquipInfo.name, item.m_EquipInfo.iconName, item.m_EquipInfo.grade));
 		StartCoroutine(_Act(onEnd));
-	}
-
-	IEnumerator _Act(EventDelegate.Callback onEnd)
-	{
-		if (m_ActObject == null)
-		{
-			m_ActObject = new GameObject("Act");
-			m_ActObject.transform.parent = transform;
-		}
-		m_ActObject.SetActive(true);
-		yield return new WaitForSeconds(m_fActTime);
-		m_ActObject.SetActive(false);
-		onEnd();
 	}
 }
