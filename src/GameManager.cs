@@ -66,6 +66,7 @@ public class GameManager
 	
 	private ObscuredInt m_Integration=0;
 	public ObscuredInt MaxCombo=0;
+	public ObscuredInt Combo=0;
 	public ObscuredInt MaxHitless=0;
 	public ObscuredFloat cleartime=0;
 	
@@ -107,6 +108,7 @@ public class GameManager
 		
 		m_Integration = 0;
 		MaxCombo = 0;
+		Combo = 0;
 		MaxHitless=0;
 		cleartime =0;
 		
@@ -255,6 +257,21 @@ public class GameManager
 	public void AddItemNum(ItemType itemtype)
 	{
 		ItemNum[(int)itemtype]++;
+	}
+	
+	public void AddKill()
+	{
+		Combo++;
+		if(Combo>MaxCombo)
+		{
+			MaxCombo=Combo;
+		}
+	}
+	
+	public void AddHit()
+	{
+		MaxHitless++;
+		Combo=0;
 	}
 	
 	public void LoadGameData()

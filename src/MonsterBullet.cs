@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// A monster's bullet: Shoot sends it from a position toward the party (-z) at a speed; m_AttData is the hit it
-/// deals.
+/// deals; reaching a hero counts a hit the party takes.
 /// </summary>
 public class MonsterBullet : MonoBehaviour
 {
@@ -24,5 +24,11 @@ public class MonsterBullet : MonoBehaviour
 	void Update()
 	{
 		transform.position += new Vector3(0.0f, 0.0f, -m_fSpeed * Time.deltaTime);
+	}
+
+	void OnCollisionEnter(Collision refColl)
+	{
+		if (refColl.gameObject.GetComponent<DDPlayerCharacter>() != null)
+			GameManager.getInstance().AddHit();
 	}
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Dead: the monster is dead and leaves the active list; it is knocked back from the hit's side (front or back).
+/// Dead: the monster is dead, leaves the active list and counts toward the combo; it is knocked back from the hit's side (front or back).
 /// </summary>
 [System.Serializable]
 public class StateMonFwd_Dead : IState<Monster_Normal, MONSTERFWDSTATE_>
@@ -23,6 +23,7 @@ public class StateMonFwd_Dead : IState<Monster_Normal, MONSTERFWDSTATE_>
 		Vector3 vParty = DDPartySystem.system.transform.position;
 		m_Owner.FlyMonster(m_bHitDirFront ? vParty : 2.0f * m_Owner.transform.position - vParty);
 		m_bHitDirFront = true;
+		GameManager.getInstance().AddKill();
 		CLogger.Log("StateMonFwd_Dead - " + m_Owner.name + " dies");
 	}
 }

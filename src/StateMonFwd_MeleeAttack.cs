@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Melee attack: plays the "Attack" clip with the slash effect, strikes the active hero with the monster's
-/// Attack stat, then goes back to idle with its attack spent.
+/// Attack stat (a hit the party takes), then goes back to idle with its attack spent.
 /// </summary>
 [System.Serializable]
 public class StateMonFwd_MeleeAttack : IState<Monster_Normal, MONSTERFWDSTATE_>
@@ -13,6 +13,7 @@ public class StateMonFwd_MeleeAttack : IState<Monster_Normal, MONSTERFWDSTATE_>
 	{
 		m_Owner.animation.Play("Attack");
 		m_Owner.m_SlashEffCaller.Play(m_Owner.GetHitEffectPoint());
+		GameManager.getInstance().AddHit();
 		CLogger.Log(string.Format("StateMonFwd_MeleeAttack - {0} strikes {1} for {2}", m_Owner.name, DDPartySystem.system.activeCharacter.name, m_Owner.m_MonsterInfo.stats.GetStat(DDMONSTERSTAT_.Attack)));
 	}
 
