@@ -69,6 +69,7 @@ public class GameManager
 	public ObscuredInt Combo=0;
 	public ObscuredInt MaxHitless=0;
 	public ObscuredFloat cleartime=0;
+	private ObscuredFloat m_StartTime=0;
 	
 	public ObscuredInt[] ItemNum = new ObscuredInt[(int)ItemType.ITEMMAX];
 	
@@ -329,6 +330,7 @@ public class GameManager
 		DDGameDataParser.instance.RemoveUnUserPet();
 		DDGameDataParser.instance.SetStageMonsterData(num);
 		DDGame .instance.GameStart(DDGAMEMODE.STAGE_,num);
+		m_StartTime = Time.time;
 		NewTask_AddRole();
 	
 		if( DDEffectPool.isCreate == true )
@@ -360,6 +362,7 @@ public class GameManager
 		NewTask_RemoveRole();
 
 		TaskCompletion[0]=true;
+		cleartime = Time.time - m_StartTime;
 		int star=GetNowStartAmount();
 		
 		GameInit.Self.EndBattleGame();

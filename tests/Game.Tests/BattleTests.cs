@@ -48,12 +48,14 @@ public class BattleTests : GameTest
 		Assert.Contains("StoryMode_PassSuccess - stage clear: 3 stars, score 150, tasks 1 1", output);
 		Assert.Contains("GameInit\n  m_MainMenuUI", output);
 		Assert.Contains("\"stages\": [\n    {\n      \"id\": 3,\n      \"stars\": 3,\n      \"score\": 150", SavedAccount());
-		// combo_3 and hitless_1 after kills, a strike and a bullet on the party.
+		// combo_3 and hitless_1 after kills, a strike and a bullet on the party; then cleartime_30 at 20 s and at 40 s.
 		string place = "call Wolf PlaceObj DDPartySystem x=0,y=0,z=5 FOWARD_\n", kill = place + "call Wolf Hit iDamage=500\n", count = "call GameManager GetNowStartAmount\n";
 		output = Run("call GameManager StartBattle 3\nframes 3\nopen NewDDGameManager\ncall GameManager InitBattleStartData\n" + MonsterScene + "open Monster_Normal\nset Monster_Normal name Wolf\nset Wolf m_iNpcID 30002\ncall Wolf InitObject\nopen MonsterBullet\n"
 			+ "call GameManager AddStartType combo_3\ncall GameManager AddStartType hitless_1\n" + kill + kill + place + "call Wolf m_FSM.ChangeState MELEEATTACK_\n" + kill + kill + count
-			+ "call MonsterBullet OnCollisionEnter gameObject=DDPlayer/Character_11004\n" + count + kill + kill + kill + count);
+			+ "call MonsterBullet OnCollisionEnter gameObject=DDPlayer/Character_11004\n" + count + kill + kill + kill + count
+			+ "call GameManager InitBattleStartData\ncall GameManager AddStartType cleartime_30\nwait 20\ncall GameManager BattleSucced\nwait 20\ncall GameManager BattleSucced");
 		Assert.Equal("101", string.Concat(output.Split("GetNowStartAmount\n= ").Skip(1).Select(s => s[0])));
+		Assert.Contains("stage clear: 2 stars, score 0, tasks 1 0\n> wait 20\n> call GameManager BattleSucced\nGameInit::EndBattleGame\nDDPlayer::SaveData - coin 5000 cash 7 heroes 2 items 0\nStoryMode_PassSuccess - stage clear: 1 stars", output);
 	}
 
 	[Fact]
