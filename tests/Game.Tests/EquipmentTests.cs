@@ -11,7 +11,7 @@ public class EquipmentTests : GameTest
 		""heroes"": [ {""id"": 11004, ""level"": 8, ""exp"": 3000, ""skillStep"": 2, ""activeSkills"": [1, 0, 0, 0]},
 		              {""id"": 11005, ""level"": 3, ""exp"": 450, ""skillStep"": 0, ""activeSkills"": [0, 0, 0, 0]} ],
 		""items"": [ {""index"": 1, ""id"": 21101, ""level"": 3, ""exp"": 350, ""hero"": 11004},
-		             {""index"": 2, ""id"": 21301, ""level"": 1, ""exp"": 0, ""hero"": 11004},
+		             {""index"": 2, ""id"": 21307, ""level"": 1, ""exp"": 0, ""hero"": 11004},
 		             {""index"": 3, ""id"": 21302, ""level"": 1, ""exp"": 0, ""hero"": 0},
 		             {""index"": 4, ""id"": 21202, ""level"": 1, ""exp"": 0, ""hero"": 0},
 		             {""index"": 5, ""id"": 21102, ""level"": 1, ""exp"": 0, ""hero"": 0},
@@ -216,7 +216,7 @@ public class EquipmentTests : GameTest
 	[Fact]
 	public void RecommendationEnchantsAWornItemWithFourLowMaterials()
 	{
-		Load(Account.Replace("\"id\": 21301, \"level\": 1", "\"id\": 21001, \"level\": 1").Replace("\"index\": 9,", "\"index\": 10, \"id\": 21301, \"level\": 1, \"exp\": 0, \"hero\": 0}, {\"index\": 11, \"id\": 21201, \"level\": 1, \"exp\": 0, \"hero\": 0}, {\"index\": 9,"));
+		Load(Account.Replace("\"id\": 21307, \"level\": 1", "\"id\": 21001, \"level\": 1").Replace("\"index\": 9,", "\"index\": 10, \"id\": 21307, \"level\": 1, \"exp\": 0, \"hero\": 0}, {\"index\": 11, \"id\": 21207, \"level\": 1, \"exp\": 0, \"hero\": 0}, {\"index\": 9,"));
 		Popup_Recommend_Enchant popup = Engine.Build<Popup_Recommend_Enchant>(new Dictionary<string, int> { { "m_MaterialItemIcon_Arr", 4 } });
 		Engine.Build<UI_GameResult>();
 		Assert.True(popup.CheckEnchantAble(Inven[10], null));

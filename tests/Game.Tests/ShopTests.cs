@@ -10,7 +10,7 @@ public class ShopTests : GameTest
 {
 	const string Account = @"{ ""userId"": ""guest-0801"", ""coin"": 1000, ""cash"": 25, ""friendShip"": 30, ""ticket"": 0, ""party"": [11004, 0, 0],
 		""heroes"": [ {""id"": 11004, ""level"": 3, ""exp"": 0, ""skillStep"": 0, ""activeSkills"": [0, 0, 0, 0]} ],
-		""items"": [ {""index"": 1, ""id"": 21301, ""level"": 1, ""exp"": 0, ""hero"": 11004} ] }";
+		""items"": [ {""index"": 1, ""id"": 21307, ""level"": 1, ""exp"": 0, ""hero"": 11004} ] }";
 
 	DDPlayer Player { get { return MonoSingleton<DDPlayer>.instance; } }
 	MessageBoxController Box { get { return MonoSingleton<MessageBoxController>.instance; } }
@@ -203,7 +203,7 @@ public class ShopTests : GameTest
 
 		shop.ClickGameStart();
 		Player.AddItem((int)CurrencyType.Energy, 1);
-		Player.AddItem(21301, 49);
+		Player.AddItem(21307, 49);
 		shop.ClickGameStart();
 		Engine.RunFor(0.5f);
 		Assert.Equal(0, MonoSingleton<DDGame>.instance.m_iStageID);

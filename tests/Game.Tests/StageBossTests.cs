@@ -9,7 +9,7 @@ public class StageBossTests : GameTest
 {
 	const string Account = "{\"userId\":\"guest-9\",\"level\":12,\"coin\":5000,\"cash\":300,\"storyLevel\":2,\"party\":[11004,11005,0],"
 		+ "\"heroes\":[{\"id\":11004,\"level\":8},{\"id\":11005,\"level\":3}],"
-		+ "\"items\":[{\"index\":1,\"id\":21301,\"level\":1,\"hero\":11004},{\"index\":2,\"id\":21302,\"level\":1,\"hero\":HERO}],"
+		+ "\"items\":[{\"index\":1,\"id\":21307,\"level\":1,\"hero\":11004},{\"index\":2,\"id\":21302,\"level\":1,\"hero\":HERO}],"
 		+ "\"boss\":{\"thisWeek\":{\"bossId\":9001,\"level\":3,\"hp\":2500,\"endUtc\":\"END\"},"
 		+ "\"lastWeek\":{\"bossId\":9002,\"level\":2,\"damage\":5300,\"rank\":2,\"award\":true}}}";
 

@@ -34,6 +34,8 @@ public class TutorialTests : GameTest
 		DDPlayerCharacter archer = MonoSingleton<DDPlayer>.instance.characterList[11005];
 		Assert.Equal(10, archer.GetFinalStat(DDSTAT_.shield));
 		Assert.Equal(8, archer.m_iClassSkillStep);
+		foreach (DDPlayerCharacter hero in MonoSingleton<DDPlayer>.instance.characterList.Values)
+			Assert.Equal(new DDEQUIPPART_?[] { DDEQUIPPART_.HEAD_, DDEQUIPPART_.BODY_, DDEQUIPPART_.WEAPON_ }, new[] { hero.m_EquipSystem.m_Head, hero.m_EquipSystem.m_Body, hero.m_EquipSystem.m_Weapon }.Select(e => e?.m_EquipInfo.part));
 		UI.ResourceManager.MainUIState.DoString("CGExit2()");
 		Engine.RunFrames(2);
 		Assert.Equal("cg", Application.loadedLevelName);
