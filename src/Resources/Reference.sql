@@ -101,6 +101,8 @@ INSERT INTO Item_GradeList VALUES (1, 10, 100, 100, 1), (2, 15, 200, 200, 1), (3
 
 CREATE TABLE Item_ExpList (level INTEGER PRIMARY KEY, req_exp INTEGER);
 INSERT INTO Item_ExpList VALUES (1, 100), (2, 300), (3, 600), (4, 1000), (5, 1500), (6, 2100), (7, 2800), (8, 3600), (9, 4500), (10, 5500);
+INSERT INTO Item_ExpList VALUES (11, 6600), (12, 7800), (13, 9100), (14, 10500), (15, 12000), (16, 13600), (17, 15300), (18, 17100), (19, 19000), (20, 21000), (21, 23100), (22, 25300), (23, 27600), (24, 30000), (25, 32500);
+INSERT INTO Item_ExpList VALUES (26, 35100), (27, 37800), (28, 40600), (29, 43500), (30, 46500), (31, 49600), (32, 52800), (33, 56100), (34, 59500), (35, 63000), (36, 66600), (37, 70300), (38, 74100), (39, 78000), (40, 82000);
 
 CREATE TABLE Item_Shop (item_id INTEGER, shop_code TEXT, rg_item_code TEXT, price INTEGER);
 

@@ -169,6 +169,8 @@ public class EquipmentTests : GameTest
 		Assert.Equal(19600, (int)saved["coin"]);
 		Assert.Equal(5, saved["items"].AsArray().Count);
 		Assert.Equal(5, (int)SavedItem(1)["level"]);
+		MonoSingleton<DDInventory>.instance.Enchant(target = new IEquip(0, 21202, 10, 5450), new List<IEquip> { Inven[2] }, CurrencyType.Gold, 0);
+		Assert.Equal(11, target.m_iLevel);
 	}
 
 	[Fact]
