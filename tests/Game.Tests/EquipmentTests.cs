@@ -213,6 +213,8 @@ public class EquipmentTests : GameTest
 		Assert.False(compose.gameObject.activeSelf);
 		Assert.Equal(19900, (int)Saved()["coin"]);
 		Assert.Equal(21102, (int)SavedItem(result.m_EquipInfo.index)["id"]);
+		MonoSingleton<DDInventory>.instance.Compose(MonoSingleton<DDInventory>.instance.AddEquip(21305), MonoSingleton<DDInventory>.instance.AddEquip(21305), CurrencyType.Gold, 1600);
+		Assert.Equal(21306, (int)SavedItem(MonoSingleton<DDInventory>.instance.m_UpgradeEquip.m_EquipInfo.index)["id"]);
 	}
 
 	[Fact]
