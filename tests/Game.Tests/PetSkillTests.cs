@@ -136,6 +136,8 @@ public class PetSkillTests : GameTest
 		Assert.Equal(5001, knight.m_SpecifyWeaponSkill.m_AbilityInfo.id);
 		Assert.Same(knight.m_SpecifyWeaponSkill, knight.m_EquipSystem.m_SpecifyWeaponAbility);
 		Assert.Equal(80, knight.m_iMaxGage);
+		grid.UpdateSkillWindow(MonoSingleton<DDPlayer>.instance.CreateCharacter(11003, 1));
+		Assert.Equal("Mountain King", grid.m_ButtonSkillList[7].m_SkillNameLabel.text);
 	}
 
 	[Fact]
