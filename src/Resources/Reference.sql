@@ -156,7 +156,7 @@ INSERT INTO Pet_UpgradeList VALUES (3, 1, 10, 2), (3, 2, 20, 2), (3, 3, 30, 2), 
 INSERT INTO Item_ItemList VALUES (60001, 'Health Up', 'Consume', 'Boost', 'UI_Icon_HealthUp', 'Hp +20% for the stage');
 INSERT INTO Item_ItemList VALUES (60002, 'Attack Up', 'Consume', 'Boost', 'UI_Icon_AttackUp', 'Attack +20% for the stage');
 INSERT INTO Item_ItemList VALUES (60003, 'Cooldown', 'Consume', 'Boost', 'UI_Icon_Cooldown', 'Skills recharge faster');
-INSERT INTO Item_ItemList VALUES (60010, 'Random Boost', 'Consume', 'RandomBoost', 'UI_Icon_RandomBoost', 'One random boost for the stage');
+INSERT INTO Item_ItemList VALUES (60010, 'Random Boost', 'Random', 'RandomBoost', 'UI_Icon_RandomBoost', 'One random boost for the stage');
 INSERT INTO Item_Shop VALUES (70001, 'Gacha', 'Cash', 30), (70002, 'Gacha', 'Gold', 1000), (70003, 'Gacha', 'Friendship', 50);
 INSERT INTO Item_Shop VALUES (60001, 'Consume', 'Gold', 500), (60002, 'Consume', 'Cash', 5), (60003, 'Consume', 'Friendship', 20);
 INSERT INTO Item_Shop VALUES (60010, 'Boost', 'Gold', 1000);

@@ -161,13 +161,14 @@ public class ShopTests : GameTest
 	[Fact]
 	public void ItemShopPreviewsBoostCostsGivesThemBackOnCloseAndStartsTheStageWithATicket()
 	{
-		Load(Account.Replace("\"ticket\": 0", "\"ticket\": 1"));
+		Load(Account.Replace("\"ticket\": 0", "\"ticket\": 1, \"boostItemID\": 60010"));
 		Engine.Build<UI_ScrollStage>().m_iSelectStageID = 2;
 		UI_IngameItemShop shop = OpenItemShop();
 		Assert.Equal("开始", shop.m_GameStartLabel.text);
 		Assert.Equal(new[] { "500", "5", "20" }, shop.m_ConsumeItemCostLabel_Arr.Select(l => l.text));
 		Assert.Equal("UI_Icon_Friendship", shop.m_ConsumeCurrencySpr_Arr[2].spriteName);
 		Assert.Equal("1000", shop.m_BuyBoostCostLabel.text);
+		Assert.Equal(new[] { "One random boost for the stage", "UI_Icon_Gold" }, new[] { shop.m_BuyBoostDescLabel.text, shop.m_BuyBoostCurrencySpr.spriteName });
 
 		shop.ClickHealthConsumeButton();
 		shop.ClickAttackConsumeButton();
