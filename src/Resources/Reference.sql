@@ -150,9 +150,9 @@ INSERT INTO Pet_PetList VALUES (3, 'Dragonet', 'UI_Pet_Dragonet', 'Attacker', 3,
 CREATE TABLE Character_GradeList (grade INTEGER PRIMARY KEY, max_level INTEGER);
 INSERT INTO Character_GradeList VALUES (1, 30), (2, 40), (3, 50);
 CREATE TABLE Pet_UpgradeList (grade INTEGER, level INTEGER, cost INTEGER, currency INTEGER);
-INSERT INTO Pet_UpgradeList VALUES (1, 1, 100, 1), (1, 2, 200, 1), (1, 3, 300, 1), (1, 4, 400, 1), (1, 5, 500, 1), (1, 6, 600, 1), (1, 7, 700, 1), (1, 8, 800, 1);
-INSERT INTO Pet_UpgradeList VALUES (2, 1, 5, 2), (2, 2, 10, 2), (2, 3, 15, 2), (2, 4, 20, 2), (2, 5, 25, 2), (2, 6, 30, 2), (2, 7, 35, 2), (2, 8, 40, 2);
-INSERT INTO Pet_UpgradeList VALUES (3, 1, 10, 2), (3, 2, 20, 2), (3, 3, 30, 2), (3, 4, 40, 2), (3, 5, 50, 2), (3, 6, 60, 2), (3, 7, 70, 2), (3, 8, 80, 2);
+INSERT INTO Pet_UpgradeList VALUES (1, 1, 100, 1), (1, 2, 200, 1), (1, 3, 300, 1), (1, 4, 400, 1), (1, 5, 500, 1), (1, 6, 600, 1), (1, 7, 700, 1), (1, 8, 800, 1), (1, 9, 900, 1);
+INSERT INTO Pet_UpgradeList VALUES (2, 1, 5, 2), (2, 2, 10, 2), (2, 3, 15, 2), (2, 4, 20, 2), (2, 5, 25, 2), (2, 6, 30, 2), (2, 7, 35, 2), (2, 8, 40, 2), (2, 9, 45, 2);
+INSERT INTO Pet_UpgradeList VALUES (3, 1, 10, 2), (3, 2, 20, 2), (3, 3, 30, 2), (3, 4, 40, 2), (3, 5, 50, 2), (3, 6, 60, 2), (3, 7, 70, 2), (3, 8, 80, 2), (3, 9, 90, 2);
 INSERT INTO Item_ItemList VALUES (60001, 'Health Up', 'Consume', 'Boost', 'UI_Icon_HealthUp', 'Hp +20% for the stage');
 INSERT INTO Item_ItemList VALUES (60002, 'Attack Up', 'Consume', 'Boost', 'UI_Icon_AttackUp', 'Attack +20% for the stage');
 INSERT INTO Item_ItemList VALUES (60003, 'Cooldown', 'Consume', 'Boost', 'UI_Icon_Cooldown', 'Skills recharge faster');

@@ -76,6 +76,8 @@ public class PetSkillTests : GameTest
 		Assert.False(popup.gameObject.activeSelf);
 		Assert.False(result.gameObject.activeSelf);
 		Assert.Equal(500, (int)Saved()["coin"]);
+		popup.CheckUpgradeable_CapturePet(new DDPetInfo { grade = 2, level = 9, upgradeStack = 1 });
+		Assert.Equal("45", popup.m_PriceLabel.text);
 	}
 
 	[Fact]
