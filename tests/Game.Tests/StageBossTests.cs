@@ -154,6 +154,7 @@ public class StageBossTests : GameTest
 		Assert.Equal("Gold x3000", boss.m_ThisWeekKillRewardButton.m_RewardLabel.text);
 		Assert.Equal("Rank 2", boss.m_ThisWeekRewardButton[1].m_RankTitleLabel.text);
 		Assert.Equal(4, boss.m_MoreRewardPivot.childCount);
+		Assert.Equal("Cash x50", boss.m_MoreRewardPivot.GetChild(0).GetComponent<Button_BMReward>().m_RewardLabel.text);
 		Assert.True(boss.m_GetRewardButton.isEnabled);
 		Engine.RunFor(1.1f);
 		Assert.StartsWith("1 小时, 29 分钟", boss.m_LeftTimeLabel.text);
