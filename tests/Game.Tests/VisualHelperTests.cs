@@ -82,36 +82,36 @@ public class VisualHelperTests : GameTest
 	public void UIResourcesAreSharedByReferenceCount()
 	{
 		ResourceManager manager = ResourceManager.GetInstance();
-		ResourceImage first = new ResourceImage { uiAtlasName = "TestAtlas", uiSprite = new GameObject("A").AddComponent<UISprite>() };
-		ResourceImage second = new ResourceImage { uiAtlasName = "TestAtlas", uiSprite = new GameObject("B").AddComponent<UISprite>() };
+		ResourceImage first = new ResourceImage { uiAtlasName = "Atlas", uiSprite = new GameObject("A").AddComponent<UISprite>() };
+		ResourceImage second = new ResourceImage { uiAtlasName = "Atlas", uiSprite = new GameObject("B").AddComponent<UISprite>() };
 		first.Load();
 		second.Load();
-		Assert.Same(manager.GetUIAtlas("TestAtlas").atlas, first.uiSprite.atlas);
+		Assert.Same(manager.GetUIAtlas("Atlas").atlas, first.uiSprite.atlas);
 		Assert.Equal(2, second.refUIAtlas.refCount);
 		first.unLoad();
 		Assert.Null(first.uiSprite.atlas);
-		Assert.Same(second.refUIAtlas, manager.GetUIAtlas("TestAtlas"));
+		Assert.Same(second.refUIAtlas, manager.GetUIAtlas("Atlas"));
 		second.unLoad();
-		Assert.NotSame(second.refUIAtlas, manager.GetUIAtlas("TestAtlas"));
+		Assert.NotSame(second.refUIAtlas, manager.GetUIAtlas("Atlas"));
 
-		ResourceLabel label = new ResourceLabel { uiFontName = "TestFont", uiLabel = new GameObject("L").AddComponent<UILabel>() };
+		ResourceLabel label = new ResourceLabel { uiFontName = "Font", uiLabel = new GameObject("L").AddComponent<UILabel>() };
 		ResourceLabel plain = new ResourceLabel { uiLabel = new GameObject("P").AddComponent<UILabel>() };
 		label.Load();
 		plain.Load();
-		Assert.Same(manager.GetUIFont("TestFont").font, label.uiLabel.bitmapFont);
+		Assert.Same(manager.GetUIFont("Font").font, label.uiLabel.bitmapFont);
 		Assert.Same(manager.defaultFont, plain.uiLabel.trueTypeFont);
 
-		ResourcePopList pop = new ResourcePopList { uiFontName = "TestFont", uiAtlasName = "TestAtlas", popList = new GameObject("Pop").AddComponent<UIPopupList>() };
+		ResourcePopList pop = new ResourcePopList { uiFontName = "Font", uiAtlasName = "Atlas", popList = new GameObject("Pop").AddComponent<UIPopupList>() };
 		pop.Load();
-		Assert.Same(manager.GetUIAtlas("TestAtlas").atlas, pop.popList.atlas);
+		Assert.Same(manager.GetUIAtlas("Atlas").atlas, pop.popList.atlas);
 		pop.unLoad();
 		Assert.Null(pop.popList.atlas);
 		Assert.Equal(0, pop.refUIAtlas.refCount);
 
-		ResourceAnimationClip clip = new ResourceAnimationClip { uiClipName = "TestClip", ani = new GameObject("C").AddComponent<Animation>() };
-		int before = manager.GetUIAnimationClip("TestClip").refCount;
+		ResourceAnimationClip clip = new ResourceAnimationClip { uiClipName = "Clip", ani = new GameObject("C").AddComponent<Animation>() };
+		int before = manager.GetUIAnimationClip("Clip").refCount;
 		clip.Load();
-		Assert.Equal("TestClip", clip.ani.clip.name);
+		Assert.Equal("Clip", clip.ani.clip.name);
 		Assert.Equal(before + 1, clip.refUIClip.refCount);
 	}
 
