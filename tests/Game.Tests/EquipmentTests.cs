@@ -11,7 +11,7 @@ public class EquipmentTests : GameTest
 		""heroes"": [ {""id"": 11004, ""level"": 8, ""exp"": 3000, ""skillStep"": 2, ""activeSkills"": [1, 0, 0, 0]},
 		              {""id"": 11005, ""level"": 3, ""exp"": 450, ""skillStep"": 0, ""activeSkills"": [0, 0, 0, 0]} ],
 		""items"": [ {""index"": 1, ""id"": 21101, ""level"": 3, ""exp"": 350, ""hero"": 11004},
-		             {""index"": 2, ""id"": 21301, ""level"": 1, ""exp"": 0, ""hero"": 11004},
+		             {""index"": 2, ""id"": 21307, ""level"": 1, ""exp"": 0, ""hero"": 11004},
 		             {""index"": 3, ""id"": 21302, ""level"": 1, ""exp"": 0, ""hero"": 0},
 		             {""index"": 4, ""id"": 21202, ""level"": 1, ""exp"": 0, ""hero"": 0},
 		             {""index"": 5, ""id"": 21102, ""level"": 1, ""exp"": 0, ""hero"": 0},
@@ -169,6 +169,8 @@ public class EquipmentTests : GameTest
 		Assert.Equal(19600, (int)saved["coin"]);
 		Assert.Equal(5, saved["items"].AsArray().Count);
 		Assert.Equal(5, (int)SavedItem(1)["level"]);
+		MonoSingleton<DDInventory>.instance.Enchant(target = new IEquip(0, 21202, 10, 5450), new List<IEquip> { Inven[2] }, CurrencyType.Gold, 0);
+		Assert.Equal(11, target.m_iLevel);
 	}
 
 	[Fact]
@@ -211,12 +213,14 @@ public class EquipmentTests : GameTest
 		Assert.False(compose.gameObject.activeSelf);
 		Assert.Equal(19900, (int)Saved()["coin"]);
 		Assert.Equal(21102, (int)SavedItem(result.m_EquipInfo.index)["id"]);
+		MonoSingleton<DDInventory>.instance.Compose(MonoSingleton<DDInventory>.instance.AddEquip(21305), MonoSingleton<DDInventory>.instance.AddEquip(21305), CurrencyType.Gold, 1600);
+		Assert.Equal(21306, (int)SavedItem(MonoSingleton<DDInventory>.instance.m_UpgradeEquip.m_EquipInfo.index)["id"]);
 	}
 
 	[Fact]
 	public void RecommendationEnchantsAWornItemWithFourLowMaterials()
 	{
-		Load(Account.Replace("\"id\": 21301, \"level\": 1", "\"id\": 21001, \"level\": 1").Replace("\"index\": 9,", "\"index\": 10, \"id\": 21301, \"level\": 1, \"exp\": 0, \"hero\": 0}, {\"index\": 11, \"id\": 21201, \"level\": 1, \"exp\": 0, \"hero\": 0}, {\"index\": 9,"));
+		Load(Account.Replace("\"id\": 21307, \"level\": 1", "\"id\": 21001, \"level\": 1").Replace("\"index\": 9,", "\"index\": 10, \"id\": 21307, \"level\": 1, \"exp\": 0, \"hero\": 0}, {\"index\": 11, \"id\": 21207, \"level\": 1, \"exp\": 0, \"hero\": 0}, {\"index\": 9,"));
 		Popup_Recommend_Enchant popup = Engine.Build<Popup_Recommend_Enchant>(new Dictionary<string, int> { { "m_MaterialItemIcon_Arr", 4 } });
 		Engine.Build<UI_GameResult>();
 		Assert.True(popup.CheckEnchantAble(Inven[10], null));

@@ -10,7 +10,7 @@ public class ShopTests : GameTest
 {
 	const string Account = @"{ ""userId"": ""guest-0801"", ""coin"": 1000, ""cash"": 25, ""friendShip"": 30, ""ticket"": 0, ""party"": [11004, 0, 0],
 		""heroes"": [ {""id"": 11004, ""level"": 3, ""exp"": 0, ""skillStep"": 0, ""activeSkills"": [0, 0, 0, 0]} ],
-		""items"": [ {""index"": 1, ""id"": 21301, ""level"": 1, ""exp"": 0, ""hero"": 11004} ] }";
+		""items"": [ {""index"": 1, ""id"": 21307, ""level"": 1, ""exp"": 0, ""hero"": 11004} ] }";
 
 	DDPlayer Player { get { return MonoSingleton<DDPlayer>.instance; } }
 	MessageBoxController Box { get { return MonoSingleton<MessageBoxController>.instance; } }
@@ -161,13 +161,14 @@ public class ShopTests : GameTest
 	[Fact]
 	public void ItemShopPreviewsBoostCostsGivesThemBackOnCloseAndStartsTheStageWithATicket()
 	{
-		Load(Account.Replace("\"ticket\": 0", "\"ticket\": 1"));
+		Load(Account.Replace("\"ticket\": 0", "\"ticket\": 1, \"boostItemID\": 60010"));
 		Engine.Build<UI_ScrollStage>().m_iSelectStageID = 2;
 		UI_IngameItemShop shop = OpenItemShop();
 		Assert.Equal("开始", shop.m_GameStartLabel.text);
 		Assert.Equal(new[] { "500", "5", "20" }, shop.m_ConsumeItemCostLabel_Arr.Select(l => l.text));
 		Assert.Equal("UI_Icon_Friendship", shop.m_ConsumeCurrencySpr_Arr[2].spriteName);
 		Assert.Equal("1000", shop.m_BuyBoostCostLabel.text);
+		Assert.Equal(new[] { "One random boost for the stage", "UI_Icon_Gold" }, new[] { shop.m_BuyBoostDescLabel.text, shop.m_BuyBoostCurrencySpr.spriteName });
 
 		shop.ClickHealthConsumeButton();
 		shop.ClickAttackConsumeButton();
@@ -203,7 +204,7 @@ public class ShopTests : GameTest
 
 		shop.ClickGameStart();
 		Player.AddItem((int)CurrencyType.Energy, 1);
-		Player.AddItem(21301, 49);
+		Player.AddItem(21307, 49);
 		shop.ClickGameStart();
 		Engine.RunFor(0.5f);
 		Assert.Equal(0, MonoSingleton<DDGame>.instance.m_iStageID);

@@ -9,7 +9,7 @@ public class StageBossTests : GameTest
 {
 	const string Account = "{\"userId\":\"guest-9\",\"level\":12,\"coin\":5000,\"cash\":300,\"storyLevel\":2,\"party\":[11004,11005,0],"
 		+ "\"heroes\":[{\"id\":11004,\"level\":8},{\"id\":11005,\"level\":3}],"
-		+ "\"items\":[{\"index\":1,\"id\":21301,\"level\":1,\"hero\":11004},{\"index\":2,\"id\":21302,\"level\":1,\"hero\":HERO}],"
+		+ "\"items\":[{\"index\":1,\"id\":21307,\"level\":1,\"hero\":11004},{\"index\":2,\"id\":21302,\"level\":1,\"hero\":HERO}],"
 		+ "\"boss\":{\"thisWeek\":{\"bossId\":9001,\"level\":3,\"hp\":2500,\"endUtc\":\"END\"},"
 		+ "\"lastWeek\":{\"bossId\":9002,\"level\":2,\"damage\":5300,\"rank\":2,\"award\":true}}}";
 
@@ -154,6 +154,7 @@ public class StageBossTests : GameTest
 		Assert.Equal("Gold x3000", boss.m_ThisWeekKillRewardButton.m_RewardLabel.text);
 		Assert.Equal("Rank 2", boss.m_ThisWeekRewardButton[1].m_RankTitleLabel.text);
 		Assert.Equal(4, boss.m_MoreRewardPivot.childCount);
+		Assert.Equal("Cash x50", boss.m_MoreRewardPivot.GetChild(0).GetComponent<Button_BMReward>().m_RewardLabel.text);
 		Assert.True(boss.m_GetRewardButton.isEnabled);
 		Engine.RunFor(1.1f);
 		Assert.StartsWith("1 小时, 29 分钟", boss.m_LeftTimeLabel.text);
