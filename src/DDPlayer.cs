@@ -361,9 +361,10 @@ public class DDPlayer : MonoSingleton<DDPlayer>
 	/// <summary>The heroes in the battle, the first in front.</summary>
 	public List<DDPlayerCharacter> m_BattlePlayerList = new List<DDPlayerCharacter>();
 
-	/// <summary>The battle heroes are the party's (m_charSlotNumber, empty slots skipped).</summary>
+	/// <summary>The battle heroes are the party's (m_charSlotNumber, empty slots skipped); the stage is not cleared yet.</summary>
 	public void StartBattleGame()
 	{
+		m_GameResultData.gameClear = false;
 		m_BattlePlayerList.Clear();
 		foreach (uint iCharID in m_charSlotNumber)
 			if (iCharID != 0)
@@ -486,7 +487,7 @@ public class DDPlayer : MonoSingleton<DDPlayer>
 		return 1;
 	}
 
-	/// <summary>Lua Player_RecordStage(stars, score): keeps the best stars and score of the stage played and saves.</summary>
+	/// <summary>Lua Player_RecordStage(stars, score): the stage played is cleared; keeps its best stars and score and saves.</summary>
 	[AOT.MonoPInvokeCallback(typeof(Game.lua.lua_CFunction))]
 	public static int Lua_RecordStage(System.IntPtr L)
 	{
@@ -501,6 +502,7 @@ public class DDPlayer : MonoSingleton<DDPlayer>
 		}
 		data.stars = System.Math.Max(data.stars, (int)lua.ToInteger(1));
 		data.score = System.Math.Max(data.score, (int)lua.ToInteger(2));
+		instance.m_GameResultData.gameClear = true;
 		instance.SaveData();
 		return 0;
 	}

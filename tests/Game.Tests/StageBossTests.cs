@@ -195,11 +195,14 @@ public class StageBossTests : GameTest
 	public void RateUsAsksOnEveryFifthClearedStageOnceAndNeverAfterRating()
 	{
 		Load();
+		Engine.Build<GameInit>();
+		GameManager.getInstance().StartBattle(5);
+		Engine.RunFrames(3);
+		GameManager.getInstance().BattleSucced();
 		Engine.Build<MessageBoxController>();
 		UIRateUs rate = Engine.Build<UIRateUs>();
 		rate.ClickLaterBtn();
 		rate.ClickOKBtn();
-		MonoSingleton<DDPlayer>.instance.m_GameResultData.gameClear = true;
 		int[] stages = { 9, 10, 10, 15 };
 		List<bool> shown = new List<bool>();
 		foreach (int iStage in stages)
