@@ -25,6 +25,7 @@ public class Button_ScrollStage : MonoBehaviour
 	//---------------
 	public void UpdateStageButton(StageData data)
 	{
+		m_StageData = data;
 	}
 	//---------------
 	void OnClick()

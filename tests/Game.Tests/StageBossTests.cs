@@ -90,7 +90,7 @@ public class StageBossTests : GameTest
 
 		UI_ScrollStage map = Engine.Build<UI_ScrollStage>();
 		Button_ScrollStage button = Engine.Build<Button_ScrollStage>();
-		button.m_StageData = new StageData { stageID = 5 };
+		button.UpdateStageButton(new StageData { stageID = 5 });
 		button.transform.position = new Vector3(3, 4, 0);
 		button.ShowStarSprite(2);
 		Assert.Equal(new[] { true, true, false }, Array.ConvertAll(button.m_Star_Arr, s => s.gameObject.activeSelf));
