@@ -378,6 +378,7 @@ public class UI_CharacterEquip : MonoSingleton<UI_CharacterEquip>
 
 	public void OpenSelectClassSkill()
 	{
+		MonoSingleton<UI_SelectClassSkill>.instance.UpdateSkillWindow(m_TargetCharacter);
 	}
 
 	public void OpenInventoryMain()

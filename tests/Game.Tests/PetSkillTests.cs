@@ -187,7 +187,8 @@ public class PetSkillTests : GameTest
 		Assert.False(panel.gameObject.activeSelf);
 		foreach (Button_Skill b in window.m_ButtonSkillList)
 			b.m_IconSprite.gameObject.AddComponent<UIButton>();
-		window.UpdateSkillWindow(MonoSingleton<DDPlayer>.instance.characterList[11004]);
+		Engine.Build<UI_CharacterEquip>().m_TargetCharacter = MonoSingleton<DDPlayer>.instance.characterList[11004];
+		MonoSingleton<UI_CharacterEquip>.instance.OpenSelectClassSkill();
 		Assert.Equal("Brave Blade Knight", window.m_CharacterNameLabel.text);
 		Assert.Equal("Power Up", window.m_SkillNameLabel.text);
 		Assert.True(window.m_FuncButtonList[(int)SkillButtonState.Release].gameObject.activeSelf);
