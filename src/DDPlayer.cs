@@ -259,6 +259,43 @@ public class DDPlayer : MonoSingleton<DDPlayer>
 		SetCurrencyValue(eCurrency, GetCurrencyValue(eCurrency) - iAmount);
 	}
 
+	/// <summary>
+	/// A stage start from the in-game item shop: uses one play ticket and pays each item picked there in its currency.
+	/// Saves.
+	/// </summary>
+	public void PayStageStart()
+	{
+		UI_IngameItemShop shop = MonoSingleton<UI_IngameItemShop>.instance;
+		SubtractResources(CurrencyType.Energy, 1);
+		for (DD_INGAME_CONSUME_ITEM item = DD_INGAME_CONSUME_ITEM.HEALTH_UP_; item <= DD_INGAME_CONSUME_ITEM.COOLDOWN_; ++item)
+		{
+			if (!UI_IngameItemShop.GetCheckConsumeItem(item))
+				continue;
+			SubtractResources(shop.GetCunsumeCurrency(item), shop.GetConsumeItemCost(item));
+			CLogger.Log("DDPlayer::PayStageStart - item " + UI_IngameItemShop.GetConsumeItemID(item) + " for " + shop.GetConsumeItemCost(item) + " " + shop.GetCunsumeCurrency(item));
+		}
+		SaveWithItemShop();
+	}
+
+	/// <summary>
+	/// Saves. While the in-game item shop is open, the totals show its picks' costs taken off and its close puts back
+	/// the totals it holds: the picks are given back for the save, and the shop takes the saved totals as its own.
+	/// </summary>
+	public void SaveWithItemShop()
+	{
+		UI_IngameItemShop shop = MonoSingleton<UI_IngameItemShop>.isCreated ? MonoSingleton<UI_IngameItemShop>.instance : null;
+		if (shop == null || !shop.gameObject.activeInHierarchy)
+		{
+			SaveData();
+			return;
+		}
+		for (DD_INGAME_CONSUME_ITEM item = DD_INGAME_CONSUME_ITEM.HEALTH_UP_; item <= DD_INGAME_CONSUME_ITEM.COOLDOWN_; ++item)
+			if (UI_IngameItemShop.GetCheckConsumeItem(item))
+				SubtractResources(shop.GetCunsumeCurrency(item), -shop.GetConsumeItemCost(item));
+		SaveData();
+		shop._UpdateResources(coin, cash, m_AccountData.friendShip);
+	}
+
 	/// <summary>Whether the inventory holds System_Param 'MaxInventory' items or more.</summary>
 	public static bool IsInventoryFull()
 	{

@@ -36,6 +36,7 @@ public class UI_GameResult : MonoSingleton<UI_GameResult>
 
 	public void GameStart()
 	{
+		MonoSingleton<DDPlayer>.instance.PayStageStart();
 		MonoSingleton<DDGame>.instance.GameStart(DDGAMEMODE.STAGE_, MonoSingleton<DDGame>.instance.m_iStageID);
 	}
 }

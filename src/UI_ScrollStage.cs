@@ -28,6 +28,7 @@ public class UI_ScrollStage : MonoSingleton<UI_ScrollStage>
 
 	public void GameStart()
 	{
+		MonoSingleton<DDPlayer>.instance.PayStageStart();
 		MonoSingleton<DDGame>.instance.GameStart(DDGAMEMODE.STAGE_, m_iSelectStageID);
 	}
 

@@ -159,7 +159,7 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
-	public void ItemShopPreviewsBoostCostsGivesThemBackOnCloseAndStartsTheStageWithATicket()
+	public void ItemShopPreviewsBoostCostsAndTheStageStartPaysThemAndATicket()
 	{
 		Load(Account.Replace("\"ticket\": 0", "\"ticket\": 1"));
 		Engine.Build<UI_ScrollStage>().m_iSelectStageID = 2;
@@ -184,7 +184,8 @@ public class ShopTests : GameTest
 		Engine.RunFor(0.7f);
 		Assert.Equal(2, MonoSingleton<DDGame>.instance.m_iStageID);
 		shop.Close();
-		Assert.Equal(new[] { 1000, 25, 30 }, new[] { Player.coin, Player.cash, Player.m_PlayerInfo.friendShip });
+		Assert.Equal(new[] { 500, 25, 10 }, new[] { Player.coin, Player.cash, Player.m_PlayerInfo.friendShip });
+		Assert.Equal(new[] { 0, 500, 10 }, new[] { (int)Saved()["ticket"], (int)Saved()["coin"], (int)Saved()["friendShip"] });
 	}
 
 	[Fact]
