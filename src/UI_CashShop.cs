@@ -306,7 +306,7 @@ public class UI_CashShop : MonoSingleton<UI_CashShop>
         CLogger.Log("UI_CashShop::_EndBuyItem()");
 
         MonoSingleton<DDPlayer>.instance.AddItem(m_iBuyItemID, m_BuyInfo.chargeCnt);
-        MonoSingleton<DDPlayer>.instance.SaveData();
+        MonoSingleton<DDPlayer>.instance.SaveWithItemShop();
 
         SendRGA_PurchaseInfo();
 

@@ -189,7 +189,7 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
-	public void ItemShopStopsWithoutATicketOrWithAFullInventoryAndOffersGoldForTheBoost()
+	public void ItemShopStopsWithoutATicketOrWithAFullInventoryAndKeepsTheGoldBoughtForTheBoost()
 	{
 		Load(Account.Replace("\"coin\": 1000", "\"coin\": 600"));
 		UI_IngameItemShop shop = OpenItemShop();
@@ -201,6 +201,8 @@ public class ShopTests : GameTest
 		Engine.RunFrames(2);
 		Assert.Equal(UI_CashShop.ShopType.Gold, Box.m_CashShopUI.shoptype);
 		Assert.True(Box.m_CashShopUI.gameObject.activeSelf);
+		UICamera.Click(Buttons(Box.m_CashShopUI).Single().gameObject);
+		Assert.Equal(new[] { 5600, 5 }, new[] { (int)Saved()["coin"], (int)Saved()["cash"] });
 
 		shop.ClickGameStart();
 		Player.AddItem((int)CurrencyType.Energy, 1);
@@ -209,5 +211,7 @@ public class ShopTests : GameTest
 		Engine.RunFor(0.5f);
 		Assert.Equal(0, MonoSingleton<DDGame>.instance.m_iStageID);
 		Assert.False(shop.m_GameStartEff.isPlaying);
+		shop.Close();
+		Assert.Equal(new[] { 5600, 5 }, new[] { Player.coin, Player.cash });
 	}
 }
