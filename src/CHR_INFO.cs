@@ -9,6 +9,6 @@ public class CHR_INFO
 	public int exp;
 	public int skillStep;
 	public int[] activeSkills = new int[4];
-	/// <summary>A friend's hero only: the items it wears (id, level).</summary>
-	public System.Collections.Generic.List<ItemData> items;
+	/// <summary>A friend's hero only: the items it wears (id, level); none when missing.</summary>
+	public System.Collections.Generic.List<ItemData> items = new System.Collections.Generic.List<ItemData>();
 }

@@ -150,6 +150,7 @@ public class DDPlayer : MonoSingleton<DDPlayer>
 			info.exp = character.m_iExp;
 			info.skillStep = character.m_iClassSkillStep;
 			info.activeSkills = (int[])character.m_iActiveClassSkillNumber.Clone();
+			info.items = null;
 			m_AccountData.heroes.Add(info);
 		}
 		m_AccountData.party = (uint[])m_charSlotNumber.Clone();

@@ -320,9 +320,9 @@ public class StageBossTests : GameTest
 	}
 
 	[Fact]
-	public void FriendInfoShowsTheServersHeroWithItsItemsAndDestroysItOnClose()
+	public void FriendInfoShowsTheServersHeroWithItsItemsOrNoneAndDestroysItOnClose()
 	{
-		File.WriteAllText(AccountFile, "{\"userId\":\"guest-9\",\"friends\":[{\"userId\":\"friend-01\",\"heroes\":[{\"id\":11005,\"level\":9,\"items\":[]},"
+		File.WriteAllText(AccountFile, "{\"userId\":\"guest-9\",\"friends\":[{\"userId\":\"friend-01\",\"heroes\":[{\"id\":11005,\"level\":9},"
 			+ "{\"id\":11004,\"level\":7,\"items\":[{\"id\":21001,\"level\":3},{\"id\":21101,\"level\":1},{\"id\":21202,\"level\":1}]}]}]}");
 		MonoSingleton<DDPlayer>.instance.LoadData();
 		Engine.Build<MessageBoxController>();
@@ -342,5 +342,8 @@ public class StageBossTests : GameTest
 		Engine.RunFrames(1);
 		Assert.True(hero == null);
 		Assert.True(info == null);
+		Engine.Build<UI_FriendInfo>().UpdateUI("friend-01", 11005, "Mia");
+		Assert.Equal("800", MonoSingleton<UI_FriendInfo>.instance.m_HpLabel.text);
+		Assert.False(MonoSingleton<UI_FriendInfo>.instance.m_WeaponEquipIcon.gameObject.activeSelf);
 	}
 }
