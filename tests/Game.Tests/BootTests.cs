@@ -45,6 +45,7 @@ public class BootTests : GameTest
 	public void PreIntroFadesThenOffersTheChoiceAndTakesOnlyOneClick()
 	{
 		PreIntroController pre = Engine.Build<PreIntroController>();
+		pre.m_TutorialQuaryImage.SetActive(false);
 		Engine.RunFor(2f);
 		Assert.Equal(Color.white, pre.m_Camera.backgroundColor);
 		Engine.RunFor(3f);

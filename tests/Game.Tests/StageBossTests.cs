@@ -246,7 +246,9 @@ public class StageBossTests : GameTest
 	[Fact]
 	public void SmallPanelsCloseAndCreditsScroll()
 	{
-		Engine.Build<UI_GameCenter>().Close();
+		UI_GameCenter center = Engine.Build<UI_GameCenter>();
+		center.Close();
+		Assert.False(center.gameObject.activeSelf);
 		UI_GooglePlayButton google = Engine.Build<UI_GooglePlayButton>();
 		google.Close();
 		Assert.False(google.gameObject.activeSelf);
