@@ -150,6 +150,7 @@ public class DDPlayer : MonoSingleton<DDPlayer>
 			info.exp = character.m_iExp;
 			info.skillStep = character.m_iClassSkillStep;
 			info.activeSkills = (int[])character.m_iActiveClassSkillNumber.Clone();
+			info.items = null;
 			m_AccountData.heroes.Add(info);
 		}
 		m_AccountData.party = (uint[])m_charSlotNumber.Clone();
@@ -259,6 +260,43 @@ public class DDPlayer : MonoSingleton<DDPlayer>
 		SetCurrencyValue(eCurrency, GetCurrencyValue(eCurrency) - iAmount);
 	}
 
+	/// <summary>
+	/// A stage start from the in-game item shop: uses one play ticket and pays each item picked there in its currency.
+	/// Saves.
+	/// </summary>
+	public void PayStageStart()
+	{
+		UI_IngameItemShop shop = MonoSingleton<UI_IngameItemShop>.instance;
+		SubtractResources(CurrencyType.Energy, 1);
+		for (DD_INGAME_CONSUME_ITEM item = DD_INGAME_CONSUME_ITEM.HEALTH_UP_; item <= DD_INGAME_CONSUME_ITEM.COOLDOWN_; ++item)
+		{
+			if (!UI_IngameItemShop.GetCheckConsumeItem(item))
+				continue;
+			SubtractResources(shop.GetCunsumeCurrency(item), shop.GetConsumeItemCost(item));
+			CLogger.Log("DDPlayer::PayStageStart - item " + UI_IngameItemShop.GetConsumeItemID(item) + " for " + shop.GetConsumeItemCost(item) + " " + shop.GetCunsumeCurrency(item));
+		}
+		SaveWithItemShop();
+	}
+
+	/// <summary>
+	/// Saves. While the in-game item shop is open, the totals show its picks' costs taken off and its close puts back
+	/// the totals it holds: the picks are given back for the save, and the shop takes the saved totals as its own.
+	/// </summary>
+	public void SaveWithItemShop()
+	{
+		UI_IngameItemShop shop = MonoSingleton<UI_IngameItemShop>.isCreated ? MonoSingleton<UI_IngameItemShop>.instance : null;
+		if (shop == null || !shop.gameObject.activeInHierarchy)
+		{
+			SaveData();
+			return;
+		}
+		for (DD_INGAME_CONSUME_ITEM item = DD_INGAME_CONSUME_ITEM.HEALTH_UP_; item <= DD_INGAME_CONSUME_ITEM.COOLDOWN_; ++item)
+			if (UI_IngameItemShop.GetCheckConsumeItem(item))
+				SubtractResources(shop.GetCunsumeCurrency(item), -shop.GetConsumeItemCost(item));
+		SaveData();
+		shop._UpdateResources(coin, cash, m_AccountData.friendShip);
+	}
+
 	/// <summary>Whether the inventory holds System_Param 'MaxInventory' items or more.</summary>
 	public static bool IsInventoryFull()
 	{
@@ -361,9 +399,10 @@ public class DDPlayer : MonoSingleton<DDPlayer>
 	/// <summary>The heroes in the battle, the first in front.</summary>
 	public List<DDPlayerCharacter> m_BattlePlayerList = new List<DDPlayerCharacter>();
 
-	/// <summary>The battle heroes are the party's (m_charSlotNumber, empty slots skipped).</summary>
+	/// <summary>The battle heroes are the party's (m_charSlotNumber, empty slots skipped); the stage is not cleared yet.</summary>
 	public void StartBattleGame()
 	{
+		m_GameResultData.gameClear = false;
 		m_BattlePlayerList.Clear();
 		foreach (uint iCharID in m_charSlotNumber)
 			if (iCharID != 0)
@@ -486,7 +525,7 @@ public class DDPlayer : MonoSingleton<DDPlayer>
 		return 1;
 	}
 
-	/// <summary>Lua Player_RecordStage(stars, score): keeps the best stars and score of the stage played and saves.</summary>
+	/// <summary>Lua Player_RecordStage(stars, score): the stage played is cleared; keeps its best stars and score and saves.</summary>
 	[AOT.MonoPInvokeCallback(typeof(Game.lua.lua_CFunction))]
 	public static int Lua_RecordStage(System.IntPtr L)
 	{
@@ -501,6 +540,7 @@ public class DDPlayer : MonoSingleton<DDPlayer>
 		}
 		data.stars = System.Math.Max(data.stars, (int)lua.ToInteger(1));
 		data.score = System.Math.Max(data.score, (int)lua.ToInteger(2));
+		instance.m_GameResultData.gameClear = true;
 		instance.SaveData();
 		return 0;
 	}

@@ -159,7 +159,7 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
-	public void ItemShopPreviewsBoostCostsGivesThemBackOnCloseAndStartsTheStageWithATicket()
+	public void ItemShopPreviewsBoostCostsAndTheStageStartPaysThemAndATicket()
 	{
 		Load(Account.Replace("\"ticket\": 0", "\"ticket\": 1, \"boostItemID\": 60010"));
 		Engine.Build<UI_ScrollStage>().m_iSelectStageID = 2;
@@ -185,11 +185,12 @@ public class ShopTests : GameTest
 		Engine.RunFor(0.7f);
 		Assert.Equal(2, MonoSingleton<DDGame>.instance.m_iStageID);
 		shop.Close();
-		Assert.Equal(new[] { 1000, 25, 30 }, new[] { Player.coin, Player.cash, Player.m_PlayerInfo.friendShip });
+		Assert.Equal(new[] { 500, 25, 10 }, new[] { Player.coin, Player.cash, Player.m_PlayerInfo.friendShip });
+		Assert.Equal(new[] { 0, 500, 10 }, new[] { (int)Saved()["ticket"], (int)Saved()["coin"], (int)Saved()["friendShip"] });
 	}
 
 	[Fact]
-	public void ItemShopStopsWithoutATicketOrWithAFullInventoryAndOffersGoldForTheBoost()
+	public void ItemShopStopsWithoutATicketOrWithAFullInventoryAndKeepsTheGoldBoughtForTheBoost()
 	{
 		Load(Account.Replace("\"coin\": 1000", "\"coin\": 600"));
 		UI_IngameItemShop shop = OpenItemShop();
@@ -201,6 +202,8 @@ public class ShopTests : GameTest
 		Engine.RunFrames(2);
 		Assert.Equal(UI_CashShop.ShopType.Gold, Box.m_CashShopUI.shoptype);
 		Assert.True(Box.m_CashShopUI.gameObject.activeSelf);
+		UICamera.Click(Buttons(Box.m_CashShopUI).Single().gameObject);
+		Assert.Equal(new[] { 5600, 5 }, new[] { (int)Saved()["coin"], (int)Saved()["cash"] });
 
 		shop.ClickGameStart();
 		Player.AddItem((int)CurrencyType.Energy, 1);
@@ -209,5 +212,7 @@ public class ShopTests : GameTest
 		Engine.RunFor(0.5f);
 		Assert.Equal(0, MonoSingleton<DDGame>.instance.m_iStageID);
 		Assert.False(shop.m_GameStartEff.isPlaying);
+		shop.Close();
+		Assert.Equal(new[] { 5600, 5 }, new[] { Player.coin, Player.cash });
 	}
 }

@@ -90,7 +90,7 @@ public class StageBossTests : GameTest
 
 		UI_ScrollStage map = Engine.Build<UI_ScrollStage>();
 		Button_ScrollStage button = Engine.Build<Button_ScrollStage>();
-		button.m_StageData = new StageData { stageID = 5 };
+		button.UpdateStageButton(new StageData { stageID = 5 });
 		button.transform.position = new Vector3(3, 4, 0);
 		button.ShowStarSprite(2);
 		Assert.Equal(new[] { true, true, false }, Array.ConvertAll(button.m_Star_Arr, s => s.gameObject.activeSelf));
@@ -196,11 +196,14 @@ public class StageBossTests : GameTest
 	public void RateUsAsksOnEveryFifthClearedStageOnceAndNeverAfterRating()
 	{
 		Load();
+		Engine.Build<GameInit>();
+		GameManager.getInstance().StartBattle(5);
+		Engine.RunFrames(3);
+		GameManager.getInstance().BattleSucced();
 		Engine.Build<MessageBoxController>();
 		UIRateUs rate = Engine.Build<UIRateUs>();
 		rate.ClickLaterBtn();
 		rate.ClickOKBtn();
-		MonoSingleton<DDPlayer>.instance.m_GameResultData.gameClear = true;
 		int[] stages = { 9, 10, 10, 15 };
 		List<bool> shown = new List<bool>();
 		foreach (int iStage in stages)
@@ -244,7 +247,9 @@ public class StageBossTests : GameTest
 	[Fact]
 	public void SmallPanelsCloseAndCreditsScroll()
 	{
-		Engine.Build<UI_GameCenter>().Close();
+		UI_GameCenter center = Engine.Build<UI_GameCenter>();
+		center.Close();
+		Assert.False(center.gameObject.activeSelf);
 		UI_GooglePlayButton google = Engine.Build<UI_GooglePlayButton>();
 		google.Close();
 		Assert.False(google.gameObject.activeSelf);
@@ -318,9 +323,9 @@ public class StageBossTests : GameTest
 	}
 
 	[Fact]
-	public void FriendInfoShowsTheServersHeroWithItsItemsAndDestroysItOnClose()
+	public void FriendInfoShowsTheServersHeroWithItsItemsOrNoneAndDestroysItOnClose()
 	{
-		File.WriteAllText(AccountFile, "{\"userId\":\"guest-9\",\"friends\":[{\"userId\":\"friend-01\",\"heroes\":[{\"id\":11005,\"level\":9,\"items\":[]},"
+		File.WriteAllText(AccountFile, "{\"userId\":\"guest-9\",\"friends\":[{\"userId\":\"friend-01\",\"heroes\":[{\"id\":11005,\"level\":9},"
 			+ "{\"id\":11004,\"level\":7,\"items\":[{\"id\":21001,\"level\":3},{\"id\":21101,\"level\":1},{\"id\":21202,\"level\":1}]}]}]}");
 		MonoSingleton<DDPlayer>.instance.LoadData();
 		Engine.Build<MessageBoxController>();
@@ -340,5 +345,8 @@ public class StageBossTests : GameTest
 		Engine.RunFrames(1);
 		Assert.True(hero == null);
 		Assert.True(info == null);
+		Engine.Build<UI_FriendInfo>().UpdateUI("friend-01", 11005, "Mia");
+		Assert.Equal("800", MonoSingleton<UI_FriendInfo>.instance.m_HpLabel.text);
+		Assert.False(MonoSingleton<UI_FriendInfo>.instance.m_WeaponEquipIcon.gameObject.activeSelf);
 	}
 }
