@@ -117,6 +117,17 @@ public class UI_FriendInfo : MonoSingleton<UI_FriendInfo> {
             case DDEQUIPPART_.WEAPON_: m_TargetCharacter.m_EquipSystem.m_Weapon = item; break;
             }
         }
+        DDCharacterInfo info = m_TargetCharacter.m_CharacterInfo;
+        m_PlayerLabel.text = m_strPlayerName;
+        m_CharacterNicknameLabel.text = info.alias;
+        m_CharacterNameLabel.text = info.name;
+        m_CharacterIconSpr.spriteName = info.iconPath;
+        for (int i = 0; i < m_CharacterGradeSpr.Length; ++i)
+        {
+            m_CharacterGradeSpr[i].gameObject.SetActive((int)info.grade > i);
+        }
+        m_NowLevelLabel.text = m_TargetCharacter.m_iLevel.ToString();
+        m_MaxLevelLabel.text = "/" + Singleton<DDGameDataParser>.instance.GetCharacterMaxLevel((int)info.grade);
         UpdateEquip();
         UpdateStats();
         UpdateSpecifyWeaponSkillInfo();

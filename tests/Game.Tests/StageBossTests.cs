@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -325,12 +326,15 @@ public class StageBossTests : GameTest
 	[Fact]
 	public void FriendInfoShowsTheServersHeroWithItsItemsOrNoneAndDestroysItOnClose()
 	{
-		File.WriteAllText(AccountFile, "{\"userId\":\"guest-9\",\"friends\":[{\"userId\":\"friend-01\",\"heroes\":[{\"id\":11005,\"level\":9},"
+		File.WriteAllText(AccountFile, "{\"userId\":\"guest-9\",\"friends\":[{\"userId\":\"friend-01\",\"heroes\":[{\"id\":11003,\"level\":9},"
 			+ "{\"id\":11004,\"level\":7,\"items\":[{\"id\":21001,\"level\":3},{\"id\":21101,\"level\":1},{\"id\":21202,\"level\":1}]}]}]}");
 		MonoSingleton<DDPlayer>.instance.LoadData();
 		Engine.Build<MessageBoxController>();
-		UI_FriendInfo info = Engine.Build<UI_FriendInfo>();
+		UI_FriendInfo info = Engine.Build<UI_FriendInfo>(new Dictionary<string, int> { { "m_CharacterGradeSpr", 3 } });
 		info.UpdateUI("friend-01", 11004, "Mia");
+		Assert.Equal(new[] { "Mia", "Brave Blade", "Knight", "UI_Icon_Knight", "7", "/30" }, new[] { info.m_PlayerLabel.text, info.m_CharacterNicknameLabel.text,
+			info.m_CharacterNameLabel.text, info.m_CharacterIconSpr.spriteName, info.m_NowLevelLabel.text, info.m_MaxLevelLabel.text });
+		Assert.Equal(new[] { true, false, false }, info.m_CharacterGradeSpr.Select(s => s.gameObject.activeSelf));
 		Assert.Equal(new[] { "1000", "+200", "100", "+60", "10", "" }, new[] { info.m_HpLabel.text, info.m_AddHpLabel.text,
 			info.m_AttLabel.text, info.m_AddAttLabel.text, info.m_RecoveryLabel.text, info.m_AddRecoveryLabel.text });
 		Assert.Equal("Flame Slash", info.m_SWSSkillNameLabel.text);
@@ -345,8 +349,10 @@ public class StageBossTests : GameTest
 		Engine.RunFrames(1);
 		Assert.True(hero == null);
 		Assert.True(info == null);
-		Engine.Build<UI_FriendInfo>().UpdateUI("friend-01", 11005, "Mia");
-		Assert.Equal("800", MonoSingleton<UI_FriendInfo>.instance.m_HpLabel.text);
-		Assert.False(MonoSingleton<UI_FriendInfo>.instance.m_WeaponEquipIcon.gameObject.activeSelf);
+		Engine.Build<UI_FriendInfo>(new Dictionary<string, int> { { "m_CharacterGradeSpr", 3 } }).UpdateUI("friend-01", 11003, "Mia");
+		info = MonoSingleton<UI_FriendInfo>.instance;
+		Assert.Equal(new[] { "1500", "Dwarf", "9", "/40" }, new[] { info.m_HpLabel.text, info.m_CharacterNameLabel.text, info.m_NowLevelLabel.text, info.m_MaxLevelLabel.text });
+		Assert.Equal(new[] { true, true, false }, info.m_CharacterGradeSpr.Select(s => s.gameObject.activeSelf));
+		Assert.False(info.m_WeaponEquipIcon.gameObject.activeSelf);
 	}
 }
