@@ -60,9 +60,10 @@ public class DDGameConfig : MonoSingleton<DDGameConfig>
 
 	public void SetServerVersion(string serverVersion)
 	{
-		m_MajorVersion = int.Parse(serverVersion.Substring(0,1));
-		m_MinorVersion = int.Parse(serverVersion.Substring(2,1));
-		m_BuildVersion = int.Parse(serverVersion.Substring(4,1));
-		m_RevisionVersion = int.Parse(serverVersion.Substring(6,1));
+		string[] parts = serverVersion.Split('.');
+		m_MajorVersion = int.Parse(parts[0]);
+		m_MinorVersion = int.Parse(parts[1]);
+		m_BuildVersion = int.Parse(parts[2]);
+		m_RevisionVersion = int.Parse(parts[3]);
 	}
 }
