@@ -63,7 +63,7 @@ public class DDUtility : MonoSingleton<DDUtility>
 		MemoryStream memoryStream = new MemoryStream ();
 		_serializer.Serialize (memoryStream, data);
 		
-		str = Convert.ToBase64String (memoryStream.GetBuffer ());
+		str = Convert.ToBase64String (memoryStream.ToArray ());
 
 		Environment.SetEnvironmentVariable ("MONO_REFLECTION_SERIALIZER", "no");
 		
@@ -81,7 +81,7 @@ public class DDUtility : MonoSingleton<DDUtility>
 		MemoryStream memoryStream = new MemoryStream ();
 		_serializer.Serialize (memoryStream, data);
 
-		str = Convert.ToBase64String (memoryStream.GetBuffer ());
+		str = Convert.ToBase64String (memoryStream.ToArray ());
 		
 		Environment.SetEnvironmentVariable ("MONO_REFLECTION_SERIALIZER", "no");
 
