@@ -99,6 +99,7 @@ public class UnZipAndroid : MonoBehaviour
 
                     if (size > 0)
                     {
+                        s.Close();
                         return size;
                     }
                 }
@@ -219,6 +220,7 @@ public class UnZipAndroid : MonoBehaviour
                 size += entry.Size;
             }
         }
+        archive.Dispose();
         return size;
     }
 
@@ -343,6 +345,7 @@ public class UnZipAndroid : MonoBehaviour
             if (s == null || size == 0)
             {
                 mUnzipState = -2;
+                s.Close();
                 return;
             }
 
@@ -370,23 +373,23 @@ public class UnZipAndroid : MonoBehaviour
                             File.Delete(decompressPath);
                         }
                         Directory.CreateDirectory(Path.GetDirectoryName(decompressPath));
-                        FileStream streamWriter = File.Create(decompressPath);
-
-                        while (true)
+                        using (FileStream streamWriter = File.Create(decompressPath))
                         {
-                            int readSize = s.Read(data, 0, data.Length);
-                            if (readSize > 0)
+                            while (true)
                             {
-                                unzipSize += readSize;
-                                mStaPercent = (float)unzipSize / size;
-                                streamWriter.Write(data, 0, readSize);
-                            }
-                            else
-                            {
-                                break;
+                                int readSize = s.Read(data, 0, data.Length);
+                                if (readSize > 0)
+                                {
+                                    unzipSize += readSize;
+                                    mStaPercent = (float)unzipSize / size;
+                                    streamWriter.Write(data, 0, readSize);
+                                }
+                                else
+                                {
+                                    break;
+                                }
                             }
                         }
-                        streamWriter.Close();
 
                     }
                     else
@@ -420,7 +423,14 @@ public class UnZipAndroid : MonoBehaviour
         CLogger.Log("资源读取成功!!");
         // persistentDataPath was cached on the main thread in Start or startLoad, because
         // Application members must not be read from this thread.
-        Unzip(persistentDataPath+"/Unzip.zip", persistentDataPath + "/");
+        try
+        {
+            Unzip(persistentDataPath+"/Unzip.zip", persistentDataPath + "/");
+        }
+        catch (Exception)
+        {
+            mUnzipState = -1;
+        }
         File.Delete(persistentDataPath + "/Unzip.zip");
     }
 
