@@ -107,6 +107,8 @@ public class BootTests : GameTest
 		Assert.Equal(new[] { "", "加载AssetBundle", "得到服务器列表", "加载特效", "加载游戏数据", "" }, texts);
 		Assert.True((bool)Field(lc, "m_bReadyLoadLevel"));
 		Assert.Equal(new[] { 1, 0, 3, 0 }, new[] { DDGameConfig.instance.m_MajorVersion, DDGameConfig.instance.m_MinorVersion, DDGameConfig.instance.m_BuildVersion, DDGameConfig.instance.m_RevisionVersion });
+		DDGameConfig.instance.SetServerVersion("2.10.0.15");
+		Assert.Equal(new[] { 2, 10, 0, 15 }, new[] { DDGameConfig.instance.m_MajorVersion, DDGameConfig.instance.m_MinorVersion, DDGameConfig.instance.m_BuildVersion, DDGameConfig.instance.m_RevisionVersion });
 		Assert.Equal("5", DDGame.instance.m_SystemParam["MaxPlayToken"]);
 		Assert.Equal("Knight Set", DDInventory.instance.m_SetItemInfo[1].name);
 		Assert.Equal("guest-1", DDGame.instance.m_strUserID);
@@ -256,7 +258,7 @@ public class BootTests : GameTest
 	}
 
 	[Fact]
-	public void UnzipOfAnEmptyArchiveEndsInStateMinus2WithTheViewUp()
+	public void UnzipOfAnEmptyArchiveEndsInStateMinus2AndOfAMissingOneInMinus1WithTheViewUp()
 	{
 		UnZipAndroid unzip = StartUnzip(zip => { });
 		RunUntil(() => !File.Exists(Path.Combine(Data, "Unzip.zip")));
@@ -264,5 +266,11 @@ public class BootTests : GameTest
 
 		Assert.Equal(-2, Field(unzip, "mUnzipState"));
 		Assert.True(unzip.UnZipView.activeSelf);
+
+		File.Delete(Path.Combine(Folder, "assets", "files.zip"));
+		unzip.startLoad();
+		unzip.startUnZip(null);
+		RunUntil(() => (int)Field(unzip, "mUnzipState") < 0);
+		Assert.Equal(-1, Field(unzip, "mUnzipState"));
 	}
 }
