@@ -384,7 +384,7 @@ public class Monster_Normal : Monster {
             }
 		}
 
-		if(m_iCurrentHp <= 0)
+		if(m_iCurrentHp <= 0 && m_bDead == false)
 		{
             // Killing hit arms poison for the character's poisoning passive in milliseconds; 1500
             // gives 1.5 seconds of ticks.
@@ -418,7 +418,7 @@ public class Monster_Normal : Monster {
 				}
 			}
 		}
-		else
+		else if(m_bDead == false)
 		{
 			m_FSM.ChangeState(MONSTERFWDSTATE_.HITTED_, CHANGESTATEMODE_.NOW_);
 		}
@@ -478,6 +478,7 @@ public class Monster_Normal : Monster {
 	public override void PlaceObj(Transform refTransform, Vector3 vOffset, VIEWMODE__ deactiveMode)
 	{
 		m_fShootDeadTime = 0.0f;
+		poisoningtime = 0;
 		m_bShootDead = false;
 		m_bAngryEffCall = false;
 
@@ -702,7 +703,7 @@ public class Monster_Normal : Monster {
 
 	/// <summary>
 	/// While poison time remains, every frame deals 1 damage through _ProcessHit, overwriting
-	/// m_attData damage.
+	/// m_attData damage and clearing its critical flag.
 	/// </summary>
 	void MonsterPoisoning()
 	{
@@ -710,6 +711,7 @@ public class Monster_Normal : Monster {
 		{
 			poisoningtime -= Time.deltaTime;
 			m_attData.iDamage = 1;
+			m_attData.bCritical = false;
 			this._ProcessHit();
 		}
 	}

@@ -203,6 +203,33 @@ public class BattleTests : GameTest
 	}
 
 	[Fact]
+	public void PoisonedKillTicksOnceDeadUntilItsTimeAndARespawnStartsClean()
+	{
+		string output = Run(MonsterScene + """
+			call DDPartySystem activeCharacter.m_CharacterInfo.originalStats.SetStat poisoning 1
+			open Monster_Normal
+			set Monster_Normal name Wolf
+			set Wolf m_iNpcID 30002
+			call Wolf InitObject
+			call Wolf PlaceObj DDPartySystem x=0,y=0,z=5 FOWARD_
+			call Wolf Hit iDamage=200,bMeleeAttack=true,bCritical=true
+			wait 1.5
+			get Wolf m_iCurrentHp
+			call Wolf PlaceObj DDPartySystem x=0,y=0,z=5 FOWARD_
+			call Wolf Hit iDamage=200
+			frames 3
+			call Wolf PlaceObj DDPartySystem x=0,y=0,z=5 FOWARD_
+			frames 3
+			get Wolf m_iCurrentHp
+			get Wolf m_FSM.currentStateFlag
+			""");
+		Assert.Equal(3, output.Split("Wolf dies").Length);
+		Assert.Equal(2, output.Split("Wolf drops").Length);
+		Assert.Contains("> get Wolf m_iCurrentHp\n= -80\n", output);
+		Assert.EndsWith("= 150\n> get Wolf m_FSM.currentStateFlag\n= IDLE_\n> quit\n", output);
+	}
+
+	[Fact]
 	public void MeleeMonsterDodgesAwayReturnsToThePartyHeightAndFallsOut()
 	{
 		string output = Run(MonsterScene + """
