@@ -293,14 +293,15 @@ public class Monster_Normal : Monster {
 		m_iCurrentHp -= this.GetHitDamage();
 
 		// With a tutorial manager present the number is parented under the tutorial UI; any
-		// exception there falls back to the main UI root.
+		// exception there falls back to the main UI root, reusing a label already made.
 		if(MonoSingleton<TutorialManager>.isCreated){
             Debug.Log("我要飘血了，你知道吗？我要飘血了￥￥￥￥￥￥￥￥￥￥￥￥￥￥￥￥￥￥￥￥");
+		GameObject objDamage = null;
 		try{
             Debug.Log("Monster_Normal = trytrytrytrytrytrytrytrytrytrytrytrytrytrytrytrytrytrytrytrytrytrytrytry");
 		
 		Transform Tutorialui = GameObject.Find("MainBattleObject/TutorialUI").transform;
-		GameObject objDamage = Instantiate(Resources.Load("Prefabs/UI/HitDamage")) as GameObject;
+		objDamage = Instantiate(Resources.Load("Prefabs/UI/HitDamage")) as GameObject;
 		objDamage.SetActive(true);
 			objDamage.transform.parent = Tutorialui;
 		
@@ -324,7 +325,7 @@ public class Monster_Normal : Monster {
 		
 		}catch{
             Debug.Log("Monster_Normal = catchcatchcatchcatchcatchcatchcatchcatchcatchcatchcatchcatchcatchcatchcatchcatch");
-			GameObject objDamage = Instantiate(Resources.Load("Prefabs/UI/HitDamage")) as GameObject;
+			if(objDamage == null) objDamage = Instantiate(Resources.Load("Prefabs/UI/HitDamage")) as GameObject;
 			objDamage.SetActive(true);
 			objDamage.GetComponent<UILabel>().text = "-" + this.GetHitDamage().ToString();
 
