@@ -42,18 +42,13 @@ public class StateVMM_Boss : IState<ViewModeManager,VIEWMODE__>
 	public override void EndState()
 	{
 		CameraControll.GetCamControl().m_bYAxisChase = true;
-		// Bosses are switched to their clear state only if the ogre instance exists; with no ogre
-		// the spector is not touched either.
-		if (Boss_Ogre.st_boss == null)
-		{
-			return ;
-		}
-		if (Boss_Ogre.st_boss.gameObject.activeSelf)
+		// Each boss that exists and is active is switched to its clear state.
+		if (Boss_Ogre.st_boss != null && Boss_Ogre.st_boss.gameObject.activeSelf)
 		{
 			Boss_Ogre.st_boss.m_FSM.ChangeState(BOSSOGRESTATE_.CLEAR_);
 		}
 
-		if(Boss_Spector.st_Boss.gameObject.activeSelf)
+		if(Boss_Spector.st_Boss != null && Boss_Spector.st_Boss.gameObject.activeSelf)
 		{//ゴースト の場合に発令
 			Boss_Spector.st_Boss.FSM.ChangeState(BOSSSPECTORSTATE_.Clear);
 
@@ -114,7 +109,7 @@ public class StateVMM_Side : IState<ViewModeManager,VIEWMODE__>
 		Monster target = null;
 		for (int i=0;i<m_SideModeMonster_List.Count;i++)
 		{
-			target = m_SideModeMonster_List[i];
+			return m_SideModeMonster_List[i];
 		}
 		return target;
 	}
@@ -151,10 +146,13 @@ public class StateVMM_Side : IState<ViewModeManager,VIEWMODE__>
 	{
 		CameraControll.GetCamControl().m_bYAxisChase = true;
 
-		// Only the first listed monster is force-deactivated; the whole list is then cleared.
+		// Every listed monster is force-deactivated; the whole list is then cleared.
 		if (m_SideModeMonster_List.Count != 0)
 		{
-			m_SideModeMonster_List[0].ForceDeactive();
+			for (int i=0;i<m_SideModeMonster_List.Count;i++)
+			{
+				m_SideModeMonster_List[i].ForceDeactive();
+			}
 			m_SideModeMonster_List.Clear();
 		}
 	}

@@ -301,10 +301,15 @@ public class BattleTests : GameTest
 			call ViewModeManager m_State_Side.SearchAttckTarget
 			call Near ForceDeactive
 			call ViewModeManager m_State_Side.SearchAttckTarget
-			open Boss_Ogre
+			call Near PlaceObj DDPartySystem x=0,y=0,z=4 SIDE_
 			open Boss_Spector
 			call ViewModeManager ChangeViewMode BOSS_
 			get Far gameObject.activeSelf
+			get Near gameObject.activeSelf
+			call ViewModeManager ChangeViewMode FOWARD_
+			get Boss_Spector FSM.currentStateFlag
+			open Boss_Ogre
+			call ViewModeManager ChangeViewMode BOSS_
 			call ViewModeManager m_State_Side.SearchAttckTarget
 			call ViewModeManager ChangeViewMode HELICAL_
 			get CameraControll m_bYAxisChase
@@ -313,7 +318,10 @@ public class BattleTests : GameTest
 			""");
 		Assert.Contains("DDGameManager::OnBattleViewStart - FOWARD_\n> get CameraControll m_bYAxisChase\n= False\n> get ChaseXZNode transform.position\n= (3.0, 0.0, 20.0)", output);
 		Assert.Contains("= Near (Monster_Normal)\n> call Near ForceDeactive\n> call ViewModeManager m_State_Side.SearchAttckTarget\n= Far (Monster_Normal)", output);
-		Assert.Contains("OnBattleViewStart - BOSS_\n> get Far gameObject.activeSelf\n= False\n> call ViewModeManager m_State_Side.SearchAttckTarget\n= \n", output);
+		// Side view ends: every listed monster is taken out; boss view ends with no ogre: the spector is cleared all the same.
+		Assert.Contains("OnBattleViewStart - BOSS_\n> get Far gameObject.activeSelf\n= False\n> get Near gameObject.activeSelf\n= False\n", output);
+		Assert.Contains("OnBattleViewStart - FOWARD_\n> get Boss_Spector FSM.currentStateFlag\n= Clear\n", output);
+		Assert.Contains("OnBattleViewStart - BOSS_\n> call ViewModeManager m_State_Side.SearchAttckTarget\n= \n", output);
 		Assert.EndsWith("= True\n> get Boss_Ogre m_FSM.currentStateFlag\n= CLEAR_\n> get Boss_Spector FSM.currentStateFlag\n= Clear\n> quit\n", output);
 	}
 
