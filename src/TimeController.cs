@@ -168,7 +168,7 @@ public class TimeController : MonoBehaviour
 		// as the scale rises.
 		while (fTime < m_fMaxMotionTime * m_fChargeRelatedTime * m_fMotionScale)
 		{
-			fT = fTime/m_fMaxMotionTime * m_fChargeRelatedTime * m_fMotionScale;
+			fT = fTime/(m_fMaxMotionTime * m_fChargeRelatedTime * m_fMotionScale);
 			m_fMotionScale = Mathf.Lerp(m_fMinTimeScale,1f,fT);
 			_UpdateTimeFast();
 			fTime += Time.deltaTime;
@@ -221,6 +221,7 @@ public class TimeController : MonoBehaviour
 	Time.timeScale = 1.0f;
 		m_iTimeFast = 2;
 		m_fMotionScale = 1f;
+		m_bControlTime = false;
 		isStop = false;
 		
 		m_fSkillTimeScale = 1f;

@@ -352,8 +352,11 @@ public class BattleTests : GameTest
 			call Time get_timeScale
 			frames 15
 			call Time get_timeScale
+			frames 10
+			call Time get_timeScale
 			wait 3
 			call Time get_timeScale
+			call TimeController StartSlowMotion 1
 			call TimeController StartSkillConcentrateAct
 			frames 10
 			call Time get_timeScale
@@ -367,6 +370,9 @@ public class BattleTests : GameTest
 			set TimeController controlTimeScale true
 			frames 1
 			call Time get_timeScale
+			call TimeController StartSlowMotion 1
+			frames 1
+			call Time get_timeScale
 			press 10 10 1
 			frames 2
 			call TimeController OnDestroy
@@ -374,9 +380,10 @@ public class BattleTests : GameTest
 			""").Replace("> call Time get_timeScale\n", "");
 		Assert.Contains("> set TimeController isStop true\n> frames 1\n= 0\n", output);
 		Assert.Contains("press 10 10 1\n> frames 2\n= 1\n> set DDGameManager m_bCheatMode true\n> press 10 10 1\n> frames 2\n= 2.5\n> press 10 10 2\n> frames 2\n= 0.15\n", output);
-		Assert.Contains("StartSlowMotion 1\n> frames 1\n= 0.55\n> frames 15\n= 0.1\n> wait 3\n= 1\n", output);
+		// The scale eases back up from 0.1 rather than snapping to 1, and a skill act ending a slow motion lets the next one start.
+		Assert.Contains("StartSlowMotion 1\n> frames 1\n= 0.55\n> frames 15\n= 0.1\n> frames 10\n= 0.44247594\n> wait 3\n= 1\n", output);
 		Assert.Contains("StartSkillConcentrateAct\n> frames 10\n= 0\n", output);
-		Assert.Contains("set TimeController isStop false\n> frames 2\n= 0\n> set TimeController controlTimeScale true\n> frames 1\n= 1\n", output);
+		Assert.Contains("set TimeController isStop false\n> frames 2\n= 0\n> set TimeController controlTimeScale true\n> frames 1\n= 1\n> call TimeController StartSlowMotion 1\n> frames 1\n= 0.55\n", output);
 		Assert.Contains("OnDestroy\n= 1\n", output);
 	}
 
