@@ -293,14 +293,15 @@ public class Monster_Normal : Monster {
 		m_iCurrentHp -= this.GetHitDamage();
 
 		// With a tutorial manager present the number is parented under the tutorial UI; any
-		// exception there falls back to the main UI root.
+		// exception there falls back to the main UI root, reusing a label already made.
 		if(MonoSingleton<TutorialManager>.isCreated){
             Debug.Log("我要飘血了，你知道吗？我要飘血了￥￥￥￥￥￥￥￥￥￥￥￥￥￥￥￥￥￥￥￥");
+		GameObject objDamage = null;
 		try{
             Debug.Log("Monster_Normal = trytrytrytrytrytrytrytrytrytrytrytrytrytrytrytrytrytrytrytrytrytrytrytry");
 		
 		Transform Tutorialui = GameObject.Find("MainBattleObject/TutorialUI").transform;
-		GameObject objDamage = Instantiate(Resources.Load("Prefabs/UI/HitDamage")) as GameObject;
+		objDamage = Instantiate(Resources.Load("Prefabs/UI/HitDamage")) as GameObject;
 		objDamage.SetActive(true);
 			objDamage.transform.parent = Tutorialui;
 		
@@ -324,7 +325,7 @@ public class Monster_Normal : Monster {
 		
 		}catch{
             Debug.Log("Monster_Normal = catchcatchcatchcatchcatchcatchcatchcatchcatchcatchcatchcatchcatchcatchcatchcatch");
-			GameObject objDamage = Instantiate(Resources.Load("Prefabs/UI/HitDamage")) as GameObject;
+			if(objDamage == null) objDamage = Instantiate(Resources.Load("Prefabs/UI/HitDamage")) as GameObject;
 			objDamage.SetActive(true);
 			objDamage.GetComponent<UILabel>().text = "-" + this.GetHitDamage().ToString();
 
@@ -384,7 +385,7 @@ public class Monster_Normal : Monster {
             }
 		}
 
-		if(m_iCurrentHp <= 0)
+		if(m_iCurrentHp <= 0 && m_bDead == false)
 		{
             // Killing hit arms poison for the character's poisoning passive in milliseconds; 1500
             // gives 1.5 seconds of ticks.
@@ -418,7 +419,7 @@ public class Monster_Normal : Monster {
 				}
 			}
 		}
-		else
+		else if(m_bDead == false)
 		{
 			m_FSM.ChangeState(MONSTERFWDSTATE_.HITTED_, CHANGESTATEMODE_.NOW_);
 		}
@@ -478,6 +479,7 @@ public class Monster_Normal : Monster {
 	public override void PlaceObj(Transform refTransform, Vector3 vOffset, VIEWMODE__ deactiveMode)
 	{
 		m_fShootDeadTime = 0.0f;
+		poisoningtime = 0;
 		m_bShootDead = false;
 		m_bAngryEffCall = false;
 
@@ -702,7 +704,7 @@ public class Monster_Normal : Monster {
 
 	/// <summary>
 	/// While poison time remains, every frame deals 1 damage through _ProcessHit, overwriting
-	/// m_attData damage.
+	/// m_attData damage and clearing its critical flag.
 	/// </summary>
 	void MonsterPoisoning()
 	{
@@ -710,6 +712,7 @@ public class Monster_Normal : Monster {
 		{
 			poisoningtime -= Time.deltaTime;
 			m_attData.iDamage = 1;
+			m_attData.bCritical = false;
 			this._ProcessHit();
 		}
 	}

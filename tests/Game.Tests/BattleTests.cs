@@ -203,6 +203,33 @@ public class BattleTests : GameTest
 	}
 
 	[Fact]
+	public void PoisonedKillTicksOnceDeadUntilItsTimeAndARespawnStartsClean()
+	{
+		string output = Run(MonsterScene + """
+			call DDPartySystem activeCharacter.m_CharacterInfo.originalStats.SetStat poisoning 1
+			open Monster_Normal
+			set Monster_Normal name Wolf
+			set Wolf m_iNpcID 30002
+			call Wolf InitObject
+			call Wolf PlaceObj DDPartySystem x=0,y=0,z=5 FOWARD_
+			call Wolf Hit iDamage=200,bMeleeAttack=true,bCritical=true
+			wait 1.5
+			get Wolf m_iCurrentHp
+			call Wolf PlaceObj DDPartySystem x=0,y=0,z=5 FOWARD_
+			call Wolf Hit iDamage=200
+			frames 3
+			call Wolf PlaceObj DDPartySystem x=0,y=0,z=5 FOWARD_
+			frames 3
+			get Wolf m_iCurrentHp
+			get Wolf m_FSM.currentStateFlag
+			""");
+		Assert.Equal(3, output.Split("Wolf dies").Length);
+		Assert.Equal(2, output.Split("Wolf drops").Length);
+		Assert.Contains("> get Wolf m_iCurrentHp\n= -80\n", output);
+		Assert.EndsWith("= 150\n> get Wolf m_FSM.currentStateFlag\n= IDLE_\n> quit\n", output);
+	}
+
+	[Fact]
 	public void MeleeMonsterDodgesAwayReturnsToThePartyHeightAndFallsOut()
 	{
 		string output = Run(MonsterScene + """
@@ -274,10 +301,15 @@ public class BattleTests : GameTest
 			call ViewModeManager m_State_Side.SearchAttckTarget
 			call Near ForceDeactive
 			call ViewModeManager m_State_Side.SearchAttckTarget
-			open Boss_Ogre
+			call Near PlaceObj DDPartySystem x=0,y=0,z=4 SIDE_
 			open Boss_Spector
 			call ViewModeManager ChangeViewMode BOSS_
 			get Far gameObject.activeSelf
+			get Near gameObject.activeSelf
+			call ViewModeManager ChangeViewMode FOWARD_
+			get Boss_Spector FSM.currentStateFlag
+			open Boss_Ogre
+			call ViewModeManager ChangeViewMode BOSS_
 			call ViewModeManager m_State_Side.SearchAttckTarget
 			call ViewModeManager ChangeViewMode HELICAL_
 			get CameraControll m_bYAxisChase
@@ -286,7 +318,10 @@ public class BattleTests : GameTest
 			""");
 		Assert.Contains("DDGameManager::OnBattleViewStart - FOWARD_\n> get CameraControll m_bYAxisChase\n= False\n> get ChaseXZNode transform.position\n= (3.0, 0.0, 20.0)", output);
 		Assert.Contains("= Near (Monster_Normal)\n> call Near ForceDeactive\n> call ViewModeManager m_State_Side.SearchAttckTarget\n= Far (Monster_Normal)", output);
-		Assert.Contains("OnBattleViewStart - BOSS_\n> get Far gameObject.activeSelf\n= False\n> call ViewModeManager m_State_Side.SearchAttckTarget\n= \n", output);
+		// Side view ends: every listed monster is taken out; boss view ends with no ogre: the spector is cleared all the same.
+		Assert.Contains("OnBattleViewStart - BOSS_\n> get Far gameObject.activeSelf\n= False\n> get Near gameObject.activeSelf\n= False\n", output);
+		Assert.Contains("OnBattleViewStart - FOWARD_\n> get Boss_Spector FSM.currentStateFlag\n= Clear\n", output);
+		Assert.Contains("OnBattleViewStart - BOSS_\n> call ViewModeManager m_State_Side.SearchAttckTarget\n= \n", output);
 		Assert.EndsWith("= True\n> get Boss_Ogre m_FSM.currentStateFlag\n= CLEAR_\n> get Boss_Spector FSM.currentStateFlag\n= Clear\n> quit\n", output);
 	}
 
@@ -317,8 +352,11 @@ public class BattleTests : GameTest
 			call Time get_timeScale
 			frames 15
 			call Time get_timeScale
+			frames 10
+			call Time get_timeScale
 			wait 3
 			call Time get_timeScale
+			call TimeController StartSlowMotion 1
 			call TimeController StartSkillConcentrateAct
 			frames 10
 			call Time get_timeScale
@@ -332,6 +370,9 @@ public class BattleTests : GameTest
 			set TimeController controlTimeScale true
 			frames 1
 			call Time get_timeScale
+			call TimeController StartSlowMotion 1
+			frames 1
+			call Time get_timeScale
 			press 10 10 1
 			frames 2
 			call TimeController OnDestroy
@@ -339,9 +380,10 @@ public class BattleTests : GameTest
 			""").Replace("> call Time get_timeScale\n", "");
 		Assert.Contains("> set TimeController isStop true\n> frames 1\n= 0\n", output);
 		Assert.Contains("press 10 10 1\n> frames 2\n= 1\n> set DDGameManager m_bCheatMode true\n> press 10 10 1\n> frames 2\n= 2.5\n> press 10 10 2\n> frames 2\n= 0.15\n", output);
-		Assert.Contains("StartSlowMotion 1\n> frames 1\n= 0.55\n> frames 15\n= 0.1\n> wait 3\n= 1\n", output);
+		// The scale eases back up from 0.1 rather than snapping to 1, and a skill act ending a slow motion lets the next one start.
+		Assert.Contains("StartSlowMotion 1\n> frames 1\n= 0.55\n> frames 15\n= 0.1\n> frames 10\n= 0.44247594\n> wait 3\n= 1\n", output);
 		Assert.Contains("StartSkillConcentrateAct\n> frames 10\n= 0\n", output);
-		Assert.Contains("set TimeController isStop false\n> frames 2\n= 0\n> set TimeController controlTimeScale true\n> frames 1\n= 1\n", output);
+		Assert.Contains("set TimeController isStop false\n> frames 2\n= 0\n> set TimeController controlTimeScale true\n> frames 1\n= 1\n> call TimeController StartSlowMotion 1\n> frames 1\n= 0.55\n", output);
 		Assert.Contains("OnDestroy\n= 1\n", output);
 	}
 
