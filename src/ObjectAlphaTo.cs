@@ -25,8 +25,10 @@ public class ObjectAlphaTo : MonoBehaviour
 	{
 		shader = Shader.Find ("DoubleSide/Transparent/DiffuseAlpha");
 		whiteTexture = (Texture2D)Resources.Load ("white");
-		// Empty rather than null so AlphaUpdate works before any widgets are set.
-		uiwidget = new UIWidget[0];
+		// Empty rather than null so AlphaUpdate works before any widgets are set; a list set
+		// before Start is kept.
+		if (uiwidget == null)
+			uiwidget = new UIWidget[0];
 	}
 
     public void RenderALphaTo(float time, float alpha)
@@ -84,7 +86,7 @@ public class ObjectAlphaTo : MonoBehaviour
 		m_alpha = alpha;
 		foreach (MeshRenderer m in mesh) {
 			if(m == null || m.materials == null){
-				return;
+				continue;
 			}
 			
 			for(int i=0; i<m.materials.Length; ++i)

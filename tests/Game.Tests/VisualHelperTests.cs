@@ -203,6 +203,7 @@ public class VisualHelperTests : GameTest
 	public void ModelsFadeWhitenAndTakeShadersShadowsAndDrawOrder()
 	{
 		ObjectAlphaTo fade = Engine.Build<ObjectAlphaTo>();
+		MeshRenderer swapped = fade.gameObject.AddComponent<MeshRenderer>();
 		MeshRenderer sword = new GameObject("Sword").AddComponent<MeshRenderer>();
 		SkinnedMeshRenderer body = new GameObject("Body").AddComponent<SkinnedMeshRenderer>();
 		sword.transform.parent = body.transform.parent = fade.transform;
@@ -214,11 +215,14 @@ public class VisualHelperTests : GameTest
 		ShadowLookAt lookAt = Engine.Build<ShadowLookAt>();
 		Component queue = Engine.Build(Engine.FindType("SZUIRenderQueueToWidget"));
 		MeshRenderer effect = queue.gameObject.AddComponent<MeshRenderer>();
-		Engine.RunFrames(1);
-
+		// The widgets are set and a cached renderer is gone before the first frame.
 		fade.InitArray();
 		fade.setUiWidgetList(new[] { hpBar });
+		UnityEngine.Object.Destroy(swapped);
+		Engine.RunFrames(1);
+
 		fade.setAlpha(0.5f);
+		Assert.Equal(0.5f, hpBar.alpha);
 		Assert.Equal(0.5f, sword.material.GetColor("_Color").a);
 		Assert.Equal(AlphaShader, body.material.shader.name);
 		fade.RenderALphaTo(0.5f, 0f);
