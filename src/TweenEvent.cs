@@ -101,9 +101,9 @@ public class TweenEvent : MonoBehaviour
             if (tweenItem.isRuning == false)
             {
                 tweenItem.runDelay -= Time.deltaTime;
-                // Every pending item whose delay has passed starts in the same frame; items of the
-                // same kind share one tweener component, so the later one overrides the earlier.
-                if (tweenItem.runDelay <= 0.0f)
+                // Items of the same kind share one tweener component, so an item whose delay has
+                // passed waits while another of its kind is running.
+                if (tweenItem.runDelay <= 0.0f && tweenList.Exists(t => t.isRuning && t.type == tweenItem.type) == false)
                 {
                     DoAction(tweenItem);
                 }

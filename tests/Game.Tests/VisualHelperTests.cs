@@ -183,8 +183,10 @@ public class VisualHelperTests : GameTest
 	public void TweenEventRunsQueuedTweensAfterTheirDelayAndCallsLua()
 	{
 		Game.LuaState lua = new Game.LuaState();
-		lua.DoString("moved = 0 function OnMoved() moved = moved + 1 end function Moved() return moved == 1 end");
+		lua.DoString("moved = 0 function OnMoved() moved = moved + 1 end function Moved() return moved == 2 end");
 		TweenEvent tween = Engine.Build<TweenEvent>();
+		tween.AddAction(new TweenEvent.TweenItem { type = TweenEvent.ActonType.Action_Move, action = new TweenEvent.MoveAction { to = new Vector3(5, 0, 0) }, duration = 0.5f, runDelay = 0.2f, callLuaFun = "OnMoved", LuaState = lua.L });
+		// Due in the same frame as the first move: it runs after it on the shared tweener.
 		tween.AddAction(new TweenEvent.TweenItem { type = TweenEvent.ActonType.Action_Move, action = new TweenEvent.MoveAction { to = new Vector3(10, 0, 0) }, duration = 0.5f, runDelay = 0.2f, callLuaFun = "OnMoved", LuaState = lua.L });
 		tween.AddAction(new TweenEvent.TweenItem { type = TweenEvent.ActonType.Action_Scale, action = new TweenEvent.ScaleAction { from = Vector3.one, to = new Vector3(2, 2, 2) }, duration = 0.3f, runDelay = 0.5f });
 
