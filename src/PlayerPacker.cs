@@ -40,8 +40,8 @@ public class PlayerPacker
             DataCentre.ChildDestroy(root);
 
         string[] arrBone = boneInfo.Split('_');
-        // A boneInfo without an underscore throws on arrBone[1] and is only logged here; the
-        // caller then gets back the old root that was just destroyed, or null.
+        // A boneInfo without an underscore throws on arrBone[1]; any failure is logged here and the
+        // caller gets null.
         try
         {
             string bonePath = "Player/Bones/Bone" + arrBone[0] + "/";
@@ -82,6 +82,7 @@ public class PlayerPacker
         catch (Exception e)
         {
             CLogger.Log("build to exception" + e);
+            root = null;
         }
 
         return root;
@@ -97,19 +98,23 @@ public class PlayerPacker
             return;
 
         GameObject obj1 = null;
+        GameObject partModel = null;
         try
         {
             obj1 = DataCentre.LoadAssetBundle(path, typeof(GameObject)) as GameObject;
             if (obj1 == null)
                 obj1 = Resources.Load(path) as GameObject;
 
-            GameObject partModel = UnityEngine.Object.Instantiate(obj1) as GameObject;
+            partModel = UnityEngine.Object.Instantiate(obj1) as GameObject;
 
             // The renderer may sit on the prefab root or on a child; a part with neither is
             // skipped.
             SkinnedMeshRenderer partRendner = partModel.GetComponent<SkinnedMeshRenderer>() == null ? partModel.GetComponentInChildren<SkinnedMeshRenderer>() : partModel.GetComponent<SkinnedMeshRenderer>();
             if (partRendner == null)
+            {
+                UnityEngine.Object.Destroy(partModel);
                 return;
+            }
 
             List<Transform> bones = new List<Transform>();
             foreach (Transform t in partRendner.bones)
@@ -142,6 +147,8 @@ public class PlayerPacker
         catch (Exception e)
         {
             CLogger.Log("BuildPart----exception" + e);
+            if (partModel != null)
+                UnityEngine.Object.Destroy(partModel);
         }
     }
 

@@ -65,6 +65,7 @@ public class VisualHelperTests : GameTest
 	public void PlayerPackerBuildsNothingFromBadBoneInfo()
 	{
 		GameObject hero = new GameObject("Hero");
+		new GameObject("root").transform.parent = hero.transform;
 		PlayerPacker packer = PlayerPacker.getInstance();
 		List<string> log = Logged(() =>
 		{
@@ -74,6 +75,7 @@ public class VisualHelperTests : GameTest
 			Assert.Null(packer.BuildRole(hero, "1_9"));
 		});
 
+		Engine.RunFrames(1);
 		Assert.Equal(2, log.Count(l => l.StartsWith("build to exception")));
 		Assert.Equal(0, hero.transform.childCount);
 	}
