@@ -15,6 +15,7 @@ public class NewDDGameManager : MonoSingleton<NewDDGameManager>
 
 	public GameObject tipsObject;
 	public UILabel tipsLabel;
+	private Tweener tipsTween;
 
 	/// <summary>
 	/// Charges diamonds only when no speed item is held and the tutorial flag is off; the tutorial
@@ -80,8 +81,10 @@ public class NewDDGameManager : MonoSingleton<NewDDGameManager>
 		UIPanel panel = tipsObject.GetComponent<UIPanel> ();
 		panel.alpha = 1f;
 		// Fades the tip over two seconds and hides it at the end; a newer tip during the fade
-		// starts a second tween on the same panel.
-		DOTween.To(() => panel.alpha,  x => panel.alpha = x, 0f, 2f)
+		// kills the older tween first.
+		if (tipsTween != null)
+			tipsTween.Kill();
+		tipsTween = DOTween.To(() => panel.alpha,  x => panel.alpha = x, 0f, 2f)
 				.OnComplete(()=>{
 							tipsObject.SetActive (false);
 						});

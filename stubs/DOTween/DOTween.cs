@@ -1,5 +1,5 @@
 // Stand-in for the DOTween tweening plug-in (namespace DG.Tweening): DOTween.To over a float getter/setter and
-// OnComplete. A tween runs on a hidden runner object, advancing with game time each frame, linear.
+// OnComplete and Kill. A tween runs on a hidden runner object, advancing with game time each frame, linear.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -36,11 +36,20 @@ namespace DG.Tweening
 		}
 	}
 
+	public static class TweenExtensions
+	{
+		/// <summary>Stops the tween where it is, without its OnComplete.</summary>
+		public static void Kill(this Tweener t)
+		{
+			if (DOTweenRunner.s_Runner != null) DOTweenRunner.s_Runner.m_Tweens.Remove(t);
+		}
+	}
+
 	/// <summary>The object that advances the live tweens each frame.</summary>
 	public class DOTweenRunner : MonoBehaviour
 	{
-		static DOTweenRunner s_Runner;
-		readonly List<Tweener> m_Tweens = new List<Tweener>();
+		internal static DOTweenRunner s_Runner;
+		internal readonly List<Tweener> m_Tweens = new List<Tweener>();
 
 		internal static void Add(Tweener t)
 		{
