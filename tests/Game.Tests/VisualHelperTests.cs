@@ -65,6 +65,7 @@ public class VisualHelperTests : GameTest
 	public void PlayerPackerBuildsNothingFromBadBoneInfo()
 	{
 		GameObject hero = new GameObject("Hero");
+		new GameObject("root").transform.parent = hero.transform;
 		PlayerPacker packer = PlayerPacker.getInstance();
 		List<string> log = Logged(() =>
 		{
@@ -74,6 +75,7 @@ public class VisualHelperTests : GameTest
 			Assert.Null(packer.BuildRole(hero, "1_9"));
 		});
 
+		Engine.RunFrames(1);
 		Assert.Equal(2, log.Count(l => l.StartsWith("build to exception")));
 		Assert.Equal(0, hero.transform.childCount);
 	}
@@ -183,8 +185,10 @@ public class VisualHelperTests : GameTest
 	public void TweenEventRunsQueuedTweensAfterTheirDelayAndCallsLua()
 	{
 		Game.LuaState lua = new Game.LuaState();
-		lua.DoString("moved = 0 function OnMoved() moved = moved + 1 end function Moved() return moved == 1 end");
+		lua.DoString("moved = 0 function OnMoved() moved = moved + 1 end function Moved() return moved == 2 end");
 		TweenEvent tween = Engine.Build<TweenEvent>();
+		tween.AddAction(new TweenEvent.TweenItem { type = TweenEvent.ActonType.Action_Move, action = new TweenEvent.MoveAction { to = new Vector3(5, 0, 0) }, duration = 0.5f, runDelay = 0.2f, callLuaFun = "OnMoved", LuaState = lua.L });
+		// Due in the same frame as the first move: it runs after it on the shared tweener.
 		tween.AddAction(new TweenEvent.TweenItem { type = TweenEvent.ActonType.Action_Move, action = new TweenEvent.MoveAction { to = new Vector3(10, 0, 0) }, duration = 0.5f, runDelay = 0.2f, callLuaFun = "OnMoved", LuaState = lua.L });
 		tween.AddAction(new TweenEvent.TweenItem { type = TweenEvent.ActonType.Action_Scale, action = new TweenEvent.ScaleAction { from = Vector3.one, to = new Vector3(2, 2, 2) }, duration = 0.3f, runDelay = 0.5f });
 
@@ -203,6 +207,7 @@ public class VisualHelperTests : GameTest
 	public void ModelsFadeWhitenAndTakeShadersShadowsAndDrawOrder()
 	{
 		ObjectAlphaTo fade = Engine.Build<ObjectAlphaTo>();
+		MeshRenderer swapped = fade.gameObject.AddComponent<MeshRenderer>();
 		MeshRenderer sword = new GameObject("Sword").AddComponent<MeshRenderer>();
 		SkinnedMeshRenderer body = new GameObject("Body").AddComponent<SkinnedMeshRenderer>();
 		sword.transform.parent = body.transform.parent = fade.transform;
@@ -214,11 +219,14 @@ public class VisualHelperTests : GameTest
 		ShadowLookAt lookAt = Engine.Build<ShadowLookAt>();
 		Component queue = Engine.Build(Engine.FindType("SZUIRenderQueueToWidget"));
 		MeshRenderer effect = queue.gameObject.AddComponent<MeshRenderer>();
-		Engine.RunFrames(1);
-
+		// The widgets are set and a cached renderer is gone before the first frame.
 		fade.InitArray();
 		fade.setUiWidgetList(new[] { hpBar });
+		UnityEngine.Object.Destroy(swapped);
+		Engine.RunFrames(1);
+
 		fade.setAlpha(0.5f);
+		Assert.Equal(0.5f, hpBar.alpha);
 		Assert.Equal(0.5f, sword.material.GetColor("_Color").a);
 		Assert.Equal(AlphaShader, body.material.shader.name);
 		fade.RenderALphaTo(0.5f, 0f);
