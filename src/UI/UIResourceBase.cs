@@ -177,10 +177,12 @@ namespace UI
         {
             if (isload)
             {
-                if (popList != null && refUIFont != null)
+                // The font and the atlas are each released when they were taken, so a list with an
+                // atlas but no bitmap font still lets go of the atlas.
+                if (popList != null && (refUIFont != null || refUIAtlas != null))
                 {
                     popList.bitmapFont = null;
-                    if (refUIFont.refCount > 0)
+                    if (refUIFont != null && refUIFont.refCount > 0)
                     {
                         refUIFont.refCount--;
                         if (refUIFont.refCount == 0)
@@ -189,8 +191,6 @@ namespace UI
                         }
                     }
                     popList.atlas = null;
-                    // The atlas is released only inside the font branch, so a list with an atlas
-                    // but no font never releases it.
                     if (refUIAtlas != null && refUIAtlas.refCount > 0)
                     {
                         refUIAtlas.refCount--;

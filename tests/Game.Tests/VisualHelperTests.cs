@@ -107,6 +107,10 @@ public class VisualHelperTests : GameTest
 		pop.unLoad();
 		Assert.Null(pop.popList.atlas);
 		Assert.Equal(0, pop.refUIAtlas.refCount);
+		ResourcePopList plainPop = new ResourcePopList { uiAtlasName = "Atlas", popList = new GameObject("PlainPop").AddComponent<UIPopupList>() };
+		plainPop.Load();
+		plainPop.unLoad();
+		Assert.NotSame(plainPop.refUIAtlas, manager.GetUIAtlas("Atlas"));
 
 		ResourceAnimationClip clip = new ResourceAnimationClip { uiClipName = "Clip", ani = new GameObject("C").AddComponent<Animation>() };
 		int before = manager.GetUIAnimationClip("Clip").refCount;
