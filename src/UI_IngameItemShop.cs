@@ -337,11 +337,11 @@ public class UI_IngameItemShop : MonoSingleton<UI_IngameItemShop>
 		{
 			return;
 		}
-		int iPrice = m_iConsumeItemCostIndex[(int)item];
 		CurrencyType iPayRGF = m_iConsumePaymentIndex[(int)item];
-		// The enough-check runs against the player's current totals, and those already have the
-		// selected costs taken off.
-		if(MonoSingleton<DDPlayer>.instance.IsResourcesEnough(iPayRGF, iPrice) == false)
+		// The enough-check runs on the cached totals with every selected cost taken off, this one's
+		// included: a selection the player can pay leaves its currency at zero or more.
+		_UpdateResources();
+		if(MonoSingleton<DDPlayer>.instance.IsResourcesEnough(iPayRGF, 0) == false)
 		{
 			st_bConsumeItemUse_Arr[(int)item] = false;
 		}

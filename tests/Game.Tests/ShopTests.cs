@@ -178,6 +178,9 @@ public class ShopTests : GameTest
 		shop.ClickAttackConsumeButton();
 		Assert.Equal(25, Player.cash);
 		Assert.False(shop.m_ConsumeCheckSpr_Arr[1].gameObject.activeSelf);
+		shop.Close();
+		shop.OpenIngameItemShop();
+		Assert.True(shop.m_ConsumeCheckSpr_Arr[2].gameObject.activeSelf);
 
 		shop.ClickGameStart();
 		Engine.RunFor(0.5f);
