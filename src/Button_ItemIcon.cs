@@ -56,6 +56,7 @@ public class Button_ItemIcon : MonoBehaviour
 			}
 		}
 
+		m_IconSpr.gameObject.SetActive(true);
 		m_IconSpr.spriteName = info.iconPath;
 
 		for(int i = 0; i < m_StarSprList.Length; ++i)
