@@ -275,10 +275,12 @@ public class Popup_Recommend_Enchant : MonoBehaviour
             return false;
 
         // 우선순위 파츠가 일치하는지 > 등급 > 경험치 순으로 비교한다.
-        m_MaterialEquipList.Sort(new MaterialComparer(part));
+        // getEquip stays first: only the candidates after it are sorted.
+        int iFirst = getEquip != null ? 1 : 0;
+        m_MaterialEquipList.Sort(iFirst, m_MaterialEquipList.Count - iFirst, new MaterialComparer(part));
 
-        // After sorting, trims to the four best candidates so the material icons line up one to
-        // one.
+        // After sorting, trims to getEquip and the best other candidates, four in all, so the
+        // material icons line up one to one.
         while (m_MaterialEquipList.Count > 4)
         {
             m_MaterialEquipList.RemoveAt(m_MaterialEquipList.Count - 1);
