@@ -416,6 +416,9 @@ public class UI_CharacterEquip : MonoSingleton<UI_CharacterEquip>
 		/// </summary>
 		public int Compare(DDPlayerCharacter char1, DDPlayerCharacter char2)
 		{
+			if( char1.m_iCharID == char2.m_iCharID)
+				return 0;
+
 			if( char1.m_iCharID == MonoSingleton<DDPlayer>.instance.m_charSlotNumber[(uint)RESERVED_CHAR_TYPE.TYPE_LEADER])
 				return -1;
 
@@ -440,8 +443,7 @@ public class UI_CharacterEquip : MonoSingleton<UI_CharacterEquip>
 			// 둘다 지원이면 서포터1 이 우선
 			if(bSupporter1 && bSupporter2)
 			{
-				// Both being supporters means one is support 1 unless both ids equal the same
-				// slot.
+				// Two different supporters: one of them is support 1.
 				if( char1.m_iCharID == MonoSingleton<DDPlayer>.instance.m_charSlotNumber[(int)RESERVED_CHAR_TYPE.TYPE_SUPPORT1])
 					return -1 ;
 				else
