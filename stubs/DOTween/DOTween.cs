@@ -41,15 +41,15 @@ namespace DG.Tweening
 		/// <summary>Stops the tween where it is, without its OnComplete.</summary>
 		public static void Kill(this Tweener t)
 		{
-			if (DOTweenRunner.s_Runner != null) DOTweenRunner.s_Runner.m_Tweens.Remove(t);
+			DOTweenRunner.Remove(t);
 		}
 	}
 
 	/// <summary>The object that advances the live tweens each frame.</summary>
 	public class DOTweenRunner : MonoBehaviour
 	{
-		internal static DOTweenRunner s_Runner;
-		internal readonly List<Tweener> m_Tweens = new List<Tweener>();
+		static DOTweenRunner s_Runner;
+		readonly List<Tweener> m_Tweens = new List<Tweener>();
 
 		internal static void Add(Tweener t)
 		{
@@ -60,6 +60,11 @@ namespace DG.Tweening
 				s_Runner = go.AddComponent<DOTweenRunner>();
 			}
 			s_Runner.m_Tweens.Add(t);
+		}
+
+		internal static void Remove(Tweener t)
+		{
+			if (s_Runner != null) s_Runner.m_Tweens.Remove(t);
 		}
 
 		void Update()
