@@ -208,7 +208,8 @@ public class UnZipAndroid : MonoBehaviour
     private long GetDecompressed7zipFileSize(string zipPath, string directoryPath)
     {
         long size = 0;
-        SevenZipArchive archive = SevenZipArchive.Open(File.OpenRead(zipPath));
+        Stream stream = File.OpenRead(zipPath);
+        SevenZipArchive archive = SevenZipArchive.Open(stream);
         List<SevenZipVolume> volumes = new List<SevenZipVolume>(archive.Volumes);
         List<SevenZipArchiveEntry> entries = new List<SevenZipArchiveEntry>(archive.Entries);
         foreach (SevenZipArchiveEntry entry in entries)
@@ -221,6 +222,7 @@ public class UnZipAndroid : MonoBehaviour
             }
         }
         archive.Dispose();
+        stream.Close();
         return size;
     }
 
