@@ -97,7 +97,7 @@ public class DDUtility : MonoSingleton<DDUtility>
 		BinaryFormatter _deserializer = new BinaryFormatter ();
 		
 		MemoryStream memoryStream = new MemoryStream (Convert.FromBase64String(data));
-		obj = (object)_deserializer.Deserialize (memoryStream);
+		obj = _deserializer.Deserialize (memoryStream);
 		
 		Environment.SetEnvironmentVariable ("MONO_REFLECTION_SERIALIZER", "no");
 

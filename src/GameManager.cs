@@ -239,7 +239,7 @@ public class GameManager
 	
 	public void AddIntegration(int va)
 	{
-		m_Integration+=(int)va;
+		m_Integration+=va;
 		if (NewDDGameManager.instance.IntegrationLabel == null)
 		{
 			return;

@@ -191,7 +191,7 @@ public class PlayerPacker
                 weaponObj = Resources.Load("Player/Weapons/" + weaponId) as GameObject;
             GameObject weapon = UnityEngine.Object.Instantiate(weaponObj) as GameObject;
             //设置层级
-            DataCentre.SetLayerChildren(weapon,(int)LayerMask.NameToLayer(layerName) );   
+            DataCentre.SetLayerChildren(weapon,LayerMask.NameToLayer(layerName) );   
             weapon.transform.parent = weaponAdd.transform;
             weapon.transform.localScale = new Vector3(1, 1, 1);
             weapon.transform.localPosition = new Vector3(0, 0, 0);

@@ -71,7 +71,7 @@ public class RichText : MonoBehaviour
             for (int i = 0; i < SymbolEmotionNum; i++)
             {
                 // A token containing "::" but not one of the sixteen codes is drawn as plain text.
-                if (str.ToString() == SymbolEmotionTextCode[i].ToString())
+                if (str == SymbolEmotionTextCode[i])
                 {
                     return i;
                 }

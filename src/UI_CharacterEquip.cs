@@ -183,14 +183,14 @@ public class UI_CharacterEquip : MonoSingleton<UI_CharacterEquip>
 		// 별을 등급수만큼
 		for(int i = 0; i < m_StarSprList.Length; ++i)
 		{
-			m_StarSprList[i].gameObject.SetActive((int)m_TargetCharacter.m_CharacterInfo.grade > i);
+			m_StarSprList[i].gameObject.SetActive(m_TargetCharacter.m_CharacterInfo.grade > i);
 		}
 
 		m_AliasLabel.text = m_TargetCharacter.m_CharacterInfo.alias;
 		m_NameLabel.text = m_TargetCharacter.m_CharacterInfo.name;
 		m_LevelLabel.text = m_TargetCharacter.m_iLevel.ToString();
 		// The maximum level comes from the hero's grade, so the label reads like "/30".
-		m_MaxLevelLabel.text = "/" + Singleton<DDGameDataParser>.instance.GetCharacterMaxLevel((int)m_TargetCharacter.m_CharacterInfo.grade);
+		m_MaxLevelLabel.text = "/" + Singleton<DDGameDataParser>.instance.GetCharacterMaxLevel(m_TargetCharacter.m_CharacterInfo.grade);
 		// 경험치
 		m_ExpSlider.SmoothUp( m_TargetCharacter.GetExpValue(), 0.30f, 0.5f);
 

@@ -209,7 +209,7 @@ public class UI_Enchant : MonoSingleton<UI_Enchant> {
         float fCurMaxExp = addExp + curExp;
 
         // The value exceeds 1 when the materials give more than the level still needs.
-        m_ExpectedExpSlider.value = (float)fCurMaxExp / (float)fReqMaxExp;
+        m_ExpectedExpSlider.value = fCurMaxExp / fReqMaxExp;
         m_ExpectedExpLabel.text = string.Format("{0} 点", addExp);
 	}
 

@@ -124,10 +124,10 @@ public class UI_FriendInfo : MonoSingleton<UI_FriendInfo> {
         m_CharacterIconSpr.spriteName = info.iconPath;
         for (int i = 0; i < m_CharacterGradeSpr.Length; ++i)
         {
-            m_CharacterGradeSpr[i].gameObject.SetActive((int)info.grade > i);
+            m_CharacterGradeSpr[i].gameObject.SetActive(info.grade > i);
         }
         m_NowLevelLabel.text = m_TargetCharacter.m_iLevel.ToString();
-        m_MaxLevelLabel.text = "/" + Singleton<DDGameDataParser>.instance.GetCharacterMaxLevel((int)info.grade);
+        m_MaxLevelLabel.text = "/" + Singleton<DDGameDataParser>.instance.GetCharacterMaxLevel(info.grade);
         UpdateEquip();
         UpdateStats();
         UpdateSpecifyWeaponSkillInfo();

@@ -127,9 +127,7 @@ public class UI_SelectClassSkill : MonoSingleton<UI_SelectClassSkill>
 
 		m_ButtonState = buttonState;
 
-		// The costs are cast to int for the labels, so any fractional part of buyCoin or buyCash
-		// is dropped.
-		_ControlButtonActivate(buttonState, (int)targetAbility.m_ClassSkillInfo.buyCoin, (int)targetAbility.m_ClassSkillInfo.buyCash);
+		_ControlButtonActivate(buttonState, targetAbility.m_ClassSkillInfo.buyCoin, targetAbility.m_ClassSkillInfo.buyCash);
 	}
 	private void _ControlButtonActivate(SkillButtonState buttonState, int iBuyCoin, int iBuyCash)
 	{

@@ -44,7 +44,7 @@ public class UI_StageInfo : MonoBehaviour {
 		bool bActive = false;
 		// A stage opens only once the player's story level reaches its activeStory; otherwise the
 		// popup stays as it was.
-		if((int)MonoSingleton<DDPlayer>.instance.m_PlayerInfo.storyLevel >= data.activeStory)
+		if(MonoSingleton<DDPlayer>.instance.m_PlayerInfo.storyLevel >= data.activeStory)
 			bActive = true;
 		
 		// 활성화가 안되어 있으면 정보창을 열지 않는다!
@@ -55,7 +55,7 @@ public class UI_StageInfo : MonoBehaviour {
 
 		// Each difficulty step offsets stage numbers by 15, so the shown number restarts per
 		// difficulty: difficulty 2, stageNumber 33 shows "-3".
-		int iDiffLevelValue = (int)MonoSingleton<DDGame>.instance.m_Difficulty * 15;
+		int iDiffLevelValue = MonoSingleton<DDGame>.instance.m_Difficulty * 15;
 
 		// 이름명 업데이트
 		m_StageTitleLabel.text = GString.Append("{0} {1}-{2}", strThemeName, (int)data.theme + 1, data.stageNumber - iDiffLevelValue);

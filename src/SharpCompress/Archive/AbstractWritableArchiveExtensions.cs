@@ -1,16 +1,14 @@
 namespace SharpCompress.Archive
 {
     using SharpCompress.Common;
-    using System;
     using System.IO;
-    using System.Runtime.InteropServices;
 
     /// <summary>
     /// Helper overloads for adding files to an archive and saving it.
     /// </summary>
     public static class AbstractWritableArchiveExtensions
     {
-        public static void AddAllFromDirectory<TEntry, TVolume>(this AbstractWritableArchive<TEntry, TVolume> writableArchive, string filePath, [Optional, DefaultParameterValue("*.*")] string searchPattern, [Optional, DefaultParameterValue(SearchOption.AllDirectories)] SearchOption searchOption) where TEntry : IArchiveEntry where TVolume : IVolume
+        public static void AddAllFromDirectory<TEntry, TVolume>(this AbstractWritableArchive<TEntry, TVolume> writableArchive, string filePath, string searchPattern = "*.*", SearchOption searchOption = SearchOption.AllDirectories) where TEntry : IArchiveEntry where TVolume : IVolume
         {
             // Entry names keep the path past filePath: "C:/data" with "C:/data/a/b.txt" gives
             // "/a/b.txt"; a trailing separator on filePath drops the leading one.
@@ -19,7 +17,7 @@ namespace SharpCompress.Archive
                 FileInfo info = new FileInfo(str);
                 // Each file's stream is opened now and handed over with the flag set to true;
                 // nothing in this method closes it.
-                writableArchive.AddEntry(str.Substring(filePath.Length), info.OpenRead(), true, info.Length, new DateTime?(info.LastWriteTime));
+                writableArchive.AddEntry(str.Substring(filePath.Length), info.OpenRead(), true, info.Length, info.LastWriteTime);
             }
         }
 
@@ -32,7 +30,7 @@ namespace SharpCompress.Archive
                 throw new FileNotFoundException("Could not AddEntry: " + filePath);
             }
             // Length and write time come from the FileInfo read at the existence check.
-            writableArchive.AddEntry(entryPath, new FileInfo(filePath).OpenRead(), true, info.Length, new DateTime?(info.LastWriteTime));
+            writableArchive.AddEntry(entryPath, new FileInfo(filePath).OpenRead(), true, info.Length, info.LastWriteTime);
         }
 
         public static void SaveTo<TEntry, TVolume>(this AbstractWritableArchive<TEntry, TVolume> writableArchive, Stream stream, CompressionType compressionType) where TEntry : IArchiveEntry where TVolume : IVolume
@@ -42,12 +40,12 @@ namespace SharpCompress.Archive
 
         public static void SaveTo<TEntry, TVolume>(this AbstractWritableArchive<TEntry, TVolume> writableArchive, string filePath, CompressionType compressionType) where TEntry : IArchiveEntry where TVolume : IVolume
         {
-            writableArchive.SaveTo<TEntry, TVolume>(new FileInfo(filePath), new CompressionInfo { Type = compressionType });
+            writableArchive.SaveTo(new FileInfo(filePath), new CompressionInfo { Type = compressionType });
         }
 
         public static void SaveTo<TEntry, TVolume>(this AbstractWritableArchive<TEntry, TVolume> writableArchive, string filePath, CompressionInfo compressionInfo) where TEntry : IArchiveEntry where TVolume : IVolume
         {
-            writableArchive.SaveTo<TEntry, TVolume>(new FileInfo(filePath), compressionInfo);
+            writableArchive.SaveTo(new FileInfo(filePath), compressionInfo);
         }
 
         public static void SaveTo<TEntry, TVolume>(this AbstractWritableArchive<TEntry, TVolume> writableArchive, FileInfo fileInfo, CompressionType compressionType) where TEntry : IArchiveEntry where TVolume : IVolume
