@@ -237,9 +237,9 @@ public class GameManager
 		return star;
 	}
 	
-	public void AddIntegration(int va)
+	public void AddIntegration(int value)
 	{
-		m_Integration+=va;
+		m_Integration+=value;
 		if (NewDDGameManager.instance.IntegrationLabel == null)
 		{
 			return;

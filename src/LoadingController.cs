@@ -122,8 +122,8 @@ public class LoadingController : MonoSingleton<LoadingController>
 
 	public void Click_UseLocalAccount()
 	{
-		string[] itembuf = { "Cancel", "Accept"};
-		MonoSingleton<MessageBoxController>.instance.MessageBox(null,new EventDelegate.Callback(Click_UseLocalAccount_Accept),null,itembuf,"Facebook play data will be lost. Do you accept to use local play data?",null,"提示");
+		string[] buttonLabels = { "Cancel", "Accept"};
+		MonoSingleton<MessageBoxController>.instance.MessageBox(null,new EventDelegate.Callback(Click_UseLocalAccount_Accept),null,buttonLabels,"Facebook play data will be lost. Do you accept to use local play data?",null,"提示");
 	}
 
 	void Click_UseLocalAccount_Accept()
@@ -135,8 +135,8 @@ public class LoadingController : MonoSingleton<LoadingController>
 
 	public void Click_UseFBAccount()
 	{
-		string[] itembuf = { "Cancel", "Accept"};
-		MonoSingleton<MessageBoxController>.instance.MessageBox(null,new EventDelegate.Callback(Click_UseFBAccount_Accept),null,itembuf,"Local play data will be lost. Do you accept to use Facebook play data?",null,"提示");
+		string[] buttonLabels = { "Cancel", "Accept"};
+		MonoSingleton<MessageBoxController>.instance.MessageBox(null,new EventDelegate.Callback(Click_UseFBAccount_Accept),null,buttonLabels,"Local play data will be lost. Do you accept to use Facebook play data?",null,"提示");
 	}
 
 	void Click_UseFBAccount_Accept()

@@ -376,11 +376,11 @@ public class Popup_Recommend_Enchant : MonoBehaviour
             iIncreaseExp += Singleton<DDGameDataParser>.instance.GetExpectedExp(materials[i].m_EquipInfo.grade);
 
         // 경험치 슬라이더 게이지의 value
-        float iMaxExp = maxExp;
-        float iExpectedExp = itemCurExp + iIncreaseExp;
+        float fMaxExp = maxExp;
+        float fExpectedExp = itemCurExp + iIncreaseExp;
 
         // Expected fill can exceed 1 when the gained exp passes the next level.
-        m_ExpectedSlider.value = iExpectedExp / iMaxExp;
+        m_ExpectedSlider.value = fExpectedExp / fMaxExp;
 
         m_ExpectedExpLabel.text = GString.Append("{0} 点", iIncreaseExp);
 

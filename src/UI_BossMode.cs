@@ -117,9 +117,9 @@ public class UI_BossMode : MonoSingleton<UI_BossMode> {
 		SQLiteQuery pQ = m_ReferenceDB.GetQuary("SELECT * FROM Character_ChrList");
 		while(pQ.Step()) {
 			int iID = pQ.GetInt32(pQ.GetOrdinal("item_id"));
-			string strItem = pQ.GetString(pQ.GetOrdinal("icon_sprite_name"));
+			string strIconName = pQ.GetString(pQ.GetOrdinal("icon_sprite_name"));
 			// A repeated item_id in Character_ChrList makes Add throw and stops the load partway.
-			m_CharacterIconName_Dic.Add(iID, strItem);
+			m_CharacterIconName_Dic.Add(iID, strIconName);
 			DDCHARACTERCLASS_ eClass = DDGameDataParser.GetClass(pQ.GetString(pQ.GetOrdinal("class")));
 			m_CharacterClass_Dic.Add(iID, eClass);
 		}

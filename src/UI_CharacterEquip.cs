@@ -322,7 +322,7 @@ public class UI_CharacterEquip : MonoSingleton<UI_CharacterEquip>
 	public void UpdateClassSkill()
 	{
 		// Slot i opens once the step reaches i*4 + 1, so slots open at steps 1, 5, 9 and 13.
-		int skillSlotCount = m_TargetCharacter.m_iClassSkillStep;
+		int classSkillStep = m_TargetCharacter.m_iClassSkillStep;
 		for(int i = 0; i < m_ClassSkillIconList.Length; ++i)
 		{
 			// 해당 슬롯이 비어있으면 슬롯을 지워야 한다
@@ -331,7 +331,7 @@ public class UI_CharacterEquip : MonoSingleton<UI_CharacterEquip>
 			if( equipSkillID == 0)
 			{
 				// 열렸으면 EmptySprite가 나와야 하고 열리지 않았으면 없어야 한다
-				if(skillSlotCount >= i*4 + 1)
+				if(classSkillStep >= i*4 + 1)
 					m_ClassSkillIconList[i].spriteName = "EmptySprite";
 				else
 					m_ClassSkillIconList[i].spriteName = string.Empty;

@@ -61,11 +61,11 @@ public class UI_ClassSkill_Main : MonoSingleton<UI_ClassSkill_Main>
 
 		// Only a weapon skill replaces the specified weapon skill and resets the gauge maximum to
 		// that skill's m_iSkillGage; other abilities are only added through SetSkill.
-		Ability_WeaponSkill charСlassSkill = ability as Ability_WeaponSkill;
-		if(charСlassSkill != null)
+		Ability_WeaponSkill weaponSkill = ability as Ability_WeaponSkill;
+		if(weaponSkill != null)
 		{
-			m_TargetPlayer.m_SpecifyWeaponSkill = charСlassSkill;
-			m_TargetPlayer.m_EquipSystem.m_SpecifyWeaponAbility = charСlassSkill;
+			m_TargetPlayer.m_SpecifyWeaponSkill = weaponSkill;
+			m_TargetPlayer.m_EquipSystem.m_SpecifyWeaponAbility = weaponSkill;
 			m_TargetPlayer.SetMaxGage(m_TargetPlayer.m_SpecifyWeaponSkill.m_iSkillGage);
 		}
 	}

@@ -290,12 +290,12 @@ public class UnZipAndroid : MonoBehaviour
                             using (var entryStream = entry.OpenEntryStream())
                             {
                                 byte[] buffer = new byte[4096];
-                                int size1;
-                                while ((size1 = entryStream.Read(buffer, 0, buffer.Length)) != 0)
+                                int readSize;
+                                while ((readSize = entryStream.Read(buffer, 0, buffer.Length)) != 0)
                                 {
-                                    unzipSize += size1;
+                                    unzipSize += readSize;
                                     mStaPercent = (float)unzipSize / size;
-                                    streamWriter.Write(buffer, 0, size1);
+                                    streamWriter.Write(buffer, 0, readSize);
                                 }
                             }
                         }
@@ -456,17 +456,17 @@ public class UnZipAndroid : MonoBehaviour
             return;
         }
 
-        float state = mStaPercent;
+        float percent = mStaPercent;
         if (mUnzipState == 3)
         {
-            text.text = "加载资源" + (int)(state * 100) + "%";
+            text.text = "加载资源" + (int)(percent * 100) + "%";
         }
         else if (mUnzipState == 2)
         {
-            text.text = "解压缩" + (int)(state * 100) + "%";
+            text.text = "解压缩" + (int)(percent * 100) + "%";
         }
-        CLogger.Log("update==>" + state);
-        mSlider.value = state;
+        CLogger.Log("update==>" + percent);
+        mSlider.value = percent;
 
         
         if (mUnzipState == 1)

@@ -10,9 +10,9 @@ namespace Game
         /// </summary>
         public static luaData object2ViewData(UnityEngine.Vector3 ins, string typeName)
         {
-            luaData ua = new luaData();
-            ua.calssName = typeName;
-            return ua;
+            luaData data = new luaData();
+            data.calssName = typeName;
+            return data;
         }
     }
 }
