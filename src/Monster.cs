@@ -81,7 +81,7 @@ public class Monster : DDObject
 		return transform;
 	}
 
-	/// <summary>Drops an item of the collect mission; the battle data these jobs use has none.</summary>
+	/// <summary>Drops an item of the collect mission; the battle data has none.</summary>
 	protected bool _CheckDropMissionCollectItem()
 	{
 		return false;

@@ -48,7 +48,6 @@ public class ProtocolBind : MonoBehaviour
     {
         if(!string.IsNullOrEmpty(EComponentName))
         { 
-            GameObject gameObject = this.gameObject;
             string fullname = string.Empty;
 
             GetName(gameObject, ref fullname);

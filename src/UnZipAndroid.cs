@@ -38,8 +38,7 @@ public class UnZipAndroid : MonoBehaviour
         {
             if (mUnzipState == 3)
             {
-                float state = jc.CallStatic<float>("GetPercent");
-                Percent = state;
+                Percent = jc.CallStatic<float>("GetPercent");
             }
             return Percent;
         }
