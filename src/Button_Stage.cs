@@ -34,7 +34,7 @@ public class Button_Stage : Actor
 		if(m_bClick) return;
 		
 		// Slot 0 holds the leader, and starting needs a leader.
-		if(MonoSingleton<CharacterRoot>.instance.m_CharacterList[0] == null)
+		if(MonoSingleton<CharacterRoot>.instance.m_CharacterList[(int)RESERVED_CHAR_TYPE.TYPE_LEADER] == null)
 		{
 			CLogger.Speak("리더 캐릭터를 선택하지 않음");
 			return;

@@ -105,7 +105,7 @@ public class UI_CharacterEquip : MonoSingleton<UI_CharacterEquip>
 			for(int i = 0; i < m_CharacterIconList.Count; ++i)
 			{
 				// With no earlier choice, the hero in slot 0 is picked first.
-				if(m_CharacterIconList[i].m_Character.m_iCharID == MonoSingleton<DDPlayer>.instance.m_charSlotNumber[0])
+				if(m_CharacterIconList[i].m_Character.m_iCharID == MonoSingleton<DDPlayer>.instance.m_charSlotNumber[(int)RESERVED_CHAR_TYPE.TYPE_LEADER])
 				{
 					m_TargetSelectCharacter = m_CharacterIconList[i].m_Character;
 					break;
