@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 4: stage start and end, score and stars, the speed item, monsters (through the host).</summary>
+/// <summary>Stage start and end, score and stars, the speed item, monsters (through the host).</summary>
 public class BattleTests : GameTest
 {
 	const string Account = "{\"userId\":\"u1\",\"coin\":5000,\"cash\":7,\"party\":[11004,11005,0],"

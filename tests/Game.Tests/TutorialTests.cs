@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 5: the opening CG, its timeline events, the battle tutorial and the menu tutorial's skill step.</summary>
+/// <summary>The opening CG, its timeline events, the battle tutorial and the menu tutorial's skill step.</summary>
 public class TutorialTests : GameTest
 {
 	string Run(string commands)
